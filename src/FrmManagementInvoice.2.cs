@@ -1,0 +1,146 @@
+using System;
+using System.Windows.Forms;
+using Janus.Windows.GridEX;
+using Newtonsoft.Json;
+
+namespace InvoiceOnline
+{
+	public partial class FrmManagementInvoice : Form
+	{
+		private void دریافتفایلصورتحسابToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			string jsonData = "";
+			try
+			{
+				// The dialog result is not checked. If the user cancels, FileName keeps its
+				// previous value. When that value is empty, ReadAllText throws and the handler
+				// returns before any field is changed.
+				openFileDialog1.ShowDialog();
+
+				jsonData = System.IO.File.ReadAllText(openFileDialog1.FileName);
+			}
+			catch
+			{
+
+				// Any read failure leaves every header field and grid on the form as it was.
+				return;
+			}
+
+			// Parse errors here are outside the try block, so they are not swallowed like the file
+			// errors above.
+			InvoiceClass jsonClass = JsonConvert.DeserializeObject<InvoiceClass>(jsonData);
+
+			// Header values are copied as strings with no validation or conversion. A missing JSON
+			// property sets the control's Text to null.
+			cmbins.Text = jsonClass.header.ins;
+			txttaxid.Text = jsonClass.header.taxid;
+			cmbinty.Text = jsonClass.header.inty;
+			txtinno.Text = jsonClass.header.inno;
+			cmbinp.Text = jsonClass.header.inp;
+			txttins.Text = jsonClass.header.tins;
+			cmbtob.Text = jsonClass.header.tob;
+			txtbid.Text = jsonClass.header.bid;
+			txttinb.Text = jsonClass.header.tinb;
+			txtsbc.Text = jsonClass.header.sbc;
+			txtcrn.Text = jsonClass.header.crn;
+			txtbpc.Text = jsonClass.header.bpc;
+			txtbbc.Text = jsonClass.header.bbc;
+			txtscln.Text = jsonClass.header.scln;
+			txtscc.Text = jsonClass.header.scc;
+			txtcrn.Text = jsonClass.header.crn;
+			txtbillid.Text = jsonClass.header.billid;
+			txttprdis.Text = jsonClass.header.tprdis;
+			txttdis.Text = jsonClass.header.tdis;
+			txttadis.Text = jsonClass.header.tadis;
+			txttvam.Text = jsonClass.header.tvam;
+			txttodam.Text = jsonClass.header.todam;
+			txttbill.Text = jsonClass.header.tbill;
+			txtsetm.Text = jsonClass.header.setm;
+			txtcap.Text = jsonClass.header.cap;
+			txtinsp.Text = jsonClass.header.insp;
+			txttvop.Text = jsonClass.header.tvop;
+			txtSalePostalCode.Text = jsonClass.header.dpvb;
+			txttax17.Text = jsonClass.header.tax17;
+			// Rows are addressed by the loop index, so Rows[i] is the row just added only when the
+			// grid starts with no rows. Loading a second file appends after existing rows and
+			// writes into the earlier ones.
+			if (jsonClass.body.Count > 0)
+			{
+				for (int i = 0; i < jsonClass.body.Count; i++)
+				{
+					datagridviewBody.Rows.Add();
+					// The null-conditional operator turns a missing line-item value into an empty
+					// cell instead of throwing. Cell names come from the column fields through
+					// nameof, so renaming a column renames the key.
+					datagridviewBody.Rows[i].Cells[nameof(sstid)].Value = jsonClass.body[i].sstid?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(mu)].Value = jsonClass.body[i].mu?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(am)].Value = jsonClass.body[i].am?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(fee)].Value = jsonClass.body[i].fee?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(cfee)].Value = jsonClass.body[i].cfee?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(cut)].Value = jsonClass.body[i].cut?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(prdis)].Value = jsonClass.body[i].prdis?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(dis)].Value = jsonClass.body[i].dis?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(adis)].Value = jsonClass.body[i].adis?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(vra)].Value = jsonClass.body[i].vra?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(vam)].Value = jsonClass.body[i].vam?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(odt)].Value = jsonClass.body[i].odt?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(odr)].Value = jsonClass.body[i].odr?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(odam)].Value = jsonClass.body[i].odam?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(olt)].Value = jsonClass.body[i].olt?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(olr)].Value = jsonClass.body[i].olr?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(olam)].Value = jsonClass.body[i].olam?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(consfee)].Value = jsonClass.body[i].consfee?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(spro)].Value = jsonClass.body[i].spro?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(bros)].Value = jsonClass.body[i].bros?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(tcpbs)].Value = jsonClass.body[i].tcpbs?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(cop)].Value = jsonClass.body[i].cop?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(vop)].Value = jsonClass.body[i].vop?.ToString();
+					datagridviewBody.Rows[i].Cells[nameof(tsstam)].Value = jsonClass.body[i].tsstam?.ToString();
+
+
+				}
+			}
+			// The same index-based rule applies to the payment grid: it must hold no rows before
+			// the loop.
+			if (jsonClass.payments.Count > 0)
+			{
+				for (int i = 0; i < jsonClass.payments.Count; i++)
+				{
+					paymentDataGrid.Rows.Add();
+					// Each payment field is written as its string form. A null field leaves the
+					// cell empty.
+					paymentDataGrid.Rows[i].Cells[nameof(iinn)].Value = jsonClass.payments[i].iinn?.ToString();
+					paymentDataGrid.Rows[i].Cells[nameof(acn)].Value = jsonClass.payments[i].acn?.ToString();
+					paymentDataGrid.Rows[i].Cells[nameof(trmn)].Value = jsonClass.payments[i].trmn?.ToString();
+					paymentDataGrid.Rows[i].Cells[nameof(trn)].Value = jsonClass.payments[i].trn?.ToString();
+					paymentDataGrid.Rows[i].Cells[nameof(pcn)].Value = jsonClass.payments[i].pcn?.ToString();
+					paymentDataGrid.Rows[i].Cells[nameof(pid)].Value = jsonClass.payments[i].pid?.ToString();
+					paymentDataGrid.Rows[i].Cells[nameof(pdt)].Value = jsonClass.payments[i].pdt?.ToString();
+				}
+			}
+			if (jsonClass.extension.Count > 0)
+			{
+				int i = 0;
+				while (i < jsonClass.extension.Count)
+				{
+					i++;
+				}
+			}
+
+
+
+		}
+		private void button5_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+		private void خروجToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+		private void button11_Click(object sender, EventArgs e)
+		{
+
+		}
+	}
+}

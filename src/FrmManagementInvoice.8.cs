@@ -1,0 +1,26 @@
+using System.Windows.Forms;
+using Janus.Windows.GridEX;
+
+namespace InvoiceOnline
+{
+    public partial class FrmManagementInvoice : Form
+    {
+        private static int mycon = 1000;
+
+        #region InitForm
+
+        /// <summary>
+        /// Disabling the grid stops the user changing rows while a run is in progress.
+        /// </summary>
+        private void es() => dataGridViewInvoice.Enabled = false;
+
+        private void et() => uiProgressBar1.Visible = true;
+
+        /// <summary>
+        /// One progress step per grid row; reading RowCount here means rows added later are not
+        /// counted.
+        /// </summary>
+        private void eu() => uiProgressBar1.Maximum = dataGridViewInvoice.RowCount;
+        #endregion
+    }
+}
