@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Encryption;
 using InvoiceOnline;
 using Newtonsoft.Json;
 

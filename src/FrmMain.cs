@@ -38,7 +38,7 @@ namespace InvoiceOnline
             SignatoryConfig signatoryConfig = new((StaticVariable.privatekey.Trim()), null);
             // The tax API client is set up once here, with the configured fiscal id and private
             // key.
-            TaxApiService.Instance.Init(StaticVariable.fiscalid, signatoryConfig, new NormalProperties(ClientType.Normal, ""), "https://tp.tax.gov.ir/req/api/");
+            TaxApiService.Instance.Init(StaticVariable.fiscalid, signatoryConfig, new NormalProperties(ClientType.Normal, ""), StaticVariable.TaxApiUrl);
             if (StaticVariable.companyName == "Bellevik")
             {
                 btnReadJson.Visible = true;
@@ -854,15 +854,15 @@ namespace InvoiceOnline
         {
             this.Invoke(new Action(() => dataGridViewInvoice.Enabled = false));
             this.Invoke(new Action(() => uiProgressBar1.Visible = true));
-            string baseUrl = "http://203.0.113.10:8000/api/?from=";
+            string baseUrl = StaticVariable.SalesServiceUrl + ":8000/api/?from=";
             InsertListJson(baseUrl , out List<ResultJson> list_benzin, "benzin");
-            baseUrl = "http://203.0.113.10:9000/api/?cat=laun&from=";
+            baseUrl = StaticVariable.SalesServiceUrl + ":9000/api/?cat=laun&from=";
             InsertListJson(baseUrl , out List<ResultJson> list_laun, "laun");
-            baseUrl = "http://203.0.113.10:9000/api/?cat=lab&from=";
+            baseUrl = StaticVariable.SalesServiceUrl + ":9000/api/?cat=lab&from=";
             InsertListJson(baseUrl , out List<ResultJson> list_lab, "lab");
-            baseUrl = "http://203.0.113.10:9000/api/?cat=fur&from=";
+            baseUrl = StaticVariable.SalesServiceUrl + ":9000/api/?cat=fur&from=";
             InsertListJson(baseUrl , out List<ResultJson> list_fur, "fur");
-            baseUrl = "http://203.0.113.10:9000/api/?cat=clean&from=";
+            baseUrl = StaticVariable.SalesServiceUrl + ":9000/api/?cat=clean&from=";
             InsertListJson(baseUrl , out List<ResultJson> list_clean, "clean");
             list_benzin.AddRange(list_laun);
             list_benzin.AddRange(list_lab);
@@ -1085,21 +1085,4 @@ namespace InvoiceOnline
     }
 
     #endregion
-
-    /// <summary>
-    /// One service-sale record built from 7 flattened JSON pairs. serviceType is set locally, not
-    /// read from the JSON.
-    /// </summary>
-    public class ResultJson
-    {
-        public string time { get; set; }
-        public string date { get; set; }
-        public int reqId { get; set; }
-        public string customer { get; set; }
-        public double volume { get; set; }
-        public int fee { get; set; }
-        public int totalpay { get; set; }
-        public string serviceType { get; set; }
-
-    }
 }

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using PersianDatePickerControl;
 using TaxCollectData.Library.Business;
 using TaxCollectData.Library.Dto;
 using TaxCollectData.Library.Dto.Content;
@@ -16,8 +15,6 @@ namespace InvoiceOnline
 {
     public partial class FrmManagementInvoice : Form
     {
-        private TextBox txtsbc;
-
         /// <summary>
         /// This handler is empty; removing it also requires removing its subscription in the
         /// designer file.

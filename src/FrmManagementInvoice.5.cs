@@ -1,4 +1,3 @@
-using Janus.Windows.GridEX.EditControls;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using InvoiceOnline.APICall;
-using InvoiceOnline.Forms;
 using Janus.Windows.GridEX;
 using System;
 using System.Collections.Generic;
@@ -11,8 +9,6 @@ using System.Threading;
 using System.Windows.Forms;
 using TaxCollectData.Library.Business;
 using TaxCollectData.Library.Dto.Content;
-using TaxCollectData.Library.Dto.Respons;
-using TaxCollectData.Library.Model;
 
 namespace InvoiceOnline
 {

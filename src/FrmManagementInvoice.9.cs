@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using TaxCollectData.Library.Business;
 using TaxCollectData.Library.Dto.Content;
 using TaxCollectData.Library.Dto.Transfer;
-using TaxCollectData.Library.Util;
 
 namespace InvoiceOnline
 {

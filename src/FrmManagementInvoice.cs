@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
 using TaxCollectData.Library.Business;
-using TaxCollectData.Library.Data;
-using TaxCollectData.Library.Dto.Base;
 using TaxCollectData.Library.Dto.Content;
 using TaxCollectData.Library.Dto.Properties;
 using TaxCollectData.Library.Enums;
@@ -195,7 +193,7 @@ namespace InvoiceOnline
             // The shared TaxApiService singleton is initialised with the fiscal id as client id
             // and SELF_TSP client type; every later TaxApis call depends on this Init having run
             // first.
-            TaxApiService.Instance.Init(StaticVariable.fiscalid, signatoryConfig, new NormalProperties(ClientType.SELF_TSP, ""), "https://tp.tax.gov.ir/req/api/", null, null);
+            TaxApiService.Instance.Init(StaticVariable.fiscalid, signatoryConfig, new NormalProperties(ClientType.SELF_TSP, ""), StaticVariable.TaxApiUrl, null, null);
 
             // Server information is fetched before the token, and both calls run on the UI thread
             // inside the constructor, so the form does not appear until they return. Their results

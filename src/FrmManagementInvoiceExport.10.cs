@@ -5,18 +5,12 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
-using Encryption;
-using InvoiceOnline.Core.Infrastructure;
-using InvoiceOnline.Core;
 
-using Logger = InvoiceOnline.Core.Infrastructure.Logger;
 using System.ServiceModel;
 using Newtonsoft.Json.Linq;
 using System.Globalization;
 using System.ComponentModel.Design;
-using AmirOnline;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Print;
 using Janus.Windows.GridEX;
 using InvoiceOnline.Properties;
 using System.Reflection.Emit;

@@ -6,7 +6,6 @@ using Janus.Windows.GridEX;
 using AmirCalendar;
 using Newtonsoft.Json;
 using System.Xml.Serialization;
-using PersianDatePickerControl;
 using System.IO.Compression;
 using Stimulsoft.Report;
 using System.Data.SqlClient;
@@ -14,7 +13,6 @@ using Stimulsoft.Report.Dictionary;
 using TaxCollectData.Library;
 using InvoiceOnline;
 using System.Data.OleDb;
-using Encryption;
 
 namespace InvoiceOnline
 {

@@ -1,7 +1,3 @@
-using CustomerMoney;
-using InvoiceOnline.Dto;
-using InvoiceOnline.Model.DataClasses;
-using SharedLib.Model;
 using Stimulsoft.Controls.Win.DotNetBar.Controls;
 using System;
 using System.Collections.Generic;
@@ -12,12 +8,9 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using TaxCollectData.Library;
-using TaxCollectData.Library.Business.TaxApiService;
 using TaxCollectData.Library.Dto;
 using TaxCollectData.Library.Dto.Content;
 using TaxCollectData.Library.Dto.Transfer;
-using XApi;
-using XApi.Model;
 
 namespace InvoiceOnline
 {

@@ -6,12 +6,11 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Data.Entity.Validation;
 using Janus.Windows.GridEX;
-using Stimulsoft.Report.Win;
 using System.Threading;
 using TaxCollectData.Library.Dto.Transfer;
 using TaxCollectData.Library.Dto.Content;
 using TaxCollectData.Library.Dto;
-using TaxCollectData.Library.Business.TaxApiService;
+using TaxCollectData.Library.Business;
 
 namespace InvoiceOnline
 {

@@ -6,13 +6,9 @@ using System.Data.SqlTypes;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using InvoiceOnline.Model;
 using Janus.Windows.GridEX;
 using TaxCollectData.Library.Business;
 using TaxCollectData.Library.Dto.Content;
-using TaxCollectData.Library.Exception;
-using TaxCollectData.Library.Process;
-using TaxCollectData.Library.Utils;
 
 using System.Security.Cryptography;
 using System.Data.Entity;

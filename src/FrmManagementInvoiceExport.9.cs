@@ -4,18 +4,10 @@ using System.Data;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
-using Encryption;
 using InvoiceOnline;
-using Library.Utility;
-using Library.Utility.AmirZalrevo;
-using Stimulsoft.Base.BarCodes;
 using Stimulsoft.Controls.Win.DotNetBar;
 using System.Data.OleDb;
-using Library.Utility.Koala;
-using AutoResizingForms;
-using Library.Utility.Dotin;
 using TaxCollectData.Library.Business;
-using TaxCollectData.Library.Models;
 
 namespace InvoiceOnline
 {

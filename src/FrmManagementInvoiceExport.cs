@@ -206,7 +206,7 @@ namespace InvoiceOnline
             // text from being read. The signing setup has to be in place before Init, and Init has
             // to run before any TaxApis call.
             var taxCoreConfig = new SignatoryConfig(StaticVariable.privatekey.Trim(), null);
-            TaxApiService.Instance.Init(StaticVariable.fiscalid, taxCoreConfig, new NormalProperties(ClientType.SELF_TSP, ""), "https://tp.tax.gov.ir/req/api/", null, null);
+            TaxApiService.Instance.Init(StaticVariable.fiscalid, taxCoreConfig, new NormalProperties(ClientType.SELF_TSP, ""), StaticVariable.TaxApiUrl, null, null);
             // Both calls run synchronously in the constructor, so opening the form waits on the
             // network and throws if the service cannot be reached. Their results are not kept
             // here.
