@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using Npgsql;
+
+namespace InvoiceOnline.Tests
+{
+    /// <summary>
+    /// Plain SQL against the program's databases (names and login from StaticVariable), for
+    /// putting rows in and reading them back.
+    /// </summary>
+    public static class Db
+    {
+        public const string Source = "Payaneh";
+        public const string Staging = "PayanehForoosh";
+
+        public static void Exec(string database, string sql, params object[] args)
+        {
+            using (var command = Command(database, sql, args))
+            {
+                command.ExecuteNonQuery();
+                command.Connection.Dispose();
+            }
+        }
+
+        public static List<object[]> Rows(string database, string sql, params object[] args)
+        {
+            var rows = new List<object[]>();
+            using (var command = Command(database, sql, args))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    var row = new object[reader.FieldCount];
+                    reader.GetValues(row);
+                    rows.Add(row);
+                }
+                reader.Close();
+                command.Connection.Dispose();
+            }
+            return rows;
+        }
+
+        /// <summary>Empties the invoice and accounting tables; lookups and the fiscal year stay.</summary>
+        public static void Reset()
+        {
+            Exec(Staging, "TRUNCATE \"dbo\".\"InvoicePayaneDetail\", \"dbo\".\"InvoicePayaneHeader\" RESTART IDENTITY");
+            Exec(Source, "TRUNCATE \"dbo\".\"V_InvoiceArticlesPayane\", \"SLS\".\"InvoiceItem\", \"SLS\".\"Invoice\", \"ACC\".\"VoucherItem\", \"ACC\".\"Voucher\", \"dbo\".\"IdGenerator\" RESTART IDENTITY");
+        }
+
+        private static NpgsqlCommand Command(string database, string sql, object[] args)
+        {
+            var connection = new NpgsqlConnection("Host=" + StaticVariable.ServerName + ";Database=" + database + ";Username=" + StaticVariable.UserName + ";Password=" + StaticVariable.Password);
+            connection.Open();
+            var command = new NpgsqlCommand(sql, connection);
+            for (int i = 0; i < args.Length; i++)
+                command.Parameters.AddWithValue("p" + i, args[i] ?? System.DBNull.Value);
+            return command;
+        }
+    }
+}
