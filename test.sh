@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Builds the program and its tests, starts the services they need (./start.sh --services) and
+# runs the tests under Mono inside Xvfb. Ends with the line "N passed, N failed".
+set -e
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+./start.sh --services
+dotnet build -v q -nologo tests/InvoiceOnline.Tests/InvoiceOnline.Tests.csproj >/dev/null
+RUNNER=$(find ~/.nuget/packages/xunit.runner.console/2.9.3 -name xunit.console.exe -path '*net48*' | head -1)
+set +e
+xvfb-run -a mono "$RUNNER" tests/InvoiceOnline.Tests/bin/Debug/net48/InvoiceOnline.Tests.dll -noappdomain "$@" | tee /tmp/invoiceonline-tests.log
+status=${PIPESTATUS[0]}
+set -e
+summary=$(grep -E 'Total: [0-9]+' /tmp/invoiceonline-tests.log | tail -1)
+total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')
+failed=$(echo "$summary" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
+errors=$(echo "$summary" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
+skipped=$(echo "$summary" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
+echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
+exit $status
