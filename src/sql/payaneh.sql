@@ -176,4 +176,9 @@ CREATE FUNCTION "dbo"."spGetNextId"(tablename text, incvalue integer) RETURNS in
     RETURNING "LastId";
 $$ LANGUAGE sql;
 
+-- One fiscal year with its opening voucher: voucher numbers continue from the year's highest.
 INSERT INTO "dbo"."FiscalYear" ("FiscalYearId") VALUES (1);
+INSERT INTO "ACC"."Voucher" ("VoucherId", "Number", "ReferenceNumber", "Date", "State", "Version", "Type", "DailyNumber",
+    "Creator", "CreationDate", "LastModifier", "LastModificationDate", "IssuerSystem", "FiscalYearRef", "Description", "Description_En")
+VALUES (1, 1, 1, '2025-03-21', 1, 1, 1, 1, 1, '2025-03-21', 1, '2025-03-21', 0, 1, 'سند افتتاحیه', 'Opening');
+INSERT INTO "dbo"."IdGenerator" ("TableName", "LastId") VALUES ('ACC.Voucher', 1);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using Npgsql;
 
 namespace InvoiceOnline.Tests
@@ -39,11 +40,18 @@ namespace InvoiceOnline.Tests
             return rows;
         }
 
-        /// <summary>Empties the invoice and accounting tables; lookups and the fiscal year stay.</summary>
+        /// <summary>Loads both databases anew from the schema files shipped with the program.</summary>
         public static void Reset()
         {
-            Exec(Staging, "TRUNCATE \"dbo\".\"InvoicePayaneDetail\", \"dbo\".\"InvoicePayaneHeader\" RESTART IDENTITY");
-            Exec(Source, "TRUNCATE \"dbo\".\"V_InvoiceArticlesPayane\", \"SLS\".\"InvoiceItem\", \"SLS\".\"Invoice\", \"ACC\".\"VoucherItem\", \"ACC\".\"Voucher\", \"dbo\".\"IdGenerator\" RESTART IDENTITY");
+            Exec(Staging, "DROP SCHEMA IF EXISTS \"dbo\" CASCADE");
+            Exec(Staging, File.ReadAllText(Path.Combine(SqlFolder, "payanehforoosh.sql")));
+            Exec(Source, "DROP SCHEMA IF EXISTS \"dbo\", \"ACC\", \"SLS\" CASCADE");
+            Exec(Source, File.ReadAllText(Path.Combine(SqlFolder, "payaneh.sql")));
+        }
+
+        private static string SqlFolder
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(Db).Assembly.Location), "sql"); }
         }
 
         private static NpgsqlCommand Command(string database, string sql, object[] args)
