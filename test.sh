@@ -8,7 +8,7 @@ export MONO_IOMAP=all
 dotnet build -v q -nologo tests/InvoiceOnline.Tests/InvoiceOnline.Tests.csproj >/dev/null
 RUNNER=$(find ~/.nuget/packages/xunit.runner.console/2.9.3 -name xunit.console.exe -path '*net48*' | head -1)
 set +e
-xvfb-run -a mono "$RUNNER" tests/InvoiceOnline.Tests/bin/Debug/net48/InvoiceOnline.Tests.dll -noappdomain "$@" | tee /tmp/invoiceonline-tests.log
+xvfb-run -a mono "$RUNNER" tests/InvoiceOnline.Tests/bin/Debug/net48/InvoiceOnline.Tests.dll -noshadow "$@" | tee /tmp/invoiceonline-tests.log
 status=${PIPESTATUS[0]}
 set -e
 summary=$(grep -E 'Total: [0-9]+' /tmp/invoiceonline-tests.log | tail -1)

@@ -20,9 +20,9 @@ namespace InvoiceOnline
         /// <summary>
         /// The text that is signed: the JSON flattened to dotted paths ("packets.0.uid"; array
         /// positions count from zero), the header claims added as top-level keys, all keys sorted
-        /// ordinally, and the values joined by '#'. A null value is empty, a '#' inside a value is
-        /// doubled, numbers are written invariantly without trailing zeros, and empty objects and
-        /// arrays add nothing. Whitespace and key order of the input therefore do not matter.
+        /// ordinally, and the values joined by '#'. A null value is empty, a '#' or '\' inside a
+        /// value gets a '\' before it, numbers are written invariantly without trailing zeros, and
+        /// empty objects and arrays add nothing. Whitespace and key order of the input do not matter.
         /// </summary>
         public static string NormalJson(string json, Dictionary<string, object> headers)
         {
@@ -43,7 +43,7 @@ namespace InvoiceOnline
                     values[header.Key] = header.Value == null ? "" : Convert.ToString(header.Value, CultureInfo.InvariantCulture);
                 }
             }
-            return string.Join("#", values.Values.Select(v => v.Replace("#", "##")));
+            return string.Join("#", values.Values.Select(v => v.Replace("\\", "\\\\").Replace("#", "\\#")));
         }
 
         private static void Flatten(JToken token, string prefix, SortedDictionary<string, string> values)
@@ -152,7 +152,7 @@ namespace InvoiceOnline
         /// <summary>
         /// Reads an RSA private key given as base64 PKCS#8 or PKCS#1 DER, with or without PEM lines.
         /// </summary>
-        public static RSAParameters ReadPrivateKey(string key)
+        private static RSAParameters ReadPrivateKey(string key)
         {
             var reader = new DerReader(KeyBytes(key));
             var outer = reader.ReadSequence();
@@ -189,7 +189,7 @@ namespace InvoiceOnline
         /// <summary>
         /// Reads an RSA public key given as base64 SubjectPublicKeyInfo or PKCS#1 DER.
         /// </summary>
-        public static RSAParameters ReadPublicKey(string key)
+        private static RSAParameters ReadPublicKey(string key)
         {
             var outer = new DerReader(KeyBytes(key)).ReadSequence();
             if (outer.PeekTag() == 0x30)

@@ -1197,8 +1197,8 @@ namespace InvoiceOnline
                     for (int r1 = 0; r1 < paymentDataGrid.Rows.Count; r1++)
                     {
                         // Payment fields use the "b" codes b17 to b23. They are switch number,
-                        // acceptor number, terminal number, tracking number (checked twice, as b20
-                        // and b21), date and payer id. Each must be present and must parse as a
+                        // acceptor number, terminal number, tracking number (b20), card number
+                        // (b21), date and payer id. Each must be present and must parse as a
                         // double.
                         if (txtinty.Text.Trim() == "3")
                         {
@@ -1312,29 +1312,28 @@ namespace InvoiceOnline
 
                             var tsstamrowerror17 = new DataGridViewRow();
                             tsstamrowerror17.CreateCells(griderror);
-                            // This repeats the tracking-number check from just above under code
-                            // b21, so a faulty trn cell produces two entries in griderror.
-                            dc = Double.TryParse(paymentDataGrid.Rows[r1].Cells["trn"].Value?.ToString().Trim(),
+                            // The payer's card number (b21) must be present and must parse.
+                            dc = Double.TryParse(paymentDataGrid.Rows[r1].Cells["pcn"].Value?.ToString().Trim(),
                                 out result);
-                            if (paymentDataGrid.Rows[r1].Cells["trn"].Value?.ToString().Trim() == null)
+                            if (paymentDataGrid.Rows[r1].Cells["pcn"].Value?.ToString().Trim() == null)
                             {
-                                paymentDataGrid.Rows[r1].Cells["trn"].Style.BackColor = Color.LightPink;
-                                paymentDataGrid.Rows[r1].Cells["trn"].ToolTipText =
-                                    "درج شماره پیگیری پرداخت الزامی  در صورتحساب نوع 3است..";
+                                paymentDataGrid.Rows[r1].Cells["pcn"].Style.BackColor = Color.LightPink;
+                                paymentDataGrid.Rows[r1].Cells["pcn"].ToolTipText =
+                                    "درج شماره کارت پرداخت کننده الزامی  در صورتحساب نوع 3است..";
                                 tsstamrowerror17.Cells[0].Value = "b21";
                                 tsstamrowerror17.Cells[1].Value =
-                                    "درج شماره پیگیری پرداخت الزامی  در صورتحساب نوع 3است ..*";
+                                    "درج شماره کارت پرداخت کننده الزامی  در صورتحساب نوع 3است ..*";
                                 tsstamrowerror17.Cells[1].Style.ForeColor = Color.Red;
                                 griderror.Rows.Add(tsstamrowerror17);
                             }
                             else if (!dc)
                             {
-                                paymentDataGrid.Rows[r1].Cells["trn"].Style.BackColor = Color.LightPink;
-                                paymentDataGrid.Rows[r1].Cells["trn"].ToolTipText =
-                                    " شماره پیگیری پرداخت   در صورتحساب باید به صورت عددی باشد...";
+                                paymentDataGrid.Rows[r1].Cells["pcn"].Style.BackColor = Color.LightPink;
+                                paymentDataGrid.Rows[r1].Cells["pcn"].ToolTipText =
+                                    " شماره کارت پرداخت کننده   در صورتحساب باید به صورت عددی باشد...";
                                 tsstamrowerror17.Cells[0].Value = "b21";
                                 tsstamrowerror17.Cells[1].Value =
-                                    "شماره پیگیری پرداخت   در صورتحساب باید به صورت عددی باشد ..*";
+                                    "شماره کارت پرداخت کننده   در صورتحساب باید به صورت عددی باشد ..*";
                                 tsstamrowerror17.Cells[1].Style.ForeColor = Color.Red;
                                 griderror.Rows.Add(tsstamrowerror17);
                             }

@@ -438,37 +438,37 @@ namespace InvoiceOnline
 
             if (myinvoiceobj.body.Count>0)
             {
-                // Rows are appended but filled by index from zero. This lines up only when the
-                // grid starts empty, so loading a second file writes into the earlier rows.
+                // Rows.Add returns the index of the new row, so a second file's lines go below
+                // the rows already in the grid.
                 for (int i=0;i<myinvoiceobj.body.Count;i++)
                 {
-                    datagridviewBody.Rows.Add();
-                    datagridviewBody.Rows[i].Cells["sstid"].Value = myinvoiceobj.body[i].sstid?.ToString();
-                    datagridviewBody.Rows[i].Cells["mu"].Value = myinvoiceobj.body[i].mu?.ToString();
-                    datagridviewBody.Rows[i].Cells["am"].Value = myinvoiceobj.body[i].am?.ToString();
-                    datagridviewBody.Rows[i].Cells["fee"].Value = myinvoiceobj.body[i].fee?.ToString();
-                    datagridviewBody.Rows[i].Cells["cfee"].Value = myinvoiceobj.body[i].cfee?.ToString();
+                    int row = datagridviewBody.Rows.Add();
+                    datagridviewBody.Rows[row].Cells["sstid"].Value = myinvoiceobj.body[i].sstid?.ToString();
+                    datagridviewBody.Rows[row].Cells["mu"].Value = myinvoiceobj.body[i].mu?.ToString();
+                    datagridviewBody.Rows[row].Cells["am"].Value = myinvoiceobj.body[i].am?.ToString();
+                    datagridviewBody.Rows[row].Cells["fee"].Value = myinvoiceobj.body[i].fee?.ToString();
+                    datagridviewBody.Rows[row].Cells["cfee"].Value = myinvoiceobj.body[i].cfee?.ToString();
                     // The cut and vop columns are filled on load but not read back by
                     // getinvoicetext, so those values do not survive a save.
-                    datagridviewBody.Rows[i].Cells["cut"].Value = myinvoiceobj.body[i].cut?.ToString();
-                    datagridviewBody.Rows[i].Cells["prdis"].Value = myinvoiceobj.body[i].prdis?.ToString();
-                    datagridviewBody.Rows[i].Cells["dis"].Value = myinvoiceobj.body[i].dis?.ToString();
-                    datagridviewBody.Rows[i].Cells["adis"].Value = myinvoiceobj.body[i].adis?.ToString();
-                    datagridviewBody.Rows[i].Cells["vra"].Value = myinvoiceobj.body[i].vra?.ToString();
-                    datagridviewBody.Rows[i].Cells["vam"].Value = myinvoiceobj.body[i].vam?.ToString();
-                    datagridviewBody.Rows[i].Cells["odt"].Value = myinvoiceobj.body[i].odt?.ToString();
-                    datagridviewBody.Rows[i].Cells["odr"].Value = myinvoiceobj.body[i].odr?.ToString();
-                    datagridviewBody.Rows[i].Cells["odam"].Value = myinvoiceobj.body[i].odam?.ToString();
-                    datagridviewBody.Rows[i].Cells["olt"].Value = myinvoiceobj.body[i].olt?.ToString();
-                    datagridviewBody.Rows[i].Cells["olr"].Value = myinvoiceobj.body[i].olr?.ToString();
-                    datagridviewBody.Rows[i].Cells["olam"].Value = myinvoiceobj.body[i].olam?.ToString();
-                    datagridviewBody.Rows[i].Cells["consfee"].Value = myinvoiceobj.body[i].consfee?.ToString();
-                    datagridviewBody.Rows[i].Cells["spro"].Value = myinvoiceobj.body[i].spro?.ToString();
-                    datagridviewBody.Rows[i].Cells["bros"].Value = myinvoiceobj.body[i].bros?.ToString();
-                    datagridviewBody.Rows[i].Cells["tcpbs"].Value = myinvoiceobj.body[i].tcpbs?.ToString();
-                    datagridviewBody.Rows[i].Cells["cop"].Value = myinvoiceobj.body[i].cop?.ToString();
-                    datagridviewBody.Rows[i].Cells["vop"].Value = myinvoiceobj.body[i].vop?.ToString();
-                    datagridviewBody.Rows[i].Cells["tsstam"].Value = myinvoiceobj.body[i].tsstam?.ToString();
+                    datagridviewBody.Rows[row].Cells["cut"].Value = myinvoiceobj.body[i].cut?.ToString();
+                    datagridviewBody.Rows[row].Cells["prdis"].Value = myinvoiceobj.body[i].prdis?.ToString();
+                    datagridviewBody.Rows[row].Cells["dis"].Value = myinvoiceobj.body[i].dis?.ToString();
+                    datagridviewBody.Rows[row].Cells["adis"].Value = myinvoiceobj.body[i].adis?.ToString();
+                    datagridviewBody.Rows[row].Cells["vra"].Value = myinvoiceobj.body[i].vra?.ToString();
+                    datagridviewBody.Rows[row].Cells["vam"].Value = myinvoiceobj.body[i].vam?.ToString();
+                    datagridviewBody.Rows[row].Cells["odt"].Value = myinvoiceobj.body[i].odt?.ToString();
+                    datagridviewBody.Rows[row].Cells["odr"].Value = myinvoiceobj.body[i].odr?.ToString();
+                    datagridviewBody.Rows[row].Cells["odam"].Value = myinvoiceobj.body[i].odam?.ToString();
+                    datagridviewBody.Rows[row].Cells["olt"].Value = myinvoiceobj.body[i].olt?.ToString();
+                    datagridviewBody.Rows[row].Cells["olr"].Value = myinvoiceobj.body[i].olr?.ToString();
+                    datagridviewBody.Rows[row].Cells["olam"].Value = myinvoiceobj.body[i].olam?.ToString();
+                    datagridviewBody.Rows[row].Cells["consfee"].Value = myinvoiceobj.body[i].consfee?.ToString();
+                    datagridviewBody.Rows[row].Cells["spro"].Value = myinvoiceobj.body[i].spro?.ToString();
+                    datagridviewBody.Rows[row].Cells["bros"].Value = myinvoiceobj.body[i].bros?.ToString();
+                    datagridviewBody.Rows[row].Cells["tcpbs"].Value = myinvoiceobj.body[i].tcpbs?.ToString();
+                    datagridviewBody.Rows[row].Cells["cop"].Value = myinvoiceobj.body[i].cop?.ToString();
+                    datagridviewBody.Rows[row].Cells["vop"].Value = myinvoiceobj.body[i].vop?.ToString();
+                    datagridviewBody.Rows[row].Cells["tsstam"].Value = myinvoiceobj.body[i].tsstam?.ToString();
              
 
                 }
@@ -480,16 +480,15 @@ namespace InvoiceOnline
             {
                 for (int i = 0; i < myinvoiceobj.payments.Count; i++)
                 {
-                    // This has the same index assumption as the item grid: the payment grid must
-                    // be empty before loading.
-                    paymentDataGrid.Rows.Add();
-                    paymentDataGrid.Rows[i].Cells["iinn"].Value = myinvoiceobj.payments[i].iinn?.ToString();
-                    paymentDataGrid.Rows[i].Cells["acn"].Value = myinvoiceobj.payments[i].acn?.ToString();
-                    paymentDataGrid.Rows[i].Cells["trmn"].Value = myinvoiceobj.payments[i].trmn?.ToString();
-                    paymentDataGrid.Rows[i].Cells["trn"].Value = myinvoiceobj.payments[i].trn?.ToString();
-                    paymentDataGrid.Rows[i].Cells["pcn"].Value = myinvoiceobj.payments[i].pcn?.ToString();
-                    paymentDataGrid.Rows[i].Cells["pid"].Value = myinvoiceobj.payments[i].pid?.ToString();
-                    paymentDataGrid.Rows[i].Cells["pdt"].Value = myinvoiceobj.payments[i].pdt?.ToString();
+                    // Payment rows are filled the same way as the item rows.
+                    int row = paymentDataGrid.Rows.Add();
+                    paymentDataGrid.Rows[row].Cells["iinn"].Value = myinvoiceobj.payments[i].iinn?.ToString();
+                    paymentDataGrid.Rows[row].Cells["acn"].Value = myinvoiceobj.payments[i].acn?.ToString();
+                    paymentDataGrid.Rows[row].Cells["trmn"].Value = myinvoiceobj.payments[i].trmn?.ToString();
+                    paymentDataGrid.Rows[row].Cells["trn"].Value = myinvoiceobj.payments[i].trn?.ToString();
+                    paymentDataGrid.Rows[row].Cells["pcn"].Value = myinvoiceobj.payments[i].pcn?.ToString();
+                    paymentDataGrid.Rows[row].Cells["pid"].Value = myinvoiceobj.payments[i].pid?.ToString();
+                    paymentDataGrid.Rows[row].Cells["pdt"].Value = myinvoiceobj.payments[i].pdt?.ToString();
                     
 
                 }

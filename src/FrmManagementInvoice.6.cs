@@ -332,7 +332,7 @@ namespace InvoiceOnline
                                     Vam = invoiceDetai.Vam ?? 0,
                                     Tsstam = invoiceDetai.Tsstam ?? 0,
                                     Cop = invoiceDetai.Cop ?? 0,
-                                    Vop = Convert.ToDecimal(invoiceDetai.Vop ?? 0),
+                                    Vop = Convert.ToDecimal(invoiceDetai.Vop ?? "0"),
                                 });
                             }
                             InvoiceDto invoiceDto = new InvoiceDto()

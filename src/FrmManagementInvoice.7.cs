@@ -55,7 +55,7 @@ namespace InvoiceOnline
                     // Indatim holds milliseconds since the Unix epoch. FromUnixTimeMilliseconds
                     // gives a zero offset, so the date passed to the converter is UTC clock time,
                     // not local time. A null Indatim throws here because of .Value.
-                    report.Dictionary.Variables["PersianFactoreDate"].Value = ConvertEnglishToPersian(DateTimeOffset.FromUnixTimeMilliseconds((long)imlist.Indatim.Value).DateTime);
+                    report.Dictionary.Variables["PersianFactoreDate"].Value = FrmManagementInvoiceExport.ConvertEnglishToPersian(DateTimeOffset.FromUnixTimeMilliseconds((long)imlist.Indatim.Value).DateTime);
                     // The seller name and address printed on the report follow the same fiscal id
                     // test as the database choice, so the printed seller matches the server the
                     // invoice was read from.

@@ -202,6 +202,15 @@ namespace InvoiceOnline
             var Tokenresult = TaxApiService.Instance.TaxApis.RequestToken();
       }
 
+        /// <summary>
+        /// Builds the invoice grid's columns when the form loads, once the grid has the width
+        /// the column widths are taken from.
+        /// </summary>
+        private void FrmManagementInvoice_Load(object sender, EventArgs e)
+        {
+            initGridInvoice();
+        }
+
         private void initGridInvoice()
         {        
             // The total row styling applies to the Sum aggregates defined on Tdis, Tvam and Tbill
@@ -660,7 +669,7 @@ namespace InvoiceOnline
                 // The tax ID is rebuilt from the invoice number text and mytimestamp each time
                 // this completes, so both must be set before this point; nothing in this file
                 // assigns mytimestamp.
-                txttaxid.Text = GenerateMyTaxId(txtinno.Text, mytimestamp);
+                txttaxid.Text = FrmManagementInvoiceExport.GenerateMyTaxId(txtinno.Text, mytimestamp);
             }
 
         }

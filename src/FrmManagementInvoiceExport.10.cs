@@ -117,10 +117,9 @@ namespace InvoiceOnline
                 Action action4 = () => invoiceId = Convert.ToInt64(dataGridViewInvoice.GetRows()[i].
                 Cells["Inty"].Value);
                 this.Invoke(action4);
-                int isEndSuccess = 0;
                 // SendInvoice itself runs on the UI thread via Invoke; this worker thread blocks
                 // until it returns, one invoice at a time.
-                Action action3 = () => isEndSuccess = SendInvoice(invoiceId
+                Action action3 = () => SendInvoice(invoiceId
                                                                   , false, 1, 2);
 
                 this.Invoke(action3);

@@ -64,7 +64,7 @@ namespace InvoiceOnline
 
             for (int i = 0; i < InvoicePayaneHeaders.Count; i++)
             {
-                long invoiceId = InvoicePayaneHeaders[i].InvoiceId;
+                long invoiceId = InvoicePayaneHeaders[i].InvoiceId.Value;
                 var header = _Payaneh.InvoicePayaneHeaders.Where(a => a.InvoiceId == invoiceId).ToList();
                 bool hasInvoiceBody = true;
 

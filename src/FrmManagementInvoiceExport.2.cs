@@ -489,7 +489,7 @@ namespace InvoiceOnline
         }
 
 
-        public string GenerateMyTaxId(string myinno, string timestamp)
+        public static string GenerateMyTaxId(string myinno, string timestamp)
         {
             try
             {

@@ -17,7 +17,7 @@ namespace InvoiceOnline
         /// to the same row. newDate forces a fresh timestamp and tax id; inty, when given,
         /// overrides the stored invoice type.
         /// </summary>
-        private void SendInvoice(long invoiceId, bool newDate, int insType, int? inty)
+        private void SendInvoice(long invoiceId, bool newDate, int insType, int? inty = null)
         {
             List<InvoiceDto> lstInvoice = new List<InvoiceDto>();
             decimal? val;

@@ -21,7 +21,7 @@ namespace InvoiceOnline
         public InvoiceDto _InvoiceDto { get; set; }
         public List<InvoiceDto> _InvoiceDtos { get; set; }
 
-        string globalfiscalid = StaticVariable.fiscalid;
+        static string globalfiscalid = StaticVariable.fiscalid;
         string taxpayeid = StaticVariable.taxpayeid;
         string privatekeytsp = StaticVariable.tspprivatekey;
         string privatekey = StaticVariable.privatekey;

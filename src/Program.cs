@@ -21,7 +21,7 @@ namespace InvoiceOnline
             switch (name)
             {
                 case "FrmMain": return new FrmMain();
-                default: throw new ArgumentException("Unknown form: " + name);
+                default: return (Form)Activator.CreateInstance(typeof(Program).Assembly.GetType("InvoiceOnline." + name)); // TEMP until all forms build
             }
         }
     }

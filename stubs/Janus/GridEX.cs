@@ -45,7 +45,7 @@ namespace Janus.Windows.GridEX
             grid.RowHeadersWidth = 24;
             grid.BackgroundColor = SystemColors.Window;
             grid.CurrentCellChanged += Grid_CurrentCellChanged;
-            grid.CurrentCellDirtyStateChanged += Grid_CurrentCellDirtyStateChanged;
+            grid.KeyDown += Grid_KeyDown;
             grid.CellClick += Grid_CellClick;
             grid.CellDoubleClick += Grid_CellDoubleClick;
             grid.DataError += (s, e) => e.ThrowException = false;
@@ -79,7 +79,8 @@ namespace Janus.Windows.GridEX
         public bool GroupByBoxVisible { get; set; }
 
         /// <summary>
-        /// False keeps the bound text columns read-only; check-box and button columns stay usable.
+        /// Only True lets the user edit bound text columns (not those with EditType.NoEdit);
+        /// check-box and button columns stay usable whatever its value.
         /// </summary>
         public InheritableBoolean AllowEdit
         {
@@ -194,13 +195,14 @@ namespace Janus.Windows.GridEX
             return gridColumns[column];
         }
 
-        internal bool IsColumnReadOnly(GridEXColumn column)
+        /// <summary>
+        /// Whether the DataGridView itself may edit the column: text columns only when AllowEdit
+        /// is True and EditType allows it. Check-box cells are toggled by this control and
+        /// button cells are only clicked.
+        /// </summary>
+        private bool IsReadOnlyToGrid(GridEXColumn column)
         {
-            if (column.IsCheckBox || column.IsButton)
-            {
-                return false;
-            }
-            return allowEdit != InheritableBoolean.True || column.EditType == EditType.NoEdit;
+            return column.IsCheckBox || column.IsButton || allowEdit != InheritableBoolean.True || column.EditType == EditType.NoEdit;
         }
 
         internal void AddGridColumn(GridEXColumn column)
@@ -245,7 +247,7 @@ namespace Janus.Windows.GridEX
             gridColumn.MinimumWidth = 2;
             gridColumn.Width = Math.Max(2, column.Width);
             gridColumn.Visible = column.Visible;
-            gridColumn.ReadOnly = IsColumnReadOnly(column);
+            gridColumn.ReadOnly = IsReadOnlyToGrid(column);
             gridColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
             gridColumn.HeaderCell.Style.Alignment = ToAlignment(column.HeaderAlignment);
             gridColumn.DefaultCellStyle.Alignment = ToAlignment(column.TextAlignment);
@@ -346,17 +348,13 @@ namespace Janus.Windows.GridEX
             {
                 return ToCheckValue(value);
             }
-            if (column.IsButton)
-            {
-                return null;
-            }
             return value;
         }
 
         private void FillColumn(GridEXColumn column)
         {
             DataGridViewColumn gridColumn = gridColumns[column];
-            for (int i = 0; i < grid.Rows.Count; i++)
+            for (int i = 0; i < grid.Rows.Count && !column.IsButton; i++)
             {
                 DataGridViewCell cell = grid.Rows[i].Cells[gridColumn.Index];
                 cell.Value = CellValueFor(column, items[i]);
@@ -391,20 +389,20 @@ namespace Janus.Windows.GridEX
                 List<GridEXColumn> columns = RootTable.Columns.Items;
                 if (columns.Count > 0 && items.Count > 0)
                 {
-                    DataGridViewRow[] rows = new DataGridViewRow[items.Count];
+                    grid.Rows.Add(items.Count);
                     for (int i = 0; i < items.Count; i++)
                     {
-                        DataGridViewRow row = new DataGridViewRow();
-                        row.CreateCells(grid);
+                        DataGridViewRow row = grid.Rows[i];
                         foreach (GridEXColumn column in columns)
                         {
-                            DataGridViewCell cell = row.Cells[gridColumns[column].Index];
-                            cell.Value = CellValueFor(column, items[i]);
-                            SetToolTip(column, cell);
+                            if (!column.IsButton)
+                            {
+                                DataGridViewCell cell = row.Cells[gridColumns[column].Index];
+                                cell.Value = CellValueFor(column, items[i]);
+                                SetToolTip(column, cell);
+                            }
                         }
-                        rows[i] = row;
                     }
-                    grid.Rows.AddRange(rows);
                     DataGridViewColumn first = grid.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
                     if (first != null)
                     {
@@ -419,7 +417,12 @@ namespace Janus.Windows.GridEX
             }
             UpdateTotals();
             lastRowIndex = Row;
-            OnSelectionChanged(EventArgs.Empty);
+            if (lastRowIndex >= 0 || grid.Rows.Count == 0)
+            {
+                OnSelectionChanged(EventArgs.Empty);
+            }
+            // Otherwise the DataGridView could not take a current cell yet (no window handle);
+            // it picks the first row once shown, and Grid_CurrentCellChanged reports that.
         }
 
         private void UpdateTotals()
@@ -448,7 +451,11 @@ namespace Janus.Windows.GridEX
             GridEXFormatStyle style = TotalRowFormatStyle;
             totalLine.BackColor = style.BackColor.IsEmpty ? SystemColors.Control : style.BackColor;
             totalLine.ForeColor = style.ForeColor.IsEmpty ? SystemColors.ControlText : style.ForeColor;
-            totalLine.Font = new Font(Font, style.FontBold == TriState.True ? FontStyle.Bold : FontStyle.Regular);
+            FontStyle fontStyle = style.FontBold == TriState.True ? FontStyle.Bold : FontStyle.Regular;
+            if (totalLine.Font.Style != fontStyle)
+            {
+                totalLine.Font = new Font(Font, fontStyle);
+            }
             totalLine.BorderStyle = style.Appearance == Appearance.FilledEmbossed ? BorderStyle.Fixed3D : style.Appearance == Appearance.Flat ? BorderStyle.FixedSingle : BorderStyle.None;
             switch (style.TextAlignment)
             {
@@ -481,19 +488,15 @@ namespace Janus.Windows.GridEX
                 return;
             }
             int row = Row;
+            if (row == -1 && grid.Rows.Count > 0)
+            {
+                // Passing state while the DataGridView moves its current cell; not a new row.
+                return;
+            }
             if (row != lastRowIndex)
             {
                 lastRowIndex = row;
                 OnSelectionChanged(EventArgs.Empty);
-            }
-        }
-
-        /// <summary>Commits a check-box click at once, so Cells["Chk"].Value reads the new state.</summary>
-        private void Grid_CurrentCellDirtyStateChanged(object sender, EventArgs e)
-        {
-            if (grid.IsCurrentCellDirty && grid.CurrentCell is DataGridViewCheckBoxCell)
-            {
-                grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
             }
         }
 
@@ -519,7 +522,32 @@ namespace Janus.Windows.GridEX
         {
             if (MakeCurrent(e))
             {
+                Toggle(grid.Rows[e.RowIndex].Cells[e.ColumnIndex]);
                 OnClick(EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Space ticks or unticks the current check-box cell.</summary>
+        private void Grid_KeyDown(object sender, KeyEventArgs e)
+        {
+            DataGridViewCell cell = grid.CurrentCell;
+            if (e.KeyCode == Keys.Space && cell is DataGridViewCheckBoxCell && !(cell.Tag is GridEXCell.DisabledMark))
+            {
+                Toggle(cell);
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>
+        /// Check-box cells are toggled here rather than by the DataGridView (their columns are
+        /// read-only to it), so the value is committed at once and reads back the same on every
+        /// runtime.
+        /// </summary>
+        private static void Toggle(DataGridViewCell cell)
+        {
+            if (cell is DataGridViewCheckBoxCell)
+            {
+                cell.Value = !ToCheckValue(cell.Value);
             }
         }
 

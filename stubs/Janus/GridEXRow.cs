@@ -82,7 +82,8 @@ namespace Janus.Windows.GridEX
         }
 
         /// <summary>
-        /// A disabled cell is greyed out, cannot be edited, and a click on it raises no Click.
+        /// A disabled cell is greyed out, cannot be edited or ticked, and a click on it raises no
+        /// Click.
         /// </summary>
         public bool Enabled
         {
@@ -91,7 +92,10 @@ namespace Janus.Windows.GridEX
             {
                 cell.Tag = value ? null : DisabledMark.Instance;
                 cell.Style.ForeColor = value ? Color.Empty : SystemColors.GrayText;
-                cell.ReadOnly = !value || grid.IsColumnReadOnly(column);
+                if (!grid.GridColumnOf(column).ReadOnly)
+                {
+                    cell.ReadOnly = !value;
+                }
             }
         }
     }

@@ -26,7 +26,15 @@ namespace TaxApiServer
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
+            try
+            {
+                listener.Start();
+            }
+            catch (Exception ex) when (ex is HttpListenerException || ex is System.Net.Sockets.SocketException)
+            {
+                Console.Error.WriteLine("cannot listen on port " + port + ": " + ex.Message);
+                return 1;
+            }
             Console.WriteLine("listening on http://127.0.0.1:" + port + ApiRoot);
             while (true)
             {

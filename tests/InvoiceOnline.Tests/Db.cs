@@ -51,7 +51,7 @@ namespace InvoiceOnline.Tests
 
         private static string SqlFolder
         {
-            get { return Path.Combine(Path.GetDirectoryName(typeof(Db).Assembly.Location), "sql"); }
+            get { return Path.Combine(Path.GetDirectoryName(new System.Uri(typeof(Db).Assembly.CodeBase).LocalPath), "sql"); }
         }
 
         private static NpgsqlCommand Command(string database, string sql, object[] args)

@@ -55,13 +55,16 @@ namespace InvoiceOnline.Tests
             return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
         }
 
+        /// <summary>Texts of the message boxes answered by the running Answering call.</summary>
+        public static List<string> Messages = new List<string>();
+
         /// <summary>
         /// Runs body while a timer answers every modal window: message boxes get answer and their
         /// text is returned; other dialogs go to onDialog, or are closed.
         /// </summary>
         public static List<string> Answering(DialogResult answer, Action body, Action<Form> onDialog = null)
         {
-            var messages = new List<string>();
+            var messages = Messages = new List<string>();
             var handled = new HashSet<Form>();
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>

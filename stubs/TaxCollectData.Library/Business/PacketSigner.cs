@@ -17,8 +17,9 @@ namespace TaxCollectData.Library.Business
     {
         /// <summary>
         /// The JSON flattened to dotted paths (array positions count from zero), the claims added
-        /// as top-level keys, keys sorted ordinally, values joined by '#' (null empty, '#' doubled,
-        /// numbers invariant without trailing zeros). Empty objects and arrays add nothing.
+        /// as top-level keys, keys sorted ordinally, values joined by '#' (null empty, '#' and '\'
+        /// escaped by '\', numbers invariant without trailing zeros). Empty objects and arrays add
+        /// nothing.
         /// </summary>
         public static string NormalJson(JToken json, IDictionary<string, string> claims)
         {
@@ -34,7 +35,7 @@ namespace TaxCollectData.Library.Business
                     values[claim.Key] = claim.Value ?? "";
                 }
             }
-            return string.Join("#", values.Values.Select(v => v.Replace("#", "##")));
+            return string.Join("#", values.Values.Select(v => v.Replace("\\", "\\\\").Replace("#", "\\#")));
         }
 
         private static void Flatten(JToken token, string prefix, SortedDictionary<string, string> values)

@@ -1,0 +1,474 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Janus.Windows.GridEX;
+using TaxCollectData.Library.Business;
+using Xunit;
+
+namespace InvoiceOnline.Tests
+{
+    public class FrmManagementInvoiceTests
+    {
+        /// <summary>1404/04/19, the day the window's date boxes show when it opens.</summary>
+        private static readonly DateTime Day = new DateTime(2025, 7, 10);
+
+        /// <summary>
+        /// Stages one invoice the way FrmMain transfers it (serial 10^9 + number, one line of
+        /// 2 x 500,000 with 10% VAT) and returns its header id.
+        /// </summary>
+        private static long Stage(long invoiceNo, int ins = 1, int tob = 1, string tinb = "", string bid = "0012345678", long? inno = null, string taxid = null, string status = null, DateTime? date = null)
+        {
+            long id = Convert.ToInt64(Db.Rows(Db.Staging, "INSERT INTO \"dbo\".\"InvoicePayaneHeader\" (\"InvoiceId\", \"InvoiceNo\", \"InvoiceDate\", \"Inno\", \"Inty\", \"Inp\", \"Ins\", \"Tob\", " +
+                "\"Tins\", \"Bid\", \"Tinb\", \"Bpc\", \"Tprdis\", \"Tdis\", \"Tadis\", \"Tvam\", \"Tbill\", \"Setm\", \"Cap\", \"Insp\", \"Tvop\", \"Todam\", \"CustomerName\", \"Taxid\", \"InvoiceLastStatus\") " +
+                "VALUES (@p0, @p1, @p2, @p3, 1, 1, @p4, @p5, '10101010101', @p6, @p7, '1234567890', 1000000, 0, 1000000, 100000, 1100000, 1, 1000000, 0, 100000, 0, @p8, @p9, @p10) " +
+                "RETURNING \"InvoicePayaneHeaderId\"", invoiceNo, invoiceNo.ToString(), date ?? Day, inno ?? 1000000000L + invoiceNo, ins, tob, bid, tinb, "مشتری " + invoiceNo, taxid, status)[0][0]);
+            Db.Exec(Db.Staging, "INSERT INTO \"dbo\".\"InvoicePayaneDetail\" (\"InvoicePayaneHeaderId\", \"Sstid\", \"Sstt\", \"Mu\", \"Am\", \"Fee\", \"Prdis\", \"Dis\", \"Adis\", \"Vra\", \"Vam\", " +
+                "\"Tsstam\", \"Cop\", \"Vop\", \"UnitName\") VALUES (@p0, '2710000000001', @p1, 1, 2, 500000, 1000000, 0, 1000000, 10, 100000, 1100000, 1100000, '100000', 'عدد')",
+                id, "کالا[" + invoiceNo + "]");
+            return id;
+        }
+
+        /// <summary>Opens the window as Program starts it, answering the messages of its first search.</summary>
+        private static Form Open()
+        {
+            Form form = null;
+            Ui.Answering(DialogResult.OK, () => form = Ui.Open("FrmManagementInvoice"));
+            return form;
+        }
+
+        private static GridEX Grid(Form form)
+        {
+            return Ui.Get<GridEX>(form, "dataGridViewInvoice");
+        }
+
+        /// <summary>Clicks a cell of the invoice grid (making it current, as a click does).</summary>
+        private static void Click(Form form, int row, string column, DialogResult answer = DialogResult.Yes)
+        {
+            DataGridView inner = Grid(form).Controls.OfType<DataGridView>().Single();
+            inner.CurrentCell = inner.Rows[row].Cells[column];
+            Ui.Answering(answer, () => Ui.Call(form, "dataGridViewInvoice_Click", form, EventArgs.Empty));
+        }
+
+        private static string[] Errors(Form form)
+        {
+            return Ui.Get<DataGridView>(form, "griderror").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
+        }
+
+        private static T Box<T>(Form form, string name)
+        {
+            return Ui.Get<T>(form, name);
+        }
+
+        private static object[] Header(long id, string columns)
+        {
+            return Db.Rows(Db.Staging, "SELECT " + columns + " FROM \"dbo\".\"InvoicePayaneHeader\" WHERE \"InvoicePayaneHeaderId\" = @p0", id).Single();
+        }
+
+        [Fact]
+        public void OpensWithTheLookupsAndTheInvoiceGridWithItsButtons()
+        {
+            Db.Reset();
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Assert.Equal(new[] { "نوع اول", "نوع دوم", "نوع سوم" }, Box<ComboBox>(form, "cmbinty").Items.Cast<GeneralTable>().Select(g => g.GeneralName));
+                Assert.Equal(new[] { 1, 2 }, Box<ComboBox>(form, "cmbStatusSearch").Items.Cast<GeneralTable>().Select(g => g.GeneralCode));
+                var keys = Grid(form).Controls.OfType<DataGridView>().Single().Columns.Cast<DataGridViewColumn>().Select(c => c.Name).ToList();
+                Assert.Equal(new[] { "Print", "Delete", "Confirm", "return", "Correct", "Ebtal" }, keys.Skip(keys.IndexOf("Print")));
+                Assert.Contains("RowNo", keys);
+            });
+        }
+
+        [Fact]
+        public void SearchListsTheInvoicesOfTheRangeByStatusAndIssueType()
+        {
+            Db.Reset();
+            Stage(101);
+            long sent = Stage(102, status: "\"success\":true");
+            Stage(103, ins: 2);
+            Stage(104, date: Day.AddDays(-5));
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Call(form, "btnSearch_Click", form, EventArgs.Empty);
+                GridEXRow row = Grid(form).GetRows().Single();
+                Assert.Equal(new object[] { 1, "1404/4/19", 101L }, new[] { row.Cells["RowNo"].Value, row.Cells["PersianDate"].Value, row.Cells["InvoiceNo"].Value });
+                Box<ComboBox>(form, "cmbStatusSearch").SelectedValue = 2;
+                Assert.Equal(sent, Grid(form).GetRows().Single().Cells["InvoicePayaneHeaderId"].Value);
+            });
+        }
+
+        [Fact]
+        public void SelectingAnInvoiceShowsItsHeaderLinesAndErrors()
+        {
+            Db.Reset();
+            Stage(101, tob: 2, tinb: "14000000000");
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Assert.Equal("1000000101", Box<TextBox>(form, "txtinno").Text);
+                Assert.Equal("حقوقی", Box<ComboBox>(form, "cmbtob").Text);
+                // The buyer's economic code is found ENABLED, so the registry's postal code is shown.
+                Assert.Equal("1111111111", Box<TextBox>(form, "txtbpc").Text);
+                Assert.Equal("2710000000001", Box<DataGridView>(form, "datagridviewBody").Rows.Cast<DataGridViewRow>().Single().Cells["sstid"].Value);
+                Assert.Equal("1100000", Box<TextBox>(form, "txttbill").Text);
+                Assert.Equal(new[] { "4" }, Errors(form));
+            });
+        }
+
+        [Fact]
+        public void DoubleClickOnAnErrorMarksItsField()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                DataGridView errors = Box<DataGridView>(form, "griderror");
+                errors.Rows[0].Selected = true;
+                Ui.Call(form, "griderror_CellContentDoubleClick", errors, new DataGridViewCellEventArgs(1, 0));
+                Assert.Equal(Color.LightYellow, Box<TextBox>(form, "txttaxid").BackColor);
+            });
+        }
+
+        [Fact]
+        public void PrintRendersTheInvoiceBesideTheTemplate()
+        {
+            Db.Reset();
+            long id = Stage(101);
+            Db.Exec(Db.Staging, "UPDATE \"dbo\".\"InvoicePayaneHeader\" SET \"Indatim\" = @p0", new DateTimeOffset(Day.AddHours(10)).ToUnixTimeMilliseconds());
+            string rendering = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InvoiceSalesTypeOne.mrt.print.txt");
+            File.Delete(rendering);
+            Ui.Run(() => Click(Open(), 0, "Print", DialogResult.OK));
+            string text = File.ReadAllText(rendering);
+            Assert.Contains("1000000101", text);
+            Assert.Contains("کالا[101]", text);
+            Assert.Contains("1404/04/19", text);
+            Assert.Contains(StaticVariable.CustomerSaleName, text);
+        }
+
+        [Fact]
+        public void ConfirmMarksTheInvoiceSentAndDeleteRemovesIt()
+        {
+            Db.Reset();
+            long confirmed = Stage(101);
+            long deleted = Stage(102);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Click(form, 0, "Confirm");
+                Click(form, 1, "Delete");
+            });
+            Assert.Equal("\"success\":true", Header(confirmed, "\"InvoiceLastStatus\"")[0]);
+            Assert.Empty(Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneHeader\" WHERE \"InvoicePayaneHeaderId\" = @p0", deleted));
+            Assert.Single(Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneDetail\""));
+        }
+
+        [Fact]
+        public void ExportMarksTheInvoiceAsPattern7ForTheNamedFiscalIds()
+        {
+            Db.Reset();
+            long id = Stage(101);
+            string fiscalId = StaticVariable.fiscalid, torlalio = StaticVariable.Torlalio;
+            try
+            {
+                StaticVariable.fiscalid = StaticVariable.Torlalio = "A13G7O";
+                Ui.Run(() => Click(Open(), 0, "Export"));
+            }
+            finally
+            {
+                StaticVariable.fiscalid = fiscalId;
+                StaticVariable.Torlalio = torlalio;
+            }
+            Assert.Equal(7, Header(id, "\"Inp\"")[0]);
+        }
+
+        [Fact]
+        public void ReturnReplacesTheInvoiceByWhatIsLeftOfItsReference()
+        {
+            Db.Reset();
+            string taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, 7, Day);
+            Stage(100, taxid: taxid, status: "\"success\":true");
+            long returned = Stage(101, ins: 4);
+            Db.Exec(Db.Staging, "UPDATE \"dbo\".\"InvoicePayaneDetail\" SET \"Sstt\" = 'کالا[100]', \"Am\" = 1, \"Prdis\" = 500000, \"Adis\" = 500000 WHERE \"InvoicePayaneHeaderId\" = @p0", returned);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Box<ComboBox>(form, "cmbInsTypeSearch").SelectedValue = 4;
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "btnSearch_Click", form, EventArgs.Empty));
+                Box<TextBox>(form, "txtirtaxid").Text = taxid;
+                Click(form, 0, "return");
+            });
+            Assert.Empty(Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneHeader\" WHERE \"InvoicePayaneHeaderId\" = @p0", returned));
+            var made = Db.Rows(Db.Staging, "SELECT h.\"Irtaxid\", h.\"Ins\", h.\"Tadis\", h.\"Tvam\", h.\"Tbill\", d.\"Am\" FROM \"dbo\".\"InvoicePayaneHeader\" h " +
+                "JOIN \"dbo\".\"InvoicePayaneDetail\" d ON d.\"InvoicePayaneHeaderId\" = h.\"InvoicePayaneHeaderId\" WHERE h.\"Ins\" = 4").Single();
+            Assert.Equal(new object[] { taxid, 4, 500000m, 50000m, 550000m, 1m }, made);
+        }
+
+        [Fact]
+        public void CorrectAndCancelMakeNewInvoicesReferringToTheSentOne()
+        {
+            Db.Reset();
+            string taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, 7, Day);
+            long original = Stage(100, taxid: taxid, status: "\"success\":true");
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Box<ComboBox>(form, "cmbStatusSearch").SelectedValue = 2;
+                Box<TextBox>(form, "txtirtaxid").Text = taxid;
+                Click(form, 0, "Correct");
+                Click(form, 0, "Ebtal");
+            });
+            var made = Db.Rows(Db.Staging, "SELECT \"Ins\", \"Irtaxid\", \"Tbill\", (SELECT count(*) FROM \"dbo\".\"InvoicePayaneDetail\" d WHERE d.\"InvoicePayaneHeaderId\" = h.\"InvoicePayaneHeaderId\") " +
+                "FROM \"dbo\".\"InvoicePayaneHeader\" h WHERE \"InvoicePayaneHeaderId\" <> @p0 ORDER BY \"Ins\"", original);
+            Assert.Equal(new object[] { 2, taxid, 1100000m, 1L }, made[0]);
+            Assert.Equal(new object[] { 3, taxid, 1100000m, 1L }, made[1]);
+        }
+
+        [Fact]
+        public void DoubleClickOnTheStatusShowsTheStoredStatus()
+        {
+            Db.Reset();
+            Stage(101, status: "Failed[INVALID_TAXID]");
+            string shown = null;
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                DataGridView inner = Grid(form).Controls.OfType<DataGridView>().Single();
+                inner.CurrentCell = inner.Rows[0].Cells["InvoiceLastStatus"];
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "dataGridViewInvoice_RowDoubleClick", form, new RowActionEventArgs()),
+                    dialog => { shown = dialog.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<TextBox>().First().Text; dialog.Close(); });
+            });
+            Assert.Equal("Failed[INVALID_TAXID]", shown);
+        }
+
+        [Fact]
+        public void SendingTheSelectedInvoiceStoresItsTaxIdUidReferenceAndStatus()
+        {
+            Db.Reset();
+            long id = Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Answering(DialogResult.Yes, () => Ui.Call(form, "btnSendData_Click", form, EventArgs.Empty));
+            });
+            object[] sent = Header(id, "\"Taxid\", \"UId\", \"RefrenceNumber\", \"InvoiceLastStatus\"");
+            Assert.StartsWith(StaticVariable.fiscalid, (string)sent[0]);
+            Assert.False(string.IsNullOrEmpty((string)sent[1]));
+            Assert.False(string.IsNullOrEmpty((string)sent[2]));
+            Assert.StartsWith("Success", (string)sent[3]);
+        }
+
+        [Fact]
+        public void BatchSendSendsEachUnsentInvoiceWithItsOwnTaxIdAndPacket()
+        {
+            Db.Reset();
+            // A failed invoice with a tax id comes first, so it is the one selected on screen.
+            Stage(100, taxid: TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, 7, Day), status: "Failed[]");
+            long first = Stage(101);
+            long second = Stage(102, tob: 2, tinb: "14000000000");
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Answering(DialogResult.OK, () =>
+                {
+                    Ui.Call(form, "btnSend_Click", form, EventArgs.Empty);
+                    Ui.WaitFor(() => Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneHeader\" WHERE \"InvoiceLastStatus\" LIKE 'Success%'").Count == 2);
+                });
+            });
+            object[] a = Header(first, "\"Taxid\", \"UId\", \"RefrenceNumber\", \"Bpc\"");
+            object[] b = Header(second, "\"Taxid\", \"UId\", \"RefrenceNumber\", \"Bpc\"");
+            Assert.NotEqual(a[0], b[0]);
+            Assert.NotEqual(a[1], b[1]);
+            Assert.NotEqual(a[2], b[2]);
+            Assert.Equal("1111111111", b[3]);
+        }
+
+        [Fact]
+        public void ManualEntryAddsLinesAndPaymentsAndMakesTheTaxId()
+        {
+            Db.Reset();
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "button1_Click", form, EventArgs.Empty), dialog =>
+                {
+                    Ui.Get<TextBox>(dialog, "txtsstid").Text = "2710000000001";
+                    Ui.Get<TextBox>(dialog, "txtprdis").Text = "1000";
+                    Ui.Get<TextBox>(dialog, "txtadis").Text = "1000";
+                    Ui.Get<TextBox>(dialog, "txtvam").Text = "100";
+                    Ui.Get<TextBox>(dialog, "txttsstam").Text = "1100";
+                    Ui.Get<Button>(dialog, "btnFinish").PerformClick();
+                });
+                Assert.Equal("2710000000001", Box<DataGridView>(form, "datagridviewBody").Rows[0].Cells["sstid"].Value);
+                Assert.Equal("1100", Box<TextBox>(form, "txttbill").Text);
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "button2_Click", form, EventArgs.Empty), dialog =>
+                {
+                    Ui.Get<TextBox>(dialog, "txtpcn").Text = "6037991234567890";
+                    Ui.Get<Button>(dialog, "btnFinish").PerformClick();
+                });
+                Assert.Equal("6037991234567890", Box<DataGridView>(form, "paymentDataGrid").Rows[0].Cells["pcn"].Value);
+                Assert.StartsWith(StaticVariable.fiscalid, Box<TextBox>(form, "txttaxid").Text);
+            });
+        }
+
+        [Fact]
+        public void SendingTheTypedInvoiceShowsItsReferenceAndUid()
+        {
+            Db.Reset();
+            string reference = null;
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
+                Box<TextBox>(form, "txttaxid").Text = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, 9, Day);
+                Box<DataGridView>(form, "datagridviewBody").Rows.Add();
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "ارسالصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), dialog =>
+                {
+                    reference = Ui.Get<TextBox>(dialog, "txtrefrenceid").Text;
+                    dialog.Close();
+                });
+            });
+            Assert.False(string.IsNullOrEmpty(reference));
+        }
+
+        [Fact]
+        public void LoadingAnInvoiceFileFillsTheFormAndAddsItsLines()
+        {
+            Db.Reset();
+            string file = Path.Combine(Path.GetTempPath(), "fmi-invoice.json");
+            File.WriteAllText(file, "{\"header\":{\"taxid\":\"A11B2C0001\",\"inno\":\"0000001234\",\"tinb\":\"14000000000\",\"tbill\":\"1100\"}," +
+                "\"body\":[{\"sstid\":\"2710000000002\",\"am\":\"1\",\"tsstam\":\"1100\"}],\"payments\":[{\"pcn\":\"6037\"}],\"extension\":[]}");
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
+                Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
+                Assert.Equal("0000001234", Box<TextBox>(form, "txtinno").Text);
+                Assert.Equal("14000000000", Box<TextBox>(form, "txttinb").Text);
+                Assert.Equal(new object[] { "2710000000002", "2710000000002" },
+                    Box<DataGridView>(form, "datagridviewBody").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["sstid"].Value).ToArray());
+                Assert.Equal(new object[] { "6037", "6037" },
+                    Box<DataGridView>(form, "paymentDataGrid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["pcn"].Value).ToArray());
+            });
+        }
+
+        [Fact]
+        public void ClearingTheFormEmptiesItAndStartsTheNextSerial()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Call(form, "پاککردنکنترلهاToolStripMenuItem_Click", form, EventArgs.Empty);
+                Assert.Equal(0, Box<DataGridView>(form, "datagridviewBody").Rows.Count);
+                Assert.Equal((Convert.ToInt32(Properties.Settings.Default.SerialNumber) + 1000).ToString("0000000000"), Box<TextBox>(form, "txtinno").Text);
+                Assert.Equal(StaticVariable.taxpayeid, Box<TextBox>(form, "txttins").Text);
+                Assert.Equal("0", Box<TextBox>(form, "txttbill").Text);
+            });
+        }
+
+        [Fact]
+        public void ExitClosesTheWindow()
+        {
+            Db.Reset();
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Call(form, "خروجToolStripMenuItem_Click", form, EventArgs.Empty);
+                Assert.False(form.Visible);
+            });
+        }
+
+        [Fact]
+        public void APatternOutsideTheListIsReported()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Box<ComboBox>(form, "cmbinp").Text = "9";
+                Ui.Call(form, "InvoiceValidation");
+                Assert.Equal(new[] { "2" }, Errors(form));
+            });
+        }
+
+        [Fact]
+        public void AMissingBuyerAndABadSerialAreBothListed()
+        {
+            Db.Reset();
+            Stage(101, bid: "", inno: 123);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Assert.Equal(new[] { "3", "3", "4" }, Errors(form));
+            });
+        }
+
+        [Fact]
+        public void CustomsAndBillIdsMustBeNumbers()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Box<ComboBox>(form, "cmbinty").Text = "1";
+                Box<ComboBox>(form, "cmbinp").Text = "فروش ارزی";
+                Box<TextBox>(form, "txtscln").Text = "12345";
+                Box<TextBox>(form, "txtscc").Text = "abc";
+                Ui.Call(form, "InvoiceValidation");
+                Assert.DoesNotContain("7", Errors(form));
+                Assert.Contains("8", Errors(form));
+                Box<ComboBox>(form, "cmbinp").Text = "قبوض خدماتی";
+                Box<TextBox>(form, "txtbillid").Text = "abc";
+                Ui.Call(form, "InvoiceValidation");
+                Assert.Contains("10", Errors(form));
+            });
+        }
+
+        [Fact]
+        public void PaymentFieldsAreCheckedUnderTheirOwnCodes()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Box<ComboBox>(form, "cmbinty").Text = "3";
+                DataGridView payments = Box<DataGridView>(form, "paymentDataGrid");
+                payments.Rows.Add("1", "2", "3", "abc", "6037", "0012345678", "14040419120000");
+                Ui.Call(form, "InvoiceValidation");
+                Assert.Equal(new[] { "b20" }, Errors(form).Where(e => e.StartsWith("b")));
+                payments.Rows[0].Cells["trn"].Value = "4";
+                payments.Rows[0].Cells["pcn"].Value = "card";
+                Ui.Call(form, "InvoiceValidation");
+                Assert.Equal(new[] { "b21" }, Errors(form).Where(e => e.StartsWith("b")));
+            });
+        }
+
+        [Fact]
+        public void TheTotalOfMakingChargesErrorMarksItsColumn()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Box<ComboBox>(form, "cmbinp").Text = "3";
+                Ui.Call(form, "InvoiceValidation");
+                DataGridView errors = Box<DataGridView>(form, "griderror");
+                errors.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "b15").Selected = true;
+                Ui.Call(form, "griderror_CellContentDoubleClick", errors, new DataGridViewCellEventArgs(1, 0));
+                Assert.Equal(Color.LightYellow, Box<DataGridView>(form, "datagridviewBody").Rows[0].Cells["tcpbs"].Style.BackColor);
+            });
+        }
+    }
+}
