@@ -4,6 +4,9 @@
 set -e
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# The sales web service stand-in answers from this file, which the tests write.
+export SALES_DATA=${SALES_DATA:-/tmp/invoiceonline-sales.json}
+[ -f "$SALES_DATA" ] || echo "{}" > "$SALES_DATA"
 ./start.sh --services
 dotnet build -v q -nologo tests/InvoiceOnline.Tests/InvoiceOnline.Tests.csproj >/dev/null
 RUNNER=$(find ~/.nuget/packages/xunit.runner.console/2.9.3 -name xunit.console.exe -path '*net48*' | head -1)

@@ -206,7 +206,7 @@ namespace InvoiceOnline
             this.خروجToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.menuStrip1.Size = new System.Drawing.Size(1350, 24);
+            this.menuStrip1.Size = new System.Drawing.Size(1280, 24);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.TabIndex = 0;
             // 
@@ -247,9 +247,9 @@ namespace InvoiceOnline
             this.tableLayoutPanel1.RowCount = 4;
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 76F));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 45F));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 236F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 226F));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 55F));
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(1350, 696);
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(1280, 676);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.TabIndex = 1;
             // 
@@ -266,7 +266,7 @@ namespace InvoiceOnline
             this.panel7.Controls.Add(this.cmbStatusSearch);
             this.panel7.Controls.Add(this.btnSearch);
             this.panel7.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel7.Size = new System.Drawing.Size(1344, 70);
+            this.panel7.Size = new System.Drawing.Size(1274, 70);
             this.panel7.Name = "panel7";
             this.panel7.TabIndex = 2;
             // 
@@ -283,14 +283,14 @@ namespace InvoiceOnline
             this.panel9.Controls.Add(this.uiProgressBar1);
             this.panel9.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel9.Location = new System.Drawing.Point(0, 34);
-            this.panel9.Size = new System.Drawing.Size(1344, 36);
+            this.panel9.Size = new System.Drawing.Size(1274, 36);
             this.panel9.Name = "panel9";
             this.panel9.TabIndex = 3;
             // 
             // label1
             // 
             this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label1.Location = new System.Drawing.Point(1266, 10);
+            this.label1.Location = new System.Drawing.Point(1196, 10);
             this.label1.Size = new System.Drawing.Size(70, 17);
             this.label1.Text = "بازه تاریخ:";
             this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -300,7 +300,7 @@ namespace InvoiceOnline
             // txtStartDay
             // 
             this.txtStartDay.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtStartDay.Location = new System.Drawing.Point(1152, 8);
+            this.txtStartDay.Location = new System.Drawing.Point(1082, 8);
             this.txtStartDay.Size = new System.Drawing.Size(110, 21);
             txtStartDay_Value.FarsiSelectedDate = "1404/04/19";
             txtStartDay_Value.Format = AmirCalendar.DateFormat.Short;
@@ -313,7 +313,7 @@ namespace InvoiceOnline
             // txtEndDay
             // 
             this.txtEndDay.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtEndDay.Location = new System.Drawing.Point(1034, 8);
+            this.txtEndDay.Location = new System.Drawing.Point(964, 8);
             this.txtEndDay.Size = new System.Drawing.Size(110, 21);
             txtEndDay_Value.FarsiSelectedDate = "1404/04/19";
             txtEndDay_Value.Format = AmirCalendar.DateFormat.Short;
@@ -326,7 +326,7 @@ namespace InvoiceOnline
             // label38
             // 
             this.label38.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label38.Location = new System.Drawing.Point(914, 10);
+            this.label38.Location = new System.Drawing.Point(844, 10);
             this.label38.Size = new System.Drawing.Size(100, 17);
             this.label38.Text = "موضوع صورتحساب:";
             this.label38.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -336,7 +336,7 @@ namespace InvoiceOnline
             // cmbInsTypeSearch
             // 
             this.cmbInsTypeSearch.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.cmbInsTypeSearch.Location = new System.Drawing.Point(780, 8);
+            this.cmbInsTypeSearch.Location = new System.Drawing.Point(710, 8);
             this.cmbInsTypeSearch.Size = new System.Drawing.Size(130, 21);
             this.cmbInsTypeSearch.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbInsTypeSearch.Name = "cmbInsTypeSearch";
@@ -345,7 +345,7 @@ namespace InvoiceOnline
             // label39
             // 
             this.label39.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label39.Location = new System.Drawing.Point(680, 10);
+            this.label39.Location = new System.Drawing.Point(610, 10);
             this.label39.Size = new System.Drawing.Size(80, 17);
             this.label39.Text = "وضعیت ارسال:";
             this.label39.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -355,17 +355,17 @@ namespace InvoiceOnline
             // cmbStatusSearch
             // 
             this.cmbStatusSearch.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.cmbStatusSearch.Location = new System.Drawing.Point(566, 8);
+            this.cmbStatusSearch.Location = new System.Drawing.Point(496, 8);
             this.cmbStatusSearch.Size = new System.Drawing.Size(110, 21);
             this.cmbStatusSearch.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbStatusSearch.SelectedIndexChanged += new System.EventHandler(this.cmbInvoiceStatus_SelectedIndexChanged);
+            this.cmbStatusSearch.SelectionChangeCommitted += new System.EventHandler(this.cmbInvoiceStatus_SelectedIndexChanged);
             this.cmbStatusSearch.Name = "cmbStatusSearch";
             this.cmbStatusSearch.TabIndex = 10;
             // 
             // btnSearch
             // 
             this.btnSearch.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnSearch.Location = new System.Drawing.Point(456, 4);
+            this.btnSearch.Location = new System.Drawing.Point(386, 4);
             this.btnSearch.Size = new System.Drawing.Size(90, 28);
             this.btnSearch.Text = "جستجو";
             this.btnSearch.UseVisualStyleBackColor = true;
@@ -376,7 +376,7 @@ namespace InvoiceOnline
             // btnSendData
             // 
             this.btnSendData.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnSendData.Location = new System.Drawing.Point(1186, 4);
+            this.btnSendData.Location = new System.Drawing.Point(1116, 4);
             this.btnSendData.Size = new System.Drawing.Size(150, 28);
             this.btnSendData.Text = "ارسال صورتحساب انتخابی";
             this.btnSendData.UseVisualStyleBackColor = true;
@@ -387,7 +387,7 @@ namespace InvoiceOnline
             // btnSendGroup
             // 
             this.btnSendGroup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnSendGroup.Location = new System.Drawing.Point(1068, 4);
+            this.btnSendGroup.Location = new System.Drawing.Point(998, 4);
             this.btnSendGroup.Size = new System.Drawing.Size(110, 28);
             this.btnSendGroup.Text = "ارسال گروهی";
             this.btnSendGroup.UseVisualStyleBackColor = true;
@@ -398,7 +398,7 @@ namespace InvoiceOnline
             // btnClearForm
             // 
             this.btnClearForm.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnClearForm.Location = new System.Drawing.Point(950, 4);
+            this.btnClearForm.Location = new System.Drawing.Point(880, 4);
             this.btnClearForm.Size = new System.Drawing.Size(110, 28);
             this.btnClearForm.Text = "پاک کردن فرم";
             this.btnClearForm.UseVisualStyleBackColor = true;
@@ -431,7 +431,7 @@ namespace InvoiceOnline
             // button12
             // 
             this.button12.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.button12.Location = new System.Drawing.Point(862, 4);
+            this.button12.Location = new System.Drawing.Point(792, 4);
             this.button12.Size = new System.Drawing.Size(80, 28);
             this.button12.Text = "خروج";
             this.button12.UseVisualStyleBackColor = true;
@@ -442,7 +442,7 @@ namespace InvoiceOnline
             // button5
             // 
             this.button5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.button5.Location = new System.Drawing.Point(774, 4);
+            this.button5.Location = new System.Drawing.Point(704, 4);
             this.button5.Size = new System.Drawing.Size(80, 28);
             this.button5.Text = "بازگشت";
             this.button5.UseVisualStyleBackColor = true;
@@ -453,7 +453,7 @@ namespace InvoiceOnline
             // btnClose
             // 
             this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnClose.Location = new System.Drawing.Point(686, 4);
+            this.btnClose.Location = new System.Drawing.Point(616, 4);
             this.btnClose.Size = new System.Drawing.Size(80, 28);
             this.btnClose.Text = "بستن";
             this.btnClose.UseVisualStyleBackColor = true;
@@ -475,7 +475,7 @@ namespace InvoiceOnline
             this.dataGridViewInvoice.AlternatingColors = true;
             this.dataGridViewInvoice.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridViewInvoice.GroupByBoxVisible = false;
-            this.dataGridViewInvoice.Size = new System.Drawing.Size(1344, 170);
+            this.dataGridViewInvoice.Size = new System.Drawing.Size(1274, 170);
             this.dataGridViewInvoice.SelectionChanged += new System.EventHandler(this.dataGridViewInvoice_SelectionChanged);
             this.dataGridViewInvoice.Click += new System.EventHandler(this.dataGridViewInvoice_Click);
             this.dataGridViewInvoice.RowDoubleClick += new Janus.Windows.GridEX.RowActionEventHandler(this.dataGridViewInvoice_RowDoubleClick);
@@ -487,7 +487,7 @@ namespace InvoiceOnline
             this.panel1.Controls.Add(this.groupBox2);
             this.panel1.Controls.Add(this.groupBox4);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel1.Size = new System.Drawing.Size(1344, 230);
+            this.panel1.Size = new System.Drawing.Size(1274, 220);
             this.panel1.Name = "panel1";
             this.panel1.TabIndex = 22;
             // 
@@ -495,7 +495,7 @@ namespace InvoiceOnline
             // 
             this.groupBox2.Controls.Add(this.panel2);
             this.groupBox2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.groupBox2.Size = new System.Drawing.Size(894, 230);
+            this.groupBox2.Size = new System.Drawing.Size(824, 220);
             this.groupBox2.Text = "مشخصات صورتحساب";
             this.groupBox2.Name = "groupBox2";
             this.groupBox2.TabIndex = 23;
@@ -550,7 +550,7 @@ namespace InvoiceOnline
             this.panel2.Controls.Add(this.txtcdcn);
             this.panel2.Controls.Add(this.txtcdcd);
             this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel2.Size = new System.Drawing.Size(888, 210);
+            this.panel2.Size = new System.Drawing.Size(818, 200);
             this.panel2.Name = "panel2";
             this.panel2.TabIndex = 24;
             // 
@@ -558,7 +558,7 @@ namespace InvoiceOnline
             // 
             this.groupBox4.Controls.Add(this.panel3);
             this.groupBox4.Dock = System.Windows.Forms.DockStyle.Left;
-            this.groupBox4.Size = new System.Drawing.Size(450, 230);
+            this.groupBox4.Size = new System.Drawing.Size(450, 220);
             this.groupBox4.Text = "مبالغ صورتحساب";
             this.groupBox4.Name = "groupBox4";
             this.groupBox4.TabIndex = 25;
@@ -591,15 +591,15 @@ namespace InvoiceOnline
             this.panel3.Controls.Add(this.txttorv);
             this.panel3.Controls.Add(this.txttocv);
             this.panel3.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel3.Size = new System.Drawing.Size(444, 210);
+            this.panel3.Size = new System.Drawing.Size(438, 200);
             this.panel3.Name = "panel3";
             this.panel3.TabIndex = 26;
             // 
             // label2
             // 
             this.label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label2.Location = new System.Drawing.Point(740, 9);
-            this.label2.Size = new System.Drawing.Size(140, 17);
+            this.label2.Location = new System.Drawing.Point(680, 9);
+            this.label2.Size = new System.Drawing.Size(130, 17);
             this.label2.Text = "شماره مالیاتی";
             this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label2.Name = "label2";
@@ -608,16 +608,16 @@ namespace InvoiceOnline
             // txttaxid
             // 
             this.txttaxid.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttaxid.Location = new System.Drawing.Point(600, 6);
-            this.txttaxid.Size = new System.Drawing.Size(136, 21);
+            this.txttaxid.Location = new System.Drawing.Point(556, 6);
+            this.txttaxid.Size = new System.Drawing.Size(120, 20);
             this.txttaxid.Name = "txttaxid";
             this.txttaxid.TabIndex = 28;
             // 
             // label3
             // 
             this.label3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label3.Location = new System.Drawing.Point(450, 9);
-            this.label3.Size = new System.Drawing.Size(140, 17);
+            this.label3.Location = new System.Drawing.Point(416, 9);
+            this.label3.Size = new System.Drawing.Size(130, 17);
             this.label3.Text = "شماره سریال";
             this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label3.Name = "label3";
@@ -626,16 +626,16 @@ namespace InvoiceOnline
             // txtinno
             // 
             this.txtinno.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtinno.Location = new System.Drawing.Point(310, 6);
-            this.txtinno.Size = new System.Drawing.Size(136, 21);
+            this.txtinno.Location = new System.Drawing.Point(292, 6);
+            this.txtinno.Size = new System.Drawing.Size(120, 20);
             this.txtinno.Name = "txtinno";
             this.txtinno.TabIndex = 30;
             // 
             // label5
             // 
             this.label5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label5.Location = new System.Drawing.Point(160, 9);
-            this.label5.Size = new System.Drawing.Size(140, 17);
+            this.label5.Location = new System.Drawing.Point(152, 9);
+            this.label5.Size = new System.Drawing.Size(130, 17);
             this.label5.Text = "تاریخ صدور";
             this.label5.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label5.Name = "label5";
@@ -644,16 +644,16 @@ namespace InvoiceOnline
             // txtIndatim
             // 
             this.txtIndatim.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtIndatim.Location = new System.Drawing.Point(20, 6);
-            this.txtIndatim.Size = new System.Drawing.Size(136, 21);
+            this.txtIndatim.Location = new System.Drawing.Point(28, 6);
+            this.txtIndatim.Size = new System.Drawing.Size(120, 20);
             this.txtIndatim.Name = "txtIndatim";
             this.txtIndatim.TabIndex = 32;
             // 
             // label6
             // 
             this.label6.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label6.Location = new System.Drawing.Point(740, 35);
-            this.label6.Size = new System.Drawing.Size(140, 17);
+            this.label6.Location = new System.Drawing.Point(680, 33);
+            this.label6.Size = new System.Drawing.Size(130, 17);
             this.label6.Text = "نوع صورتحساب";
             this.label6.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label6.Name = "label6";
@@ -662,8 +662,8 @@ namespace InvoiceOnline
             // cmbinty
             // 
             this.cmbinty.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.cmbinty.Location = new System.Drawing.Point(600, 32);
-            this.cmbinty.Size = new System.Drawing.Size(136, 21);
+            this.cmbinty.Location = new System.Drawing.Point(556, 30);
+            this.cmbinty.Size = new System.Drawing.Size(120, 20);
             this.cmbinty.FormattingEnabled = true;
             this.cmbinty.Name = "cmbinty";
             this.cmbinty.TabIndex = 34;
@@ -671,8 +671,8 @@ namespace InvoiceOnline
             // label7
             // 
             this.label7.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label7.Location = new System.Drawing.Point(450, 35);
-            this.label7.Size = new System.Drawing.Size(140, 17);
+            this.label7.Location = new System.Drawing.Point(416, 33);
+            this.label7.Size = new System.Drawing.Size(130, 17);
             this.label7.Text = "الگوی صورتحساب";
             this.label7.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label7.Name = "label7";
@@ -681,8 +681,8 @@ namespace InvoiceOnline
             // cmbinp
             // 
             this.cmbinp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.cmbinp.Location = new System.Drawing.Point(310, 32);
-            this.cmbinp.Size = new System.Drawing.Size(136, 21);
+            this.cmbinp.Location = new System.Drawing.Point(292, 30);
+            this.cmbinp.Size = new System.Drawing.Size(120, 20);
             this.cmbinp.FormattingEnabled = true;
             this.cmbinp.Name = "cmbinp";
             this.cmbinp.TabIndex = 36;
@@ -690,8 +690,8 @@ namespace InvoiceOnline
             // label8
             // 
             this.label8.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label8.Location = new System.Drawing.Point(160, 35);
-            this.label8.Size = new System.Drawing.Size(140, 17);
+            this.label8.Location = new System.Drawing.Point(152, 33);
+            this.label8.Size = new System.Drawing.Size(130, 17);
             this.label8.Text = "موضوع صورتحساب";
             this.label8.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label8.Name = "label8";
@@ -700,8 +700,8 @@ namespace InvoiceOnline
             // cmbins
             // 
             this.cmbins.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.cmbins.Location = new System.Drawing.Point(20, 32);
-            this.cmbins.Size = new System.Drawing.Size(136, 21);
+            this.cmbins.Location = new System.Drawing.Point(28, 30);
+            this.cmbins.Size = new System.Drawing.Size(120, 20);
             this.cmbins.FormattingEnabled = true;
             this.cmbins.Name = "cmbins";
             this.cmbins.TabIndex = 38;
@@ -709,8 +709,8 @@ namespace InvoiceOnline
             // label9
             // 
             this.label9.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label9.Location = new System.Drawing.Point(740, 61);
-            this.label9.Size = new System.Drawing.Size(140, 17);
+            this.label9.Location = new System.Drawing.Point(680, 57);
+            this.label9.Size = new System.Drawing.Size(130, 17);
             this.label9.Text = "شماره مالیاتی مرجع";
             this.label9.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label9.Name = "label9";
@@ -719,16 +719,16 @@ namespace InvoiceOnline
             // txtirtaxid
             // 
             this.txtirtaxid.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtirtaxid.Location = new System.Drawing.Point(600, 58);
-            this.txtirtaxid.Size = new System.Drawing.Size(136, 21);
+            this.txtirtaxid.Location = new System.Drawing.Point(556, 54);
+            this.txtirtaxid.Size = new System.Drawing.Size(120, 20);
             this.txtirtaxid.Name = "txtirtaxid";
             this.txtirtaxid.TabIndex = 40;
             // 
             // label10
             // 
             this.label10.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label10.Location = new System.Drawing.Point(450, 61);
-            this.label10.Size = new System.Drawing.Size(140, 17);
+            this.label10.Location = new System.Drawing.Point(416, 57);
+            this.label10.Size = new System.Drawing.Size(130, 17);
             this.label10.Text = "شماره اقتصادی فروشنده";
             this.label10.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label10.Name = "label10";
@@ -737,16 +737,16 @@ namespace InvoiceOnline
             // txttins
             // 
             this.txttins.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttins.Location = new System.Drawing.Point(310, 58);
-            this.txttins.Size = new System.Drawing.Size(136, 21);
+            this.txttins.Location = new System.Drawing.Point(292, 54);
+            this.txttins.Size = new System.Drawing.Size(120, 20);
             this.txttins.Name = "txttins";
             this.txttins.TabIndex = 42;
             // 
             // label11
             // 
             this.label11.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label11.Location = new System.Drawing.Point(160, 61);
-            this.label11.Size = new System.Drawing.Size(140, 17);
+            this.label11.Location = new System.Drawing.Point(152, 57);
+            this.label11.Size = new System.Drawing.Size(130, 17);
             this.label11.Text = "کد شعبه فروشنده";
             this.label11.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label11.Name = "label11";
@@ -755,16 +755,16 @@ namespace InvoiceOnline
             // txtsbc
             // 
             this.txtsbc.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtsbc.Location = new System.Drawing.Point(20, 58);
-            this.txtsbc.Size = new System.Drawing.Size(136, 21);
+            this.txtsbc.Location = new System.Drawing.Point(28, 54);
+            this.txtsbc.Size = new System.Drawing.Size(120, 20);
             this.txtsbc.Name = "txtsbc";
             this.txtsbc.TabIndex = 44;
             // 
             // label12
             // 
             this.label12.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label12.Location = new System.Drawing.Point(740, 87);
-            this.label12.Size = new System.Drawing.Size(140, 17);
+            this.label12.Location = new System.Drawing.Point(680, 81);
+            this.label12.Size = new System.Drawing.Size(130, 17);
             this.label12.Text = "نوع خریدار";
             this.label12.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label12.Name = "label12";
@@ -773,8 +773,8 @@ namespace InvoiceOnline
             // cmbtob
             // 
             this.cmbtob.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.cmbtob.Location = new System.Drawing.Point(600, 84);
-            this.cmbtob.Size = new System.Drawing.Size(136, 21);
+            this.cmbtob.Location = new System.Drawing.Point(556, 78);
+            this.cmbtob.Size = new System.Drawing.Size(120, 20);
             this.cmbtob.FormattingEnabled = true;
             this.cmbtob.Name = "cmbtob";
             this.cmbtob.TabIndex = 46;
@@ -782,8 +782,8 @@ namespace InvoiceOnline
             // label13
             // 
             this.label13.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label13.Location = new System.Drawing.Point(450, 87);
-            this.label13.Size = new System.Drawing.Size(140, 17);
+            this.label13.Location = new System.Drawing.Point(416, 81);
+            this.label13.Size = new System.Drawing.Size(130, 17);
             this.label13.Text = "شماره اقتصادی خریدار";
             this.label13.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label13.Name = "label13";
@@ -792,16 +792,16 @@ namespace InvoiceOnline
             // txttinb
             // 
             this.txttinb.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttinb.Location = new System.Drawing.Point(310, 84);
-            this.txttinb.Size = new System.Drawing.Size(136, 21);
+            this.txttinb.Location = new System.Drawing.Point(292, 78);
+            this.txttinb.Size = new System.Drawing.Size(120, 20);
             this.txttinb.Name = "txttinb";
             this.txttinb.TabIndex = 48;
             // 
             // label14
             // 
             this.label14.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label14.Location = new System.Drawing.Point(160, 87);
-            this.label14.Size = new System.Drawing.Size(140, 17);
+            this.label14.Location = new System.Drawing.Point(152, 81);
+            this.label14.Size = new System.Drawing.Size(130, 17);
             this.label14.Text = "شناسه ملی خریدار";
             this.label14.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label14.Name = "label14";
@@ -810,16 +810,16 @@ namespace InvoiceOnline
             // txtbid
             // 
             this.txtbid.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtbid.Location = new System.Drawing.Point(20, 84);
-            this.txtbid.Size = new System.Drawing.Size(136, 21);
+            this.txtbid.Location = new System.Drawing.Point(28, 78);
+            this.txtbid.Size = new System.Drawing.Size(120, 20);
             this.txtbid.Name = "txtbid";
             this.txtbid.TabIndex = 50;
             // 
             // label15
             // 
             this.label15.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label15.Location = new System.Drawing.Point(740, 113);
-            this.label15.Size = new System.Drawing.Size(140, 17);
+            this.label15.Location = new System.Drawing.Point(680, 105);
+            this.label15.Size = new System.Drawing.Size(130, 17);
             this.label15.Text = "کد پستی خریدار";
             this.label15.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label15.Name = "label15";
@@ -828,16 +828,16 @@ namespace InvoiceOnline
             // txtbpc
             // 
             this.txtbpc.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtbpc.Location = new System.Drawing.Point(600, 110);
-            this.txtbpc.Size = new System.Drawing.Size(136, 21);
+            this.txtbpc.Location = new System.Drawing.Point(556, 102);
+            this.txtbpc.Size = new System.Drawing.Size(120, 20);
             this.txtbpc.Name = "txtbpc";
             this.txtbpc.TabIndex = 52;
             // 
             // label16
             // 
             this.label16.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label16.Location = new System.Drawing.Point(450, 113);
-            this.label16.Size = new System.Drawing.Size(140, 17);
+            this.label16.Location = new System.Drawing.Point(416, 105);
+            this.label16.Size = new System.Drawing.Size(130, 17);
             this.label16.Text = "کد شعبه خریدار";
             this.label16.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label16.Name = "label16";
@@ -846,16 +846,16 @@ namespace InvoiceOnline
             // txtbbc
             // 
             this.txtbbc.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtbbc.Location = new System.Drawing.Point(310, 110);
-            this.txtbbc.Size = new System.Drawing.Size(136, 21);
+            this.txtbbc.Location = new System.Drawing.Point(292, 102);
+            this.txtbbc.Size = new System.Drawing.Size(120, 20);
             this.txtbbc.Name = "txtbbc";
             this.txtbbc.TabIndex = 54;
             // 
             // label17
             // 
             this.label17.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label17.Location = new System.Drawing.Point(160, 113);
-            this.label17.Size = new System.Drawing.Size(140, 17);
+            this.label17.Location = new System.Drawing.Point(152, 105);
+            this.label17.Size = new System.Drawing.Size(130, 17);
             this.label17.Text = "شماره گذرنامه خریدار";
             this.label17.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label17.Name = "label17";
@@ -864,16 +864,16 @@ namespace InvoiceOnline
             // txtbpn
             // 
             this.txtbpn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtbpn.Location = new System.Drawing.Point(20, 110);
-            this.txtbpn.Size = new System.Drawing.Size(136, 21);
+            this.txtbpn.Location = new System.Drawing.Point(28, 102);
+            this.txtbpn.Size = new System.Drawing.Size(120, 20);
             this.txtbpn.Name = "txtbpn";
             this.txtbpn.TabIndex = 56;
             // 
             // label18
             // 
             this.label18.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label18.Location = new System.Drawing.Point(740, 139);
-            this.label18.Size = new System.Drawing.Size(140, 17);
+            this.label18.Location = new System.Drawing.Point(680, 129);
+            this.label18.Size = new System.Drawing.Size(130, 17);
             this.label18.Text = "کد پستی فروشنده";
             this.label18.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label18.Name = "label18";
@@ -882,16 +882,16 @@ namespace InvoiceOnline
             // txtSalePostalCode
             // 
             this.txtSalePostalCode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtSalePostalCode.Location = new System.Drawing.Point(600, 136);
-            this.txtSalePostalCode.Size = new System.Drawing.Size(136, 21);
+            this.txtSalePostalCode.Location = new System.Drawing.Point(556, 126);
+            this.txtSalePostalCode.Size = new System.Drawing.Size(120, 20);
             this.txtSalePostalCode.Name = "txtSalePostalCode";
             this.txtSalePostalCode.TabIndex = 58;
             // 
             // label19
             // 
             this.label19.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label19.Location = new System.Drawing.Point(450, 139);
-            this.label19.Size = new System.Drawing.Size(140, 17);
+            this.label19.Location = new System.Drawing.Point(416, 129);
+            this.label19.Size = new System.Drawing.Size(130, 17);
             this.label19.Text = "روش تسویه";
             this.label19.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label19.Name = "label19";
@@ -900,16 +900,16 @@ namespace InvoiceOnline
             // txtsetm
             // 
             this.txtsetm.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtsetm.Location = new System.Drawing.Point(310, 136);
-            this.txtsetm.Size = new System.Drawing.Size(136, 21);
+            this.txtsetm.Location = new System.Drawing.Point(292, 126);
+            this.txtsetm.Size = new System.Drawing.Size(120, 20);
             this.txtsetm.Name = "txtsetm";
             this.txtsetm.TabIndex = 60;
             // 
             // label20
             // 
             this.label20.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label20.Location = new System.Drawing.Point(160, 139);
-            this.label20.Size = new System.Drawing.Size(140, 17);
+            this.label20.Location = new System.Drawing.Point(152, 129);
+            this.label20.Size = new System.Drawing.Size(130, 17);
             this.label20.Text = "نوع پرواز";
             this.label20.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label20.Name = "label20";
@@ -918,16 +918,16 @@ namespace InvoiceOnline
             // txtft
             // 
             this.txtft.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtft.Location = new System.Drawing.Point(20, 136);
-            this.txtft.Size = new System.Drawing.Size(136, 21);
+            this.txtft.Location = new System.Drawing.Point(28, 126);
+            this.txtft.Size = new System.Drawing.Size(120, 20);
             this.txtft.Name = "txtft";
             this.txtft.TabIndex = 62;
             // 
             // label21
             // 
             this.label21.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label21.Location = new System.Drawing.Point(740, 165);
-            this.label21.Size = new System.Drawing.Size(140, 17);
+            this.label21.Location = new System.Drawing.Point(680, 153);
+            this.label21.Size = new System.Drawing.Size(130, 17);
             this.label21.Text = "شماره پروانه گمرکی";
             this.label21.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label21.Name = "label21";
@@ -936,16 +936,16 @@ namespace InvoiceOnline
             // txtscln
             // 
             this.txtscln.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtscln.Location = new System.Drawing.Point(600, 162);
-            this.txtscln.Size = new System.Drawing.Size(136, 21);
+            this.txtscln.Location = new System.Drawing.Point(556, 150);
+            this.txtscln.Size = new System.Drawing.Size(120, 20);
             this.txtscln.Name = "txtscln";
             this.txtscln.TabIndex = 64;
             // 
             // label22
             // 
             this.label22.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label22.Location = new System.Drawing.Point(450, 165);
-            this.label22.Size = new System.Drawing.Size(140, 17);
+            this.label22.Location = new System.Drawing.Point(416, 153);
+            this.label22.Size = new System.Drawing.Size(130, 17);
             this.label22.Text = "کد گمرک محل اظهار";
             this.label22.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label22.Name = "label22";
@@ -954,16 +954,16 @@ namespace InvoiceOnline
             // txtscc
             // 
             this.txtscc.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtscc.Location = new System.Drawing.Point(310, 162);
-            this.txtscc.Size = new System.Drawing.Size(136, 21);
+            this.txtscc.Location = new System.Drawing.Point(292, 150);
+            this.txtscc.Size = new System.Drawing.Size(120, 20);
             this.txtscc.Name = "txtscc";
             this.txtscc.TabIndex = 66;
             // 
             // label23
             // 
             this.label23.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label23.Location = new System.Drawing.Point(160, 165);
-            this.label23.Size = new System.Drawing.Size(140, 17);
+            this.label23.Location = new System.Drawing.Point(152, 153);
+            this.label23.Size = new System.Drawing.Size(130, 17);
             this.label23.Text = "شناسه ثبت قرارداد";
             this.label23.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label23.Name = "label23";
@@ -972,16 +972,16 @@ namespace InvoiceOnline
             // txtcrn
             // 
             this.txtcrn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtcrn.Location = new System.Drawing.Point(20, 162);
-            this.txtcrn.Size = new System.Drawing.Size(136, 21);
+            this.txtcrn.Location = new System.Drawing.Point(28, 150);
+            this.txtcrn.Size = new System.Drawing.Size(120, 20);
             this.txtcrn.Name = "txtcrn";
             this.txtcrn.TabIndex = 68;
             // 
             // label24
             // 
             this.label24.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label24.Location = new System.Drawing.Point(740, 191);
-            this.label24.Size = new System.Drawing.Size(140, 17);
+            this.label24.Location = new System.Drawing.Point(680, 177);
+            this.label24.Size = new System.Drawing.Size(130, 17);
             this.label24.Text = "شناسه قبض";
             this.label24.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label24.Name = "label24";
@@ -990,16 +990,16 @@ namespace InvoiceOnline
             // txtbillid
             // 
             this.txtbillid.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtbillid.Location = new System.Drawing.Point(600, 188);
-            this.txtbillid.Size = new System.Drawing.Size(136, 21);
+            this.txtbillid.Location = new System.Drawing.Point(556, 174);
+            this.txtbillid.Size = new System.Drawing.Size(120, 20);
             this.txtbillid.Name = "txtbillid";
             this.txtbillid.TabIndex = 70;
             // 
             // label25
             // 
             this.label25.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label25.Location = new System.Drawing.Point(450, 191);
-            this.label25.Size = new System.Drawing.Size(140, 17);
+            this.label25.Location = new System.Drawing.Point(416, 177);
+            this.label25.Size = new System.Drawing.Size(130, 17);
             this.label25.Text = "شماره / تاریخ کوتاژ";
             this.label25.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label25.Name = "label25";
@@ -1008,16 +1008,16 @@ namespace InvoiceOnline
             // txtcdcn
             // 
             this.txtcdcn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtcdcn.Location = new System.Drawing.Point(380, 188);
-            this.txtcdcn.Size = new System.Drawing.Size(66, 21);
+            this.txtcdcn.Location = new System.Drawing.Point(354, 174);
+            this.txtcdcn.Size = new System.Drawing.Size(58, 20);
             this.txtcdcn.Name = "txtcdcn";
             this.txtcdcn.TabIndex = 72;
             // 
             // txtcdcd
             // 
             this.txtcdcd.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtcdcd.Location = new System.Drawing.Point(310, 188);
-            this.txtcdcd.Size = new System.Drawing.Size(66, 21);
+            this.txtcdcd.Location = new System.Drawing.Point(292, 174);
+            this.txtcdcd.Size = new System.Drawing.Size(58, 20);
             this.txtcdcd.Mask = "0000/00/00";
             this.txtcdcd.Name = "txtcdcd";
             this.txtcdcd.TabIndex = 73;
@@ -1025,8 +1025,8 @@ namespace InvoiceOnline
             // label26
             // 
             this.label26.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label26.Location = new System.Drawing.Point(316, 9);
-            this.label26.Size = new System.Drawing.Size(120, 17);
+            this.label26.Location = new System.Drawing.Point(312, 9);
+            this.label26.Size = new System.Drawing.Size(118, 17);
             this.label26.Text = "مبلغ قبل از تخفیف";
             this.label26.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label26.Name = "label26";
@@ -1035,16 +1035,16 @@ namespace InvoiceOnline
             // txttprdis
             // 
             this.txttprdis.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttprdis.Location = new System.Drawing.Point(226, 6);
-            this.txttprdis.Size = new System.Drawing.Size(86, 21);
+            this.txttprdis.Location = new System.Drawing.Point(220, 6);
+            this.txttprdis.Size = new System.Drawing.Size(88, 20);
             this.txttprdis.Name = "txttprdis";
             this.txttprdis.TabIndex = 75;
             // 
             // label27
             // 
             this.label27.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label27.Location = new System.Drawing.Point(96, 9);
-            this.label27.Size = new System.Drawing.Size(120, 17);
+            this.label27.Location = new System.Drawing.Point(92, 9);
+            this.label27.Size = new System.Drawing.Size(118, 17);
             this.label27.Text = "مجموع تخفیفات";
             this.label27.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label27.Name = "label27";
@@ -1053,16 +1053,16 @@ namespace InvoiceOnline
             // txttdis
             // 
             this.txttdis.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttdis.Location = new System.Drawing.Point(6, 6);
-            this.txttdis.Size = new System.Drawing.Size(86, 21);
+            this.txttdis.Location = new System.Drawing.Point(0, 6);
+            this.txttdis.Size = new System.Drawing.Size(88, 20);
             this.txttdis.Name = "txttdis";
             this.txttdis.TabIndex = 77;
             // 
             // label28
             // 
             this.label28.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label28.Location = new System.Drawing.Point(316, 35);
-            this.label28.Size = new System.Drawing.Size(120, 17);
+            this.label28.Location = new System.Drawing.Point(312, 33);
+            this.label28.Size = new System.Drawing.Size(118, 17);
             this.label28.Text = "مبلغ پس از تخفیف";
             this.label28.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label28.Name = "label28";
@@ -1071,16 +1071,16 @@ namespace InvoiceOnline
             // txttadis
             // 
             this.txttadis.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttadis.Location = new System.Drawing.Point(226, 32);
-            this.txttadis.Size = new System.Drawing.Size(86, 21);
+            this.txttadis.Location = new System.Drawing.Point(220, 30);
+            this.txttadis.Size = new System.Drawing.Size(88, 20);
             this.txttadis.Name = "txttadis";
             this.txttadis.TabIndex = 79;
             // 
             // label29
             // 
             this.label29.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label29.Location = new System.Drawing.Point(96, 35);
-            this.label29.Size = new System.Drawing.Size(120, 17);
+            this.label29.Location = new System.Drawing.Point(92, 33);
+            this.label29.Size = new System.Drawing.Size(118, 17);
             this.label29.Text = "مجموع ارزش افزوده";
             this.label29.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label29.Name = "label29";
@@ -1089,16 +1089,16 @@ namespace InvoiceOnline
             // txttvam
             // 
             this.txttvam.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttvam.Location = new System.Drawing.Point(6, 32);
-            this.txttvam.Size = new System.Drawing.Size(86, 21);
+            this.txttvam.Location = new System.Drawing.Point(0, 30);
+            this.txttvam.Size = new System.Drawing.Size(88, 20);
             this.txttvam.Name = "txttvam";
             this.txttvam.TabIndex = 81;
             // 
             // label30
             // 
             this.label30.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label30.Location = new System.Drawing.Point(316, 61);
-            this.label30.Size = new System.Drawing.Size(120, 17);
+            this.label30.Location = new System.Drawing.Point(312, 57);
+            this.label30.Size = new System.Drawing.Size(118, 17);
             this.label30.Text = "سایر مالیات و عوارض";
             this.label30.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label30.Name = "label30";
@@ -1107,16 +1107,16 @@ namespace InvoiceOnline
             // txttodam
             // 
             this.txttodam.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttodam.Location = new System.Drawing.Point(226, 58);
-            this.txttodam.Size = new System.Drawing.Size(86, 21);
+            this.txttodam.Location = new System.Drawing.Point(220, 54);
+            this.txttodam.Size = new System.Drawing.Size(88, 20);
             this.txttodam.Name = "txttodam";
             this.txttodam.TabIndex = 83;
             // 
             // label31
             // 
             this.label31.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label31.Location = new System.Drawing.Point(96, 61);
-            this.label31.Size = new System.Drawing.Size(120, 17);
+            this.label31.Location = new System.Drawing.Point(92, 57);
+            this.label31.Size = new System.Drawing.Size(118, 17);
             this.label31.Text = "مجموع صورتحساب";
             this.label31.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label31.Name = "label31";
@@ -1125,16 +1125,16 @@ namespace InvoiceOnline
             // txttbill
             // 
             this.txttbill.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttbill.Location = new System.Drawing.Point(6, 58);
-            this.txttbill.Size = new System.Drawing.Size(86, 21);
+            this.txttbill.Location = new System.Drawing.Point(0, 54);
+            this.txttbill.Size = new System.Drawing.Size(88, 20);
             this.txttbill.Name = "txttbill";
             this.txttbill.TabIndex = 85;
             // 
             // label32
             // 
             this.label32.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label32.Location = new System.Drawing.Point(316, 87);
-            this.label32.Size = new System.Drawing.Size(120, 17);
+            this.label32.Location = new System.Drawing.Point(312, 81);
+            this.label32.Size = new System.Drawing.Size(118, 17);
             this.label32.Text = "مبلغ نقدی";
             this.label32.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label32.Name = "label32";
@@ -1143,16 +1143,16 @@ namespace InvoiceOnline
             // txtcap
             // 
             this.txtcap.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtcap.Location = new System.Drawing.Point(226, 84);
-            this.txtcap.Size = new System.Drawing.Size(86, 21);
+            this.txtcap.Location = new System.Drawing.Point(220, 78);
+            this.txtcap.Size = new System.Drawing.Size(88, 20);
             this.txtcap.Name = "txtcap";
             this.txtcap.TabIndex = 87;
             // 
             // label33
             // 
             this.label33.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label33.Location = new System.Drawing.Point(96, 87);
-            this.label33.Size = new System.Drawing.Size(120, 17);
+            this.label33.Location = new System.Drawing.Point(92, 81);
+            this.label33.Size = new System.Drawing.Size(118, 17);
             this.label33.Text = "مبلغ نسیه";
             this.label33.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label33.Name = "label33";
@@ -1161,16 +1161,16 @@ namespace InvoiceOnline
             // txtinsp
             // 
             this.txtinsp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtinsp.Location = new System.Drawing.Point(6, 84);
-            this.txtinsp.Size = new System.Drawing.Size(86, 21);
+            this.txtinsp.Location = new System.Drawing.Point(0, 78);
+            this.txtinsp.Size = new System.Drawing.Size(88, 20);
             this.txtinsp.Name = "txtinsp";
             this.txtinsp.TabIndex = 89;
             // 
             // label34
             // 
             this.label34.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label34.Location = new System.Drawing.Point(316, 113);
-            this.label34.Size = new System.Drawing.Size(120, 17);
+            this.label34.Location = new System.Drawing.Point(312, 105);
+            this.label34.Size = new System.Drawing.Size(118, 17);
             this.label34.Text = "ارزش افزوده پرداختی";
             this.label34.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label34.Name = "label34";
@@ -1179,16 +1179,16 @@ namespace InvoiceOnline
             // txttvop
             // 
             this.txttvop.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttvop.Location = new System.Drawing.Point(226, 110);
-            this.txttvop.Size = new System.Drawing.Size(86, 21);
+            this.txttvop.Location = new System.Drawing.Point(220, 102);
+            this.txttvop.Size = new System.Drawing.Size(88, 20);
             this.txttvop.Name = "txttvop";
             this.txttvop.TabIndex = 91;
             // 
             // label35
             // 
             this.label35.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label35.Location = new System.Drawing.Point(96, 113);
-            this.label35.Size = new System.Drawing.Size(120, 17);
+            this.label35.Location = new System.Drawing.Point(92, 105);
+            this.label35.Size = new System.Drawing.Size(118, 17);
             this.label35.Text = "مالیات موضوع ماده ۱۷";
             this.label35.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label35.Name = "label35";
@@ -1197,16 +1197,16 @@ namespace InvoiceOnline
             // txttax17
             // 
             this.txttax17.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttax17.Location = new System.Drawing.Point(6, 110);
-            this.txttax17.Size = new System.Drawing.Size(86, 21);
+            this.txttax17.Location = new System.Drawing.Point(0, 102);
+            this.txttax17.Size = new System.Drawing.Size(88, 20);
             this.txttax17.Name = "txttax17";
             this.txttax17.TabIndex = 93;
             // 
             // label36
             // 
             this.label36.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label36.Location = new System.Drawing.Point(316, 139);
-            this.label36.Size = new System.Drawing.Size(120, 17);
+            this.label36.Location = new System.Drawing.Point(312, 129);
+            this.label36.Size = new System.Drawing.Size(118, 17);
             this.label36.Text = "وزن خالص";
             this.label36.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label36.Name = "label36";
@@ -1215,16 +1215,16 @@ namespace InvoiceOnline
             // txttonw
             // 
             this.txttonw.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttonw.Location = new System.Drawing.Point(226, 136);
-            this.txttonw.Size = new System.Drawing.Size(86, 21);
+            this.txttonw.Location = new System.Drawing.Point(220, 126);
+            this.txttonw.Size = new System.Drawing.Size(88, 20);
             this.txttonw.Name = "txttonw";
             this.txttonw.TabIndex = 95;
             // 
             // label37
             // 
             this.label37.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label37.Location = new System.Drawing.Point(96, 139);
-            this.label37.Size = new System.Drawing.Size(120, 17);
+            this.label37.Location = new System.Drawing.Point(92, 129);
+            this.label37.Size = new System.Drawing.Size(118, 17);
             this.label37.Text = "ارزش ریالی / ارزی";
             this.label37.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.label37.Name = "label37";
@@ -1233,16 +1233,16 @@ namespace InvoiceOnline
             // txttorv
             // 
             this.txttorv.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttorv.Location = new System.Drawing.Point(51, 136);
-            this.txttorv.Size = new System.Drawing.Size(41, 21);
+            this.txttorv.Location = new System.Drawing.Point(46, 126);
+            this.txttorv.Size = new System.Drawing.Size(42, 20);
             this.txttorv.Name = "txttorv";
             this.txttorv.TabIndex = 97;
             // 
             // txttocv
             // 
             this.txttocv.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txttocv.Location = new System.Drawing.Point(6, 136);
-            this.txttocv.Size = new System.Drawing.Size(41, 21);
+            this.txttocv.Location = new System.Drawing.Point(0, 126);
+            this.txttocv.Size = new System.Drawing.Size(42, 20);
             this.txttocv.Name = "txttocv";
             this.txttocv.TabIndex = 98;
             // 
@@ -1258,7 +1258,7 @@ namespace InvoiceOnline
             this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel2.RowCount = 1;
             this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel2.Size = new System.Drawing.Size(1344, 200);
+            this.tableLayoutPanel2.Size = new System.Drawing.Size(1274, 200);
             this.tableLayoutPanel2.Name = "tableLayoutPanel2";
             this.tableLayoutPanel2.TabIndex = 99;
             // 
@@ -1607,7 +1607,7 @@ namespace InvoiceOnline
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1350, 720);
+            this.ClientSize = new System.Drawing.Size(1280, 700);
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.menuStrip1);
             this.Font = new System.Drawing.Font("Tahoma", 8.25F);

@@ -32,7 +32,7 @@ namespace InvoiceOnline
         public static string CustomerSaleAddress2 = Setting("CustomerSaleAddress2");
         public static string CustomerSalePostalCode = Setting("CustomerSalePostalCode");
         // The report template lies beside the exe; the print code unescapes this and takes its folder.
-        public static string ReportPath = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
+        public static string ReportPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
 
         private static string Setting(string key)
         {

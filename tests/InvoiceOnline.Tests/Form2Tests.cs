@@ -26,8 +26,6 @@ namespace InvoiceOnline.Tests
             return file;
         }
 
-        private static Form OpenScratch() { Form f = new Form2(); f.Show(); Application.DoEvents(); return f; }
-
         private static T Box<T>(Form form, string name)
         {
             return Ui.Get<T>(form, name);
@@ -39,10 +37,19 @@ namespace InvoiceOnline.Tests
             return Box<DataGridView>(form, grid).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[column].Value).ToArray();
         }
 
+        /// <summary>
+        /// Loads file through the menu. The file dialog is left open for a moment before it is
+        /// closed: Mono's dialog lists the folder on a worker thread that fails on a closed dialog.
+        /// </summary>
         private static void Load(Form form, string file)
         {
             Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), dialog =>
+            {
+                DateTime end = DateTime.Now.AddMilliseconds(500);
+                Ui.WaitFor(() => DateTime.Now > end);
+                dialog.Close();
+            });
         }
 
         [Fact]
@@ -50,7 +57,7 @@ namespace InvoiceOnline.Tests
         {
             Ui.Run(() =>
             {
-                Form form = OpenScratch();
+                Form form = Ui.Open("Form2");
                 var calendar = new PersianCalendar();
                 string serial = (Convert.ToInt32(Properties.Settings.Default.SerialNumber) + 1000).ToString("0000000000");
                 Assert.Equal(serial, Box<TextBox>(form, "txtinno").Text);
@@ -65,7 +72,7 @@ namespace InvoiceOnline.Tests
         {
             Ui.Run(() =>
             {
-                Form form = OpenScratch();
+                Form form = Ui.Open("Form2");
                 Load(form, InvoiceFile);
                 Assert.Equal("0000001234", Box<TextBox>(form, "txtinno").Text);
                 Assert.Equal("2", Box<TextBox>(form, "txttob").Text);
@@ -81,7 +88,7 @@ namespace InvoiceOnline.Tests
         {
             Ui.Run(() =>
             {
-                Form form = OpenScratch();
+                Form form = Ui.Open("Form2");
                 Load(form, InvoiceFile);
                 Load(form, InvoiceFile);
                 Assert.Equal(new object[] { "2710000000002", "2710000000002" }, Column(form, "datagridviewBody", "sstid"));
@@ -94,7 +101,7 @@ namespace InvoiceOnline.Tests
         {
             Ui.Run(() =>
             {
-                Form form = OpenScratch();
+                Form form = Ui.Open("Form2");
                 Ui.Call(form, "button6_Click", form, EventArgs.Empty);
                 string taxid = Box<TextBox>(form, "txttaxid").Text;
                 // Fiscal id, "0" and today's day count in hex, the serial in ten hex digits, the check digit.
@@ -111,7 +118,7 @@ namespace InvoiceOnline.Tests
         {
             Ui.Run(() =>
             {
-                Form form = OpenScratch();
+                Form form = Ui.Open("Form2");
                 Load(form, InvoiceFile);
                 Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
                 Assert.Equal("", Box<TextBox>(form, "txttaxid").Text);
@@ -127,7 +134,7 @@ namespace InvoiceOnline.Tests
         {
             Ui.Run(() =>
             {
-                Form form = OpenScratch();
+                Form form = Ui.Open("Form2");
                 // A new invoice has no type yet, so the list shows error 1 only.
                 Ui.Call(form, "InvoiceValidation");
                 DataGridView errors = Box<DataGridView>(form, "griderror");
@@ -143,7 +150,7 @@ namespace InvoiceOnline.Tests
         {
             Ui.Run(() =>
             {
-                Form form = OpenScratch();
+                Form form = Ui.Open("Form2");
                 Box<TextBox>(form, "txtinty").Text = "3";
                 DataGridView payments = Box<DataGridView>(form, "paymentDataGrid");
                 payments.Rows.Add("1", "1", "1", "123", "6037-card", "1", "1");
@@ -159,7 +166,7 @@ namespace InvoiceOnline.Tests
             string reference = null, uid = null, inquiry = null;
             Ui.Run(() =>
             {
-                Form form = OpenScratch();
+                Form form = Ui.Open("Form2");
                 Load(form, InvoiceFile);
                 Ui.Call(form, "button6_Click", form, EventArgs.Empty);
                 Ui.Answering(DialogResult.OK, () => Ui.Call(form, "btnSendData_Click", form, EventArgs.Empty), dialog =>

@@ -33,6 +33,11 @@ namespace InvoiceOnline.Tests
                 System.Threading.Thread.Sleep(500);
                 Application.DoEvents();
                 System.Diagnostics.Process.Start("import", "-window root /tmp/fie/shot.png").WaitForExit();
+                foreach (var n in new[] { "panel1", "panel9", "groupBox4", "griderror", "groupBox2", "tableLayoutPanel2", "panel2", "panel3", "panel4", "panel5" })
+                {
+                    var c = Ui.Get<Control>(form, n);
+                    Console.WriteLine(n + " " + c.Bounds + " parent=" + c.Parent?.Name + " dock=" + c.Dock + " visible=" + c.Visible);
+                }
             });
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -16,19 +17,34 @@ namespace InvoiceOnline.Tests
     /// </summary>
     public static class Ui
     {
-        /// <summary>Runs body on a fresh STA thread, as WinForms wants, and rethrows its failure.</summary>
+        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+        private static Thread uiThread;
+
+        /// <summary>
+        /// Runs body on the one STA thread all tests share (WinForms under Mono copes badly with
+        /// several UI threads) and rethrows its failure. Its windows are disposed afterwards.
+        /// </summary>
         public static void Run(Action body)
         {
+            if (uiThread == null)
+            {
+                uiThread = new Thread(() => { foreach (Action action in Work.GetConsumingEnumerable()) action(); }) { IsBackground = true };
+                uiThread.SetApartmentState(ApartmentState.STA);
+                uiThread.Start();
+            }
             Exception failure = null;
-            var thread = new Thread(() =>
+            var done = new ManualResetEventSlim();
+            Work.Add(() =>
             {
                 try { body(); }
                 catch (Exception ex) { failure = ex; }
-                finally { foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose(); }
+                finally
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+                    done.Set();
+                }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            done.Wait();
             if (failure != null)
                 throw new Exception(failure.Message, failure);
         }
