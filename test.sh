@@ -9,7 +9,7 @@ export SALES_DATA=${SALES_DATA:-/tmp/invoiceonline-sales.json}
 [ -f "$SALES_DATA" ] || echo "{}" > "$SALES_DATA"
 ./start.sh --services
 dotnet build -v q -nologo tests/InvoiceOnline.Tests/InvoiceOnline.Tests.csproj >/dev/null
-RUNNER=$(find ~/.nuget/packages/xunit.runner.console/2.9.3 -name xunit.console.exe -path '*net48*' | head -1)
+RUNNER=$(find ~/.nuget/packages/xunit.runner.console/2.9.3 -name xunit.console.exe -path '*/net48/*' | head -1)
 set +e
 xvfb-run -a mono "$RUNNER" tests/InvoiceOnline.Tests/bin/Debug/net48/InvoiceOnline.Tests.dll -noshadow "$@" | tee /tmp/invoiceonline-tests.log
 status=${PIPESTATUS[0]}

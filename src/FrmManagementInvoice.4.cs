@@ -234,7 +234,7 @@ namespace InvoiceOnline
 
                 if (_id == "b15")
                 {
-                    datagridviewBody.Rows[0].Cells["tcbs"].Style.BackColor = Color.LightYellow;
+                    datagridviewBody.Rows[0].Cells["tcpbs"].Style.BackColor = Color.LightYellow;
                 }
 
                 if (_id == "b16")

@@ -110,9 +110,9 @@ namespace InvoiceOnline
                     // above already excludes null dates.
                     dataGridViewInvoice.DataSource = InvoicePayaneHeaders.AsEnumerable().Select((x, index) => new
                     {
-                        RowId = index + 1,
+                        RowNo = index + 1,
                         x.InvoiceId,
-                        InvoiceDateShamsi = persianCalendar.GetYear(x.InvoiceDate.Value) + "/" + persianCalendar.GetMonth(x.InvoiceDate.Value) + "/" + persianCalendar.GetDayOfMonth(x.InvoiceDate.Value),
+                        PersianDate = persianCalendar.GetYear(x.InvoiceDate.Value) + "/" + persianCalendar.GetMonth(x.InvoiceDate.Value) + "/" + persianCalendar.GetDayOfMonth(x.InvoiceDate.Value),
                         InvoiceNo = long.Parse(x.InvoiceNo),
                         x.InvoiceDate,
                         x.InvoicePayaneHeaderId,

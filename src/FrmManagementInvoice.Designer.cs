@@ -549,7 +549,10 @@ namespace InvoiceOnline
             this.panel2.Controls.Add(this.label25);
             this.panel2.Controls.Add(this.txtcdcn);
             this.panel2.Controls.Add(this.txtcdcd);
-            this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel2.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.panel2.Location = new System.Drawing.Point(3, 17);
             this.panel2.Size = new System.Drawing.Size(818, 200);
             this.panel2.Name = "panel2";
             this.panel2.TabIndex = 24;
@@ -590,7 +593,10 @@ namespace InvoiceOnline
             this.panel3.Controls.Add(this.label37);
             this.panel3.Controls.Add(this.txttorv);
             this.panel3.Controls.Add(this.txttocv);
-            this.panel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel3.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.panel3.Location = new System.Drawing.Point(3, 17);
             this.panel3.Size = new System.Drawing.Size(438, 200);
             this.panel3.Name = "panel3";
             this.panel3.TabIndex = 26;
@@ -1605,8 +1611,8 @@ namespace InvoiceOnline
             // 
             // FrmManagementInvoice
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(1280, 700);
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.menuStrip1);

@@ -115,7 +115,7 @@ namespace InvoiceOnline
                 // The lambda captures the loop variable i, but Invoke runs it synchronously, so it
                 // still reads the current row before i advances.
                 Action action4 = () => invoiceId = Convert.ToInt64(dataGridViewInvoice.GetRows()[i].
-                Cells["Inty"].Value);
+                Cells["InvoicePayaneHeaderId"].Value);
                 this.Invoke(action4);
                 // SendInvoice itself runs on the UI thread via Invoke; this worker thread blocks
                 // until it returns, one invoice at a time.

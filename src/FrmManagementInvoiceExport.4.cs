@@ -41,7 +41,7 @@ namespace InvoiceOnline
                 erow.Cells[1].Style.ForeColor = Color.Red;
                 griderror.Rows.Add(erow);
             }
-            else if (GetInty(cmbinty.Text) > 3 && GetInty(cmbinty.Text) < 0)
+            else if (GetInty(cmbinty.Text) > 3 || GetInty(cmbinty.Text) < 0)
             {
                 toolTip1.SetToolTip(cmbinty, "نوع  صورتحساب نامعتبر  است");
                 cmbinty.BackColor = Color.LightPink;
@@ -70,7 +70,7 @@ namespace InvoiceOnline
                             return;
                         }
 
-                        if (GetInp(cmbinp.Text) > 6 && GetInp(cmbinp.Text) < 0)
+                        if (GetInp(cmbinp.Text) > 6 || GetInp(cmbinp.Text) < 0)
                         {
                             toolTip1.SetToolTip(cmbinp, "نوع الگوی صورتحساب نامعتبر است");
                             cmbinty.BackColor = Color.LightPink;
@@ -194,8 +194,7 @@ namespace InvoiceOnline
                             DataGridViewRow erow7 = new DataGridViewRow();
                             erow7.CreateCells(griderror);
 
-                            // Exactly one of the two branches below always adds a row with code 7
-                            // whenever pattern 2 is chosen.
+                            // An empty or non-numeric customs file number adds a row with code 7.
                             if (txtscln.Text.Trim() == "" )
                             {
                                 txtscln.BackColor = Color.LightPink;
@@ -205,7 +204,7 @@ namespace InvoiceOnline
                                 erow7.Cells[1].Style.ForeColor = Color.Red;
                                 griderror.Rows.Add(erow7);
                             }
-                            else
+                            else if (!double.TryParse(txtscln.Text, out x))
                             {
                                 txtscln.BackColor = Color.LightPink;
                                 toolTip1.SetToolTip(txtscln, "شماره پرونده گمرگی فروشنده برای فروش ارزی باید عددی باشد ");
@@ -228,7 +227,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (txtscc.Text.Trim() == "")
+                                if (!double.TryParse(txtscc.Text, out x))
                                 {
                                     txtscc.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(txtscc, "قالب کد گمرک محل اظهار برای فروش ارزی عدد است");
@@ -289,15 +288,12 @@ namespace InvoiceOnline
                             {
                                 if (invty == false)
                                 {
-                                    if (txtbillid.Text.Trim() == "")
-                                    {
-                                        txtbillid.BackColor = Color.LightPink;
-                                        toolTip1.SetToolTip(txtbillid, "شماره اشتراک/شناسه قبض بهره بردار در صورتحساب الگوی 5 باید به صورت عدد باشد.");
-                                        erow10.Cells[0].Value = "10";
-                                        erow10.Cells[1].Value = "شماره اشتراک/شناسه قبض بهره بردار در صورتحساب الگوی 5 باید به صورت عدد باشد. *";
-                                        erow10.Cells[1].Style.ForeColor = Color.Red;
-                                        griderror.Rows.Add(erow10);
-                                    }
+                                    txtbillid.BackColor = Color.LightPink;
+                                    toolTip1.SetToolTip(txtbillid, "شماره اشتراک/شناسه قبض بهره بردار در صورتحساب الگوی 5 باید به صورت عدد باشد.");
+                                    erow10.Cells[0].Value = "10";
+                                    erow10.Cells[1].Value = "شماره اشتراک/شناسه قبض بهره بردار در صورتحساب الگوی 5 باید به صورت عدد باشد. *";
+                                    erow10.Cells[1].Style.ForeColor = Color.Red;
+                                    griderror.Rows.Add(erow10);
                                 }
                             }
                         }
@@ -1329,20 +1325,19 @@ namespace InvoiceOnline
                                     }
                                 }
 
-                                // This repeats the trn check under code b21. A bad trn value
-                                // therefore yields both a b20 row and a b21 row.
+                                // The payer's card number is checked under code b21.
                                 DataGridViewRow erow21e = new DataGridViewRow();
                                 erow21e.CreateCells(griderror);
                                 invty = double.TryParse(
-                                    paymentDataGrid.Rows[j].Cells["trn"].Value?.ToString().Trim(), out x);
-                                if (paymentDataGrid.Rows[j].Cells["trn"].Value?.ToString().Trim() == null)
+                                    paymentDataGrid.Rows[j].Cells["pcn"].Value?.ToString().Trim(), out x);
+                                if (paymentDataGrid.Rows[j].Cells["pcn"].Value?.ToString().Trim() == null)
                                 {
-                                    paymentDataGrid.Rows[j].Cells["trn"].Style.BackColor = Color.LightPink;
-                                    paymentDataGrid.Rows[j].Cells["trn"].ToolTipText =
-                                        "درج شماره پیگیری پرداخت الزامی  در صورتحساب نوع 3است..";
+                                    paymentDataGrid.Rows[j].Cells["pcn"].Style.BackColor = Color.LightPink;
+                                    paymentDataGrid.Rows[j].Cells["pcn"].ToolTipText =
+                                        "درج شماره کارت پرداخت الزامی  در صورتحساب نوع 3است..";
                                     erow21e.Cells[0].Value = "b21";
                                     erow21e.Cells[1].Value =
-                                        "درج شماره پیگیری پرداخت الزامی  در صورتحساب نوع 3است ..*";
+                                        "درج شماره کارت پرداخت الزامی  در صورتحساب نوع 3است ..*";
                                     erow21e.Cells[1].Style.ForeColor = Color.Red;
                                     griderror.Rows.Add(erow21e);
                                 }
@@ -1350,12 +1345,12 @@ namespace InvoiceOnline
                                 {
                                     if (invty == false)
                                     {
-                                        paymentDataGrid.Rows[j].Cells["trn"].Style.BackColor = Color.LightPink;
-                                        paymentDataGrid.Rows[j].Cells["trn"].ToolTipText =
-                                            " شماره پیگیری پرداخت   در صورتحساب باید به صورت عددی باشد...";
+                                        paymentDataGrid.Rows[j].Cells["pcn"].Style.BackColor = Color.LightPink;
+                                        paymentDataGrid.Rows[j].Cells["pcn"].ToolTipText =
+                                            " شماره کارت پرداخت   در صورتحساب باید به صورت عددی باشد...";
                                         erow21e.Cells[0].Value = "b21";
                                         erow21e.Cells[1].Value =
-                                            "شماره پیگیری پرداخت   در صورتحساب باید به صورت عددی باشد ..*";
+                                            "شماره کارت پرداخت   در صورتحساب باید به صورت عددی باشد ..*";
                                         erow21e.Cells[1].Style.ForeColor = Color.Red;
                                         griderror.Rows.Add(erow21e);
                                     }

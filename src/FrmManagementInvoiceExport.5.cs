@@ -198,7 +198,7 @@ namespace InvoiceOnline
                 }
                 else if (name == "b15")
                 {
-                    this.datagridviewBody.Rows[0].Cells["tcbs"].Style.BackColor = Color.LightYellow;
+                    this.datagridviewBody.Rows[0].Cells["tcpbs"].Style.BackColor = Color.LightYellow;
                 }
                 else if (name == "b16")
                 {

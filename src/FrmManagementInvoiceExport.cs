@@ -562,8 +562,9 @@ namespace InvoiceOnline
                 if (staticBody.bstatus == 0) break;
 
                 // CreateCells gives the row one cell per column of datagridviewBody in grid order,
-                // so the indexes below must follow the column order. Cell 25 is never filled here,
-                // and cells 2 and 3 are written out of order, which makes no difference.
+                // so the indexes below must follow the column order. Cells 6, 9, 10 and 28 (nw,
+                // sscv, ssrv, bsrn) are never filled here, and cells 2 and 3 are written out of
+                // order, which makes no difference.
                 DataGridViewRow row1 = new DataGridViewRow();
                 row1.CreateCells(datagridviewBody);
 
@@ -573,26 +574,26 @@ namespace InvoiceOnline
                 row1.Cells[2].Value = staticBody.mu;
                 row1.Cells[4].Value = staticBody.fee;
                 row1.Cells[5].Value = staticBody.cfee;
-                row1.Cells[6].Value = staticBody.cut;
-                row1.Cells[7].Value = staticBody.exr;
-                row1.Cells[8].Value = staticBody.prdis;
-                row1.Cells[9].Value = staticBody.dis;
-                row1.Cells[10].Value = staticBody.adis;
-                row1.Cells[11].Value = staticBody.vra;
-                row1.Cells[12].Value = staticBody.vam;
-                row1.Cells[13].Value = staticBody.odt;
-                row1.Cells[14].Value = staticBody.odr;
-                row1.Cells[15].Value = staticBody.odam;
-                row1.Cells[16].Value = staticBody.olt;
-                row1.Cells[17].Value = staticBody.olr;
-                row1.Cells[18].Value = staticBody.olam;
-                row1.Cells[19].Value = staticBody.consfee;
-                row1.Cells[20].Value = staticBody.spro;
-                row1.Cells[21].Value = staticBody.bros;
-                row1.Cells[22].Value = staticBody.tcpbs;
-                row1.Cells[23].Value = staticBody.cop;
-                row1.Cells[24].Value = staticBody.vop;
-                row1.Cells[26].Value = staticBody.tsstam;
+                row1.Cells[7].Value = staticBody.cut;
+                row1.Cells[8].Value = staticBody.exr;
+                row1.Cells[11].Value = staticBody.prdis;
+                row1.Cells[12].Value = staticBody.dis;
+                row1.Cells[13].Value = staticBody.adis;
+                row1.Cells[14].Value = staticBody.vra;
+                row1.Cells[15].Value = staticBody.vam;
+                row1.Cells[16].Value = staticBody.odt;
+                row1.Cells[17].Value = staticBody.odr;
+                row1.Cells[18].Value = staticBody.odam;
+                row1.Cells[19].Value = staticBody.olt;
+                row1.Cells[20].Value = staticBody.olr;
+                row1.Cells[21].Value = staticBody.olam;
+                row1.Cells[22].Value = staticBody.consfee;
+                row1.Cells[23].Value = staticBody.spro;
+                row1.Cells[24].Value = staticBody.bros;
+                row1.Cells[25].Value = staticBody.tcpbs;
+                row1.Cells[26].Value = staticBody.cop;
+                row1.Cells[27].Value = staticBody.vop;
+                row1.Cells[29].Value = staticBody.tsstam;
 
                 datagridviewBody.Rows.Add(row1);
 

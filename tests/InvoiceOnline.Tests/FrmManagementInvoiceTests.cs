@@ -30,12 +30,19 @@ namespace InvoiceOnline.Tests
             return id;
         }
 
-        /// <summary>Opens the window as Program starts it, answering the messages of its first search.</summary>
+        /// <summary>Opens the window as Program starts it and searches the day it shows.</summary>
         private static Form Open()
         {
-            Form form = null;
-            Ui.Answering(DialogResult.OK, () => form = Ui.Open("FrmManagementInvoice"));
+            Form form = Ui.Open("FrmManagementInvoice");
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "btnSearch_Click", form, EventArgs.Empty));
             return form;
+        }
+
+        /// <summary>Picks a send status, as a user does (the search runs again).</summary>
+        private static void PickStatus(Form form, int status)
+        {
+            Box<ComboBox>(form, "cmbStatusSearch").SelectedValue = status;
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "cmbInvoiceStatus_SelectedIndexChanged", form, EventArgs.Empty));
         }
 
         private static GridEX Grid(Form form)
@@ -92,10 +99,9 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = Open();
-                Ui.Call(form, "btnSearch_Click", form, EventArgs.Empty);
                 GridEXRow row = Grid(form).GetRows().Single();
                 Assert.Equal(new object[] { 1, "1404/4/19", 101L }, new[] { row.Cells["RowNo"].Value, row.Cells["PersianDate"].Value, row.Cells["InvoiceNo"].Value });
-                Box<ComboBox>(form, "cmbStatusSearch").SelectedValue = 2;
+                PickStatus(form, 2);
                 Assert.Equal(sent, Grid(form).GetRows().Single().Cells["InvoicePayaneHeaderId"].Value);
             });
         }
@@ -137,11 +143,21 @@ namespace InvoiceOnline.Tests
         public void PrintRendersTheInvoiceBesideTheTemplate()
         {
             Db.Reset();
-            long id = Stage(101);
+            Stage(101);
             Db.Exec(Db.Staging, "UPDATE \"dbo\".\"InvoicePayaneHeader\" SET \"Indatim\" = @p0", new DateTimeOffset(Day.AddHours(10)).ToUnixTimeMilliseconds());
             string rendering = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InvoiceSalesTypeOne.mrt.print.txt");
             File.Delete(rendering);
-            Ui.Run(() => Click(Open(), 0, "Print", DialogResult.OK));
+            // The runner loads a shadow copy of the exe; the template lies beside the real one.
+            string reportPath = StaticVariable.ReportPath;
+            StaticVariable.ReportPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InvoiceOnline.exe");
+            try
+            {
+                Ui.Run(() => Click(Open(), 0, "Print", DialogResult.OK));
+            }
+            finally
+            {
+                StaticVariable.ReportPath = reportPath;
+            }
             string text = File.ReadAllText(rendering);
             Assert.Contains("1000000101", text);
             Assert.Contains("کالا[101]", text);
@@ -216,7 +232,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = Open();
-                Box<ComboBox>(form, "cmbStatusSearch").SelectedValue = 2;
+                PickStatus(form, 2);
                 Box<TextBox>(form, "txtirtaxid").Text = taxid;
                 Click(form, 0, "Correct");
                 Click(form, 0, "Ebtal");
@@ -275,7 +291,7 @@ namespace InvoiceOnline.Tests
                 Ui.Answering(DialogResult.OK, () =>
                 {
                     Ui.Call(form, "btnSend_Click", form, EventArgs.Empty);
-                    Ui.WaitFor(() => Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneHeader\" WHERE \"InvoiceLastStatus\" LIKE 'Success%'").Count == 2);
+                    Ui.WaitFor(() => Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneHeader\" WHERE \"InvoiceLastStatus\" LIKE 'Success%'").Count == 2, 20000);
                 });
             });
             object[] a = Header(first, "\"Taxid\", \"UId\", \"RefrenceNumber\", \"Bpc\"");
@@ -409,6 +425,9 @@ namespace InvoiceOnline.Tests
             {
                 Form form = Open();
                 Assert.Equal(new[] { "3", "3", "4" }, Errors(form));
+                var messages = Box<DataGridView>(form, "griderror").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray();
+                Assert.Equal("درج شماره اقتصادی خریدار یا کدملی الزامی است.*", messages[0]);
+                Assert.Equal("طول شماره سریال 10 کاراکتر می باشد.*", messages[1]);
             });
         }
 
@@ -462,6 +481,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = Open();
+                Box<ComboBox>(form, "cmbinty").SelectedValue = 2;
                 Box<ComboBox>(form, "cmbinp").Text = "3";
                 Ui.Call(form, "InvoiceValidation");
                 DataGridView errors = Box<DataGridView>(form, "griderror");
