@@ -61,61 +61,59 @@ namespace InvoiceOnline
 			txttvop.Text = jsonClass.header.tvop;
 			txtSalePostalCode.Text = jsonClass.header.dpvb;
 			txttax17.Text = jsonClass.header.tax17;
-			// Rows are addressed by the loop index, so Rows[i] is the row just added only when the
-			// grid starts with no rows. Loading a second file appends after existing rows and
-			// writes into the earlier ones.
+			// Each line is written into the row Rows.Add returns, so a second file's lines are
+			// added after the rows already there.
 			if (jsonClass.body.Count > 0)
 			{
 				for (int i = 0; i < jsonClass.body.Count; i++)
 				{
-					datagridviewBody.Rows.Add();
+					int row = datagridviewBody.Rows.Add();
 					// The null-conditional operator turns a missing line-item value into an empty
 					// cell instead of throwing. Cell names come from the column fields through
 					// nameof, so renaming a column renames the key.
-					datagridviewBody.Rows[i].Cells[nameof(sstid)].Value = jsonClass.body[i].sstid?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(mu)].Value = jsonClass.body[i].mu?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(am)].Value = jsonClass.body[i].am?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(fee)].Value = jsonClass.body[i].fee?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(cfee)].Value = jsonClass.body[i].cfee?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(cut)].Value = jsonClass.body[i].cut?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(prdis)].Value = jsonClass.body[i].prdis?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(dis)].Value = jsonClass.body[i].dis?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(adis)].Value = jsonClass.body[i].adis?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(vra)].Value = jsonClass.body[i].vra?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(vam)].Value = jsonClass.body[i].vam?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(odt)].Value = jsonClass.body[i].odt?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(odr)].Value = jsonClass.body[i].odr?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(odam)].Value = jsonClass.body[i].odam?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(olt)].Value = jsonClass.body[i].olt?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(olr)].Value = jsonClass.body[i].olr?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(olam)].Value = jsonClass.body[i].olam?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(consfee)].Value = jsonClass.body[i].consfee?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(spro)].Value = jsonClass.body[i].spro?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(bros)].Value = jsonClass.body[i].bros?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(tcpbs)].Value = jsonClass.body[i].tcpbs?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(cop)].Value = jsonClass.body[i].cop?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(vop)].Value = jsonClass.body[i].vop?.ToString();
-					datagridviewBody.Rows[i].Cells[nameof(tsstam)].Value = jsonClass.body[i].tsstam?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(sstid)].Value = jsonClass.body[i].sstid?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(mu)].Value = jsonClass.body[i].mu?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(am)].Value = jsonClass.body[i].am?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(fee)].Value = jsonClass.body[i].fee?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(cfee)].Value = jsonClass.body[i].cfee?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(cut)].Value = jsonClass.body[i].cut?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(prdis)].Value = jsonClass.body[i].prdis?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(dis)].Value = jsonClass.body[i].dis?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(adis)].Value = jsonClass.body[i].adis?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(vra)].Value = jsonClass.body[i].vra?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(vam)].Value = jsonClass.body[i].vam?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(odt)].Value = jsonClass.body[i].odt?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(odr)].Value = jsonClass.body[i].odr?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(odam)].Value = jsonClass.body[i].odam?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(olt)].Value = jsonClass.body[i].olt?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(olr)].Value = jsonClass.body[i].olr?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(olam)].Value = jsonClass.body[i].olam?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(consfee)].Value = jsonClass.body[i].consfee?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(spro)].Value = jsonClass.body[i].spro?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(bros)].Value = jsonClass.body[i].bros?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(tcpbs)].Value = jsonClass.body[i].tcpbs?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(cop)].Value = jsonClass.body[i].cop?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(vop)].Value = jsonClass.body[i].vop?.ToString();
+					datagridviewBody.Rows[row].Cells[nameof(tsstam)].Value = jsonClass.body[i].tsstam?.ToString();
 
 
 				}
 			}
-			// The same index-based rule applies to the payment grid: it must hold no rows before
-			// the loop.
+			// Payments are added the same way.
 			if (jsonClass.payments.Count > 0)
 			{
 				for (int i = 0; i < jsonClass.payments.Count; i++)
 				{
-					paymentDataGrid.Rows.Add();
+					int row = paymentDataGrid.Rows.Add();
 					// Each payment field is written as its string form. A null field leaves the
 					// cell empty.
-					paymentDataGrid.Rows[i].Cells[nameof(iinn)].Value = jsonClass.payments[i].iinn?.ToString();
-					paymentDataGrid.Rows[i].Cells[nameof(acn)].Value = jsonClass.payments[i].acn?.ToString();
-					paymentDataGrid.Rows[i].Cells[nameof(trmn)].Value = jsonClass.payments[i].trmn?.ToString();
-					paymentDataGrid.Rows[i].Cells[nameof(trn)].Value = jsonClass.payments[i].trn?.ToString();
-					paymentDataGrid.Rows[i].Cells[nameof(pcn)].Value = jsonClass.payments[i].pcn?.ToString();
-					paymentDataGrid.Rows[i].Cells[nameof(pid)].Value = jsonClass.payments[i].pid?.ToString();
-					paymentDataGrid.Rows[i].Cells[nameof(pdt)].Value = jsonClass.payments[i].pdt?.ToString();
+					paymentDataGrid.Rows[row].Cells[nameof(iinn)].Value = jsonClass.payments[i].iinn?.ToString();
+					paymentDataGrid.Rows[row].Cells[nameof(acn)].Value = jsonClass.payments[i].acn?.ToString();
+					paymentDataGrid.Rows[row].Cells[nameof(trmn)].Value = jsonClass.payments[i].trmn?.ToString();
+					paymentDataGrid.Rows[row].Cells[nameof(trn)].Value = jsonClass.payments[i].trn?.ToString();
+					paymentDataGrid.Rows[row].Cells[nameof(pcn)].Value = jsonClass.payments[i].pcn?.ToString();
+					paymentDataGrid.Rows[row].Cells[nameof(pid)].Value = jsonClass.payments[i].pid?.ToString();
+					paymentDataGrid.Rows[row].Cells[nameof(pdt)].Value = jsonClass.payments[i].pdt?.ToString();
 				}
 			}
 			if (jsonClass.extension.Count > 0)

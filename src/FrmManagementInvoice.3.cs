@@ -36,7 +36,7 @@ namespace InvoiceOnline
                 gridViewRow.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                 this.griderror.Rows.Add(gridViewRow);
             }
-            else if (GetInty(cmbinty.Text) > 3 && GetInty(cmbinty.Text) < 0)
+            else if (GetInty(cmbinty.Text) > 3 || GetInty(cmbinty.Text) < 0)
             {
                 toolTip1.SetToolTip(cmbinty, "نوع  صورتحساب نامعتبر  است");
                 this.cmbinty.BackColor = System.Drawing.Color.LightPink;
@@ -67,7 +67,7 @@ namespace InvoiceOnline
                         // are not run until a pattern is chosen.
                         return;
                     }
-                    else if (GetInp(cmbinp.Text) > 6 && GetInp(cmbinp.Text) < 0)
+                    else if (GetInp(cmbinp.Text) > 6 || GetInp(cmbinp.Text) < 0)
                     {
                         toolTip1.SetToolTip(cmbinp, "نوع الگوی صورتحساب نامعتبر است");
                         this.cmbinty.BackColor = System.Drawing.Color.LightPink;
@@ -95,6 +95,9 @@ namespace InvoiceOnline
                     gridViewRow2.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                     this.griderror.Rows.Add(gridViewRow2);
                 }
+                // gridViewRow2 may have been added above, so the serial check takes a new row.
+                gridViewRow2 = new DataGridViewRow();
+                gridViewRow2.CreateCells(griderror);
                 // The serial number is required. The check below adds a second rule: after
                 // trimming it must be exactly 10 characters, for example "0000012345". Both
                 // outcomes use error code 3, the same as the buyer check above.
@@ -193,7 +196,7 @@ namespace InvoiceOnline
                             gridViewRow6.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                             this.griderror.Rows.Add(gridViewRow6);
                         }
-                        else
+                        else if (!double.TryParse(txtscln.Text, out quantity))
                         {
                             txtscln.BackColor = System.Drawing.Color.LightPink;
                             toolTip1.SetToolTip(txtscln, "شماره پرونده گمرگی فروشنده برای فروش ارزی باید عددی باشد ");
@@ -214,7 +217,7 @@ namespace InvoiceOnline
                             gridViewRow7.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                             this.griderror.Rows.Add(gridViewRow7);
                         }
-                        else if (txtscc.Text.Trim() == "")
+                        else if (!double.TryParse(txtscc.Text, out quantity))
                         {
                             txtscc.BackColor = System.Drawing.Color.LightPink;
                             toolTip1.SetToolTip(txtscc, "قالب کد گمرک محل اظهار برای فروش ارزی عدد است");
@@ -271,7 +274,6 @@ namespace InvoiceOnline
                             this.griderror.Rows.Add(gridViewRow9);
                         }
                         else if (!isAmount)
-                            if (txtbillid.Text.Trim() == "")
                             {
                                 txtbillid.BackColor = System.Drawing.Color.LightPink;
                                 toolTip1.SetToolTip(txtbillid, "شماره اشتراک/شناسه قبض بهره بردار در صورتحساب الگوی 5 باید به صورت عدد باشد.");
@@ -991,8 +993,8 @@ namespace InvoiceOnline
 
                             // Each payment field must be present, meaning its cell value is not
                             // null, and must parse as a double in the current culture. This covers
-                            // the switch number, acceptor number, terminal number, trace number
-                            // and payer id.
+                            // the switch number, acceptor number, terminal number, trace number,
+                            // card number and payer id.
                             isAmount = double.TryParse(paymentDataGrid.Rows[c].Cells["iinn"].Value?.ToString().Trim(), out quantity);
                             if (paymentDataGrid.Rows[c].Cells["iinn"].Value?.ToString().Trim() == null)
                             {
@@ -1077,26 +1079,26 @@ namespace InvoiceOnline
                                 gridViewRowPClosingUpu.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                                 this.griderror.Rows.Add(gridViewRowPClosingUpu);
                             }
-                            // This block repeats the trace number ("trn") checks above under code
-                            // b21, so a bad trace number produces both a b20 and a b21 entry.
+                            // Card number of the payer ("pcn"), code b21: it must be present and
+                            // numeric, like the trace number above.
                             DataGridViewRow gridViewRowPClosing = new DataGridViewRow();
                             gridViewRowPClosing.CreateCells(griderror);
-                            isAmount = double.TryParse(paymentDataGrid.Rows[c].Cells["trn"].Value?.ToString().Trim(), out quantity);
-                            if (paymentDataGrid.Rows[c].Cells["trn"].Value?.ToString().Trim() == null)
+                            isAmount = double.TryParse(paymentDataGrid.Rows[c].Cells["pcn"].Value?.ToString().Trim(), out quantity);
+                            if (paymentDataGrid.Rows[c].Cells["pcn"].Value?.ToString().Trim() == null)
                             {
-                                paymentDataGrid.Rows[c].Cells["trn"].Style.BackColor = System.Drawing.Color.LightPink;
-                                paymentDataGrid.Rows[c].Cells["trn"].ToolTipText = "درج شماره پیگیری پرداخت الزامی  در صورتحساب نوع 3است..";
+                                paymentDataGrid.Rows[c].Cells["pcn"].Style.BackColor = System.Drawing.Color.LightPink;
+                                paymentDataGrid.Rows[c].Cells["pcn"].ToolTipText = "درج شماره کارت پرداخت کننده الزامی  در صورتحساب نوع 3است..";
                                 gridViewRowPClosing.Cells[0].Value = "b21";
-                                gridViewRowPClosing.Cells[1].Value = "درج شماره پیگیری پرداخت الزامی  در صورتحساب نوع 3است ..*";
+                                gridViewRowPClosing.Cells[1].Value = "درج شماره کارت پرداخت کننده الزامی  در صورتحساب نوع 3است ..*";
                                 gridViewRowPClosing.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                                 this.griderror.Rows.Add(gridViewRowPClosing);
                             }
                             else if (!isAmount)
                             {
-                                paymentDataGrid.Rows[c].Cells["trn"].Style.BackColor = System.Drawing.Color.LightPink;
-                                paymentDataGrid.Rows[c].Cells["trn"].ToolTipText = " شماره پیگیری پرداخت   در صورتحساب باید به صورت عددی باشد...";
+                                paymentDataGrid.Rows[c].Cells["pcn"].Style.BackColor = System.Drawing.Color.LightPink;
+                                paymentDataGrid.Rows[c].Cells["pcn"].ToolTipText = " شماره کارت پرداخت کننده   در صورتحساب باید به صورت عددی باشد...";
                                 gridViewRowPClosing.Cells[0].Value = "b21";
-                                gridViewRowPClosing.Cells[1].Value = "شماره پیگیری پرداخت   در صورتحساب باید به صورت عددی باشد ..*";
+                                gridViewRowPClosing.Cells[1].Value = "شماره کارت پرداخت کننده   در صورتحساب باید به صورت عددی باشد ..*";
                                 gridViewRowPClosing.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                                 this.griderror.Rows.Add(gridViewRowPClosing);
                             }

@@ -81,16 +81,14 @@ namespace InvoiceOnline
                 var taxIdSub = string.Empty;
                 var customerTin = string.Empty;
                 var postalCode = invoiceData.Bpc;
-                // Reads the header of the invoice built on the previous pass, so this throws if
-                // _InvoiceDto has not been set yet.
-                var inno = _InvoiceDto.Header.Indatim;
+                // The invoice's own stored Indatim and tax id are used when it has a tax id.
+                var inno = invoiceData.Indatim ?? 0;
                 Random rnd = new Random();
                 // The random counter feeds the tax id; two invoices given the same counter at the
                 // same timestamp would get the same tax id.
                 long newCounter = rnd.Next(999999999);
-                var taxId = _InvoiceDto.Header.Taxid;
-                // A tax id is only generated when the carried-over one is blank, so otherwise the
-                // previous invoice's tax id and Indatim are reused.
+                var taxId = invoiceData.Taxid;
+                // A tax id is only generated when the invoice has none yet.
                 if (string.IsNullOrWhiteSpace(taxId))
                 {
                     var dt = (DateTime)invoiceData.InvoiceDate;
@@ -132,7 +130,7 @@ namespace InvoiceOnline
                         // the local row.
                         postalCode = economicCodeModel.PostalcodeTaxpayer;
                         invoices[i].CustomerName = economicCodeModel.NameTrade;
-                        invoices[i].Bpc = customerTin;
+                        invoices[i].Bpc = postalCode;
                     }
                     else
                     {
@@ -142,6 +140,9 @@ namespace InvoiceOnline
 
                 if (firstRow)
                 {
+                    // The row keeps its tax id and Indatim; it is found again by the tax id below.
+                    invoiceData.Taxid = taxId;
+                    invoiceData.Indatim = inno;
                     var invoiceHeaderDto = new InvoiceHeaderDto
                     {
                         Inno = invoiceData.Inno.Value.ToString(),
@@ -236,17 +237,16 @@ namespace InvoiceOnline
             for (int i = 0; i < invoicesList.Count; i++)
             {
                 var taxId = invoicesList[i].Header.Taxid;
-                // The row is found again by tax id, so the tax id must be unique in the table or
-                // the wrong row is updated.
-                var invoice = source.InvoicePayaneHeaders.First(a => a.Taxid == taxId);
+                // The row is found again among the loaded rows by the tax id written to it above.
+                var invoice = source.InvoicePayaneHeaders.Local.First(a => a.Taxid == taxId);
                 var items = invoices.Where(d => d.InvoiceId == invoice.InvoiceId).First();
 
                 if (result.Body.Result != null)
                 {
                     List<PacketResponse> temp = data.Result.ToList<PacketResponse>();
-                    // Every packet in the response is written to the same invoice, so with more
-                    // than one packet the last one's reference number and uid are the ones kept.
-                    foreach (PacketResponse item in temp)
+                    // The response holds one packet per invoice sent, in the order sent; this
+                    // invoice takes its own.
+                    foreach (PacketResponse item in temp.Skip(i).Take(1))
                     {
                         PacketResponse packet = item;
                         var uid = packet.Uid;

@@ -21,7 +21,10 @@ namespace InvoiceOnline
             switch (name)
             {
                 case "FrmMain": return new FrmMain();
-                default: return (Form)Activator.CreateInstance(typeof(Program).Assembly.GetType("InvoiceOnline." + name)); // TEMP until all forms build
+                case "FrmManagementInvoice": return new FrmManagementInvoice();
+                case "FrmManagementInvoiceExport": return new FrmManagementInvoiceExport();
+                case "Form2": return new Form2();
+                default: throw new ArgumentException("Unknown form: " + name);
             }
         }
     }

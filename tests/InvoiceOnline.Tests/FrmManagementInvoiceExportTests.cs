@@ -17,6 +17,12 @@ namespace InvoiceOnline.Tests
     {
         private const string Quote = "\"success\":true";
 
+        /// <summary>
+        /// Serial of the last invoice staged: each gets a new one, since the tax API stand-in keeps
+        /// the tax ids it accepted and a send makes the tax id from the serial and the day.
+        /// </summary>
+        private static long serial = 1000000000L + new Random().Next(0, 100000000) * 1000L;
+
         /// <summary>Tax id of an invoice sent earlier.</summary>
         private static readonly string Earlier = TaxCollectData.Library.Business.TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, 17, DateTime.Today.AddDays(-2));
 
@@ -31,7 +37,7 @@ namespace InvoiceOnline.Tests
                 "\"Tob\", \"Setm\", \"Tins\", \"Tinb\", \"Bid\", \"Tprdis\", \"Tdis\", \"Tadis\", \"Tvam\", \"Todam\", \"Tbill\", \"Cap\", \"Insp\", \"Tvop\", \"Taxid\", \"InvoiceLastStatus\", " +
                 "\"CustomerName\", \"Scc\", \"Scln\", \"Cdcn\", \"Tonw\", \"Torv\", \"Tocv\") VALUES (@p0, @p0, @p1, @p2, @p3, @p4, @p5, 1, 1, 1, '10101010101', '0012345678', '0012345678', " +
                 "@p6, 0, @p6, 0, 0, @p6, @p6, 0, 0, @p7, @p8, 'خریدار صادراتی', '50101', '12345', '1234567', 10, @p6, 2)",
-                id, id.ToString(), DateTime.Today.AddDays(-2).AddHours(10), 1000000000L + id, inty, inp, total, taxid, status);
+                id, id.ToString(), DateTime.Today.AddDays(-2).AddHours(10), ++serial, inty, inp, total, taxid, status);
             Db.Exec(Db.Staging, "INSERT INTO \"dbo\".\"InvoicePayaneDetail\" (\"InvoicePayaneHeaderId\", \"Sstid\", \"Sstt\", \"Mu\", \"Am\", \"Fee\", \"Cfee\", \"Cut\", \"Exr\", " +
                 "\"Prdis\", \"Dis\", \"Adis\", \"Vra\", \"Vam\", \"Odam\", \"Olam\", \"Tsstam\", \"Cop\", \"Vop\", \"Nw\", \"Sscv\", \"Ssrv\") VALUES (@p0, '2710000000001', 'زعفران', 1, @p1, 500000, 1, " +
                 "'USD', '500000', @p2, 0, @p2, 0, 0, 0, 0, @p2, @p2, '0', 10, 2, @p2)",
@@ -47,7 +53,7 @@ namespace InvoiceOnline.Tests
         private static Form Open()
         {
             Form form = null;
-            Ui.Answering(DialogResult.OK, () => { form = (Form)Activator.CreateInstance(typeof(Program).Assembly.GetType("InvoiceOnline.FrmManagementInvoiceExport")); form.Show(); Application.DoEvents(); }); // SCRATCH
+            Ui.Answering(DialogResult.OK, () => form = Ui.Open("FrmManagementInvoiceExport"));
             return form;
         }
 
@@ -64,16 +70,11 @@ namespace InvoiceOnline.Tests
             return Ui.Get<GridEX>(form, "dataGridViewInvoice");
         }
 
-        /// <summary>Clicks the cell of the invoice grid in row and the column with key, as a user does.</summary>
-        private static void Click(Form form, int row, string key)
+        /// <summary>Clicks (or double-clicks) the cell of the invoice grid in row and the column with key, as a user does.</summary>
+        private static void Click(Form form, int row, string key, string click = "OnCellClick")
         {
             DataGridView inner = Grid(form).Controls.OfType<DataGridView>().Single();
-            Ui.Call(inner, "OnCellClick", new DataGridViewCellEventArgs(inner.Columns[key].Index, row));
-        }
-
-        private static T Control<T>(Form form, string name)
-        {
-            return Ui.Get<T>(form, name);
+            Ui.Call(inner, click, new DataGridViewCellEventArgs(inner.Columns[key].Index, row));
         }
 
         private static string Text(Form form, string name)
@@ -88,14 +89,14 @@ namespace InvoiceOnline.Tests
 
         private static DataGridViewRow Line(Form form, int row = 0)
         {
-            return Control<DataGridView>(form, "datagridviewBody").Rows[row];
+            return Ui.Get<DataGridView>(form, "datagridviewBody").Rows[row];
         }
 
         /// <summary>The codes griderror lists after the form's validation runs.</summary>
         private static List<string> Errors(Form form)
         {
             Ui.Call(form, "InvoiceValidation");
-            return Control<DataGridView>(form, "griderror").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
+            return Ui.Get<DataGridView>(form, "griderror").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
         }
 
         /// <summary>Fills the boxes of a dialog named name=value and clicks its button.</summary>
@@ -136,6 +137,24 @@ namespace InvoiceOnline.Tests
                 Assert.Equal(new object[] { 10m, 2m, 1000000m, 500000m, "USD" },
                     new[] { "nw", "sscv", "ssrv", "exr", "cut" }.Select(c => Line(form).Cells[c].Value).ToArray());
             });
+        }
+
+        [Fact]
+        public void DoubleClickOnTheStatusShowsIt()
+        {
+            Db.Reset();
+            Stage(101, status: "Failed[{\"success\":false}]");
+            string shown = null;
+            Ui.Run(() =>
+            {
+                Form form = OpenAndSearch();
+                Ui.Answering(DialogResult.OK, () => Click(form, 0, "InvoiceLastStatus", "OnCellDoubleClick"), dialog =>
+                {
+                    shown = Ui.Get<TextBox>(dialog, "txtStatus").Text;
+                    dialog.Close();
+                });
+            });
+            Assert.Equal("Failed[{\"success\":false}]", shown);
         }
 
         [Fact]
@@ -251,7 +270,7 @@ namespace InvoiceOnline.Tests
             object[] sent = Header(101, "\"UId\", \"RefrenceNumber\", \"InvoiceLastStatus\", length(\"Taxid\"), \"Inp\"");
             Assert.NotEmpty((string)sent[0]);
             Assert.NotEmpty((string)sent[1]);
-            Assert.Contains("success", (string)sent[2]);
+            Assert.Contains(Quote, (string)sent[2]);
             Assert.Equal(new object[] { 22, 7 }, sent.Skip(3).ToArray());
         }
 
@@ -267,7 +286,7 @@ namespace InvoiceOnline.Tests
             });
             object[] sent = Header(101, "\"Inty\", \"Tinb\", \"Bid\", \"InvoiceLastStatus\", \"UId\"");
             Assert.Equal(new object[] { 2, "", "" }, sent.Take(3).ToArray());
-            Assert.Contains("success", (string)sent[3]);
+            Assert.Contains(Quote, (string)sent[3]);
             Assert.NotEmpty((string)sent[4]);
         }
 
@@ -281,9 +300,9 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = OpenAndSearch();
-                var bar = Control<Janus.Windows.EditControls.UIProgressBar>(form, "uiProgressBar1");
+                var bar = Ui.Get<Janus.Windows.EditControls.UIProgressBar>(form, "uiProgressBar1");
                 bar.ValueChanged += (s, e) => values.Add(bar.Value);
-                var worker = Control<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker");
+                var worker = Ui.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker");
                 Ui.Answering(DialogResult.Yes, () =>
                 {
                     Ui.Call(form, "btnSendGroup_Click", form, EventArgs.Empty);
@@ -297,7 +316,7 @@ namespace InvoiceOnline.Tests
             {
                 object[] sent = Header(id, "\"UId\", \"InvoiceLastStatus\", \"Inty\"");
                 Assert.NotEmpty((string)sent[0]);
-                Assert.Contains("success", (string)sent[1]);
+                Assert.Contains(Quote, (string)sent[1]);
                 Assert.Equal(2, sent[2]);
             }
         }
@@ -403,7 +422,7 @@ namespace InvoiceOnline.Tests
                 AddLine(form);
                 Ui.Answering(DialogResult.OK, () => Ui.Call(form, "button2_Click", form, EventArgs.Empty),
                     dialog => Fill(dialog, "btnFinish_Click", "txtiinn=1", "txtacn=2", "txttrmn=3", "txttrn=4", "txtpcn=5", "txtpid=6", "txtpdt=7"));
-                DataGridViewRow payment = Control<DataGridView>(form, "paymentDataGrid").Rows.Cast<DataGridViewRow>().Single();
+                DataGridViewRow payment = Ui.Get<DataGridView>(form, "paymentDataGrid").Rows.Cast<DataGridViewRow>().Single();
                 Assert.Equal(new object[] { "1", "2", "3", "4", "5", "6", "7" }, payment.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray());
                 Assert.StartsWith(StaticVariable.fiscalid, Text(form, "txttaxid"));
                 Assert.Equal(22, Text(form, "txttaxid").Length);
@@ -420,12 +439,12 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = Open();
-                Control<OpenFileDialog>(form, "openFileDialog1").FileName = file;
+                Ui.Get<OpenFileDialog>(form, "openFileDialog1").FileName = file;
                 Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
                 Assert.Equal(new[] { "A11B2C04FD40000000011", "0000001234", "50101", "1000000" },
                     new[] { "txttaxid", "txtinno", "txtscc", "txttbill" }.Select(n => Text(form, n)).ToArray());
                 Assert.Equal("USD", Line(form).Cells["cut"].Value);
-                Assert.Equal("6037", Control<DataGridView>(form, "paymentDataGrid").Rows[0].Cells["pcn"].Value);
+                Assert.Equal("6037", Ui.Get<DataGridView>(form, "paymentDataGrid").Rows[0].Cells["pcn"].Value);
             });
         }
 
@@ -439,7 +458,7 @@ namespace InvoiceOnline.Tests
                 AddLine(form);
                 Type(form, "txtft", "5");
                 Ui.Call(form, "پاککردنکنترلهاToolStripMenuItem_Click", form, EventArgs.Empty);
-                Assert.Empty(Control<DataGridView>(form, "datagridviewBody").Rows);
+                Assert.Empty(Ui.Get<DataGridView>(form, "datagridviewBody").Rows);
                 Assert.Equal("0", Text(form, "txtft"));
                 Assert.Equal((Convert.ToInt32(Properties.Settings.Default.SerialNumber) + 1000).ToString("0000000000"), Text(form, "txtinno"));
                 Assert.Equal(StaticVariable.taxpayeid, Text(form, "txttins"));
@@ -466,7 +485,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = OpenAndSearch();
-                DataGridView errors = Control<DataGridView>(form, "griderror");
+                DataGridView errors = Ui.Get<DataGridView>(form, "griderror");
                 errors.Rows.Clear();
                 errors.Rows.Add("b15", "tcpbs");
                 errors.Rows[0].Selected = true;
@@ -549,27 +568,10 @@ namespace InvoiceOnline.Tests
             {
                 Form form = OpenAndSearch();
                 Type(form, "cmbinty", "3");
-                Control<DataGridView>(form, "paymentDataGrid").Rows.Add("1", "2", "3", "4", "60a7", "6", "7");
+                Ui.Get<DataGridView>(form, "paymentDataGrid").Rows.Add("1", "2", "3", "4", "60a7", "6", "7");
                 List<string> errors = Errors(form);
                 Assert.DoesNotContain("b20", errors);
                 Assert.Contains("b21", errors);
-            });
-        }
-
-        [Fact]
-        public void ScratchShot() // SCRATCH
-        {
-            Db.Reset();
-            Stage(101);
-            Stage(102, inty: 2, am: 3);
-            Ui.Run(() =>
-            {
-                Form form = OpenAndSearch();
-                form.WindowState = FormWindowState.Normal;
-                form.Bounds = new System.Drawing.Rectangle(0, 0, 1600, 1000);
-                for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
-                System.Diagnostics.Process.Start("import", "-window root /tmp/fie/shot2.png").WaitForExit();
-                Console.WriteLine(string.Join(",", Errors(form)));
             });
         }
     }

@@ -30,6 +30,15 @@ namespace InvoiceOnline.Tests
             return id;
         }
 
+        /// <summary>
+        /// A serial no earlier run used: the tax API stand-in keeps what it accepted, and the tax id
+        /// is made from the serial and the day.
+        /// </summary>
+        private static long FreshSerial()
+        {
+            return 1000000000L + new Random().Next(1, 999999999);
+        }
+
         /// <summary>Opens the window as Program starts it and searches the day it shows.</summary>
         private static Form Open()
         {
@@ -264,7 +273,7 @@ namespace InvoiceOnline.Tests
         public void SendingTheSelectedInvoiceStoresItsTaxIdUidReferenceAndStatus()
         {
             Db.Reset();
-            long id = Stage(101);
+            long id = Stage(101, inno: FreshSerial());
             Ui.Run(() =>
             {
                 Form form = Open();
