@@ -1,9 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Runtime.Serialization.Json;
-using System.Security.Cryptography;
-using System.Text;
 using System.Windows.Forms;
 
 namespace InvoiceOnline
@@ -100,108 +95,7 @@ namespace InvoiceOnline
                 invoiceClass.payments.Add(payments);
             }
 
-            sendDataInvoice();
-        }
-
-        /// <summary>
-        /// Serialises the invoice to JSON with the DataContract serializer.
-        /// </summary>
-        private string classtostring(InvoiceClass invoiceClass)
-        {
-            DataContractJsonSerializer ms = new DataContractJsonSerializer(typeof(InvoiceClass));
-            MemoryStream stream1 = new MemoryStream();
-            ms.WriteObject(stream1, invoiceClass);
-            stream1.Position = 0;
-            StreamReader sr = new StreamReader(stream1);
-            string json = sr.ReadToEnd();
-            sr.Close();
-            stream1.Close();
-            return json;
-        }
-
-        /// <summary>
-        /// Signs invoiceClass with privatekey, XORs and AES-encrypts it with a fresh key sent
-        /// RSA-encrypted, wraps it in an INVOICE.V01 packet signed with privatekeytsp, sends it
-        /// with a new token and shows the reference number and uid in FrmResultSending.
-        /// </summary>
-        private void sendDataInvoice()
-        {
-            long date = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds();
-            Guid myid = Guid.NewGuid();
-            string privatePublickey = "MIICIjANBgkqhkiG9w0BAQEFAAOCAg8AMIICCgKCAgEAxdzREOEfk3vBQogDPGTMqdDQ7t0oDhuKMZkA+Wm1lhzjjhAGfSUOuDvOKRoUEQwP8oUcXRmYzcvCUgcfoRT5iz7HbovqH+bIeJwT4rmLmFcbfPke+E3DLUxOtIZifEXrKXWgSVPkRnhMgym6UiAtnzwA1rmKstJoWpk9Nv34CYgTk8DKQN5jQJqb9L/Ng0zOEEtI3zA424tsd9zv/kP4/SaSnbbnj0evqsZ29X6aBypvnTnwH9t3gbWM4I9eAVQhPYClawHTqvdaz/O/feqfm06QBFnCgL+CBdjLs30xQSLsPICjnlV1jMzoTZnAabWP6FRzzj6C2sxw9a/WwlXrKn3gldZ7Ctv6Jso72cEeCeUI1tzHMDJPU3Qy12RQzaXujpMhCz1DVa47RvqiumpTNyK9HfFIdhgoupFkxT14XLDl65S55MF6HuQvo/RHSbBJ93FQ+2/x/Q2MNGB3BXOjNwM2pj3ojbDv3pj9CHzvaYQUYM1yOcFmIJqJ72uvVf9Jx9iTObaNNF6pl52ADmh85GTAH1hz+4pR/E9IAXUIl/YiUneYu0G4tiDY4ZXykYNknNfhSgxmn/gPHT+7kL31nyxgjiEEhK0B0vagWvdRCNJSNGWpLtlq4FlCWTAnPI5ctiFgq925e+sySjNaORCoHraBXNEwyiHT2hu5ZipIW2cCAwEAAQ==";
-            Atoken = gettoken();
-
-            string data = classtostring(invoiceClass);
-            byte[] dataser = Encoding.UTF8.GetBytes(data);
-            string sign1 = CryptoUtils.SignData(CryptoUtils.NormalJson(Encoding.UTF8.GetString(dataser), null), privatekey);
-
-            string symetricKey = RandomHex(32);
-            string ivHex = RandomHex(16);
-            byte[] keyBytes = CryptoUtils.StringToByteArray(symetricKey);
-            byte[] Iv = CryptoUtils.StringToByteArray(ivHex);
-            byte[] encryctdatavi = xorString.xor(keyBytes, dataser);
-            string encryptdata = CryptoUtils.AesEncrypt(encryctdatavi, keyBytes, Iv);
-            string encryctkey = CryptoUtils.EncryptData(symetricKey, privatePublickey);
-
-            PacketClass packetClass = new PacketClass();
-            packetClass.uid = Guid.NewGuid().ToString();
-            packetClass.fiscalId = globalfiscalid;
-            string mydata = "[{\"uid\":\"" + packetClass.uid + "\",\"retry\":null,\"data\":\"" + encryptdata + "\",\"packetType\":\"INVOICE.V01\",\"encryptionKeyId\":\"6a2bcd88-a871-4245-a393-2843eafe6e02\",\"symmetricKey\":\""
-                + encryctkey + "\",\"iv\":\"" + ivHex + "\",\"fiscalId\":\"" + packetClass.fiscalId + "\",\"dataSignature\":\"" + sign1 + "\"}]";
-
-            Dictionary<string, object> headers = new Dictionary<string, object>
-            {
-                {"timestamp", date.ToString()},
-                {"requestTraceId", myid.ToString()},
-                {"Authorization", Atoken  }
-            };
-            string sign2 = CryptoUtils.SignData(CryptoUtils.NormalJson(mydata, headers), privatekeytsp);
-            string p = "{\r\n                \"time\": 1,\"packets\":" + mydata + ",\r\n            \"signature\": \"" + sign2 + "\"}";
-
-            var myfinalandok = new SendInvoiceApi2();
-            string myresult = myfinalandok.sendInvoiceApiFunc(p, date.ToString(), Atoken, myid.ToString());
-            // The reply is "reference*uid"; a reply without '*' makes data2[1] throw.
-            string[] data2 = myresult.Split('*');
-            FrmResultSending frmResultSending = new FrmResultSending();
-            frmResultSending.txtrefrenceid.Text = data2[0];
-            frmResultSending.txtuid.Text = data2[1].Replace("#", "");
-            frmResultSending.Atoken = Atoken;
-
-            frmResultSending.ShowDialog();
-        }
-
-        /// <summary>
-        /// Returns 2 * byteCount uppercase hex characters with no separators.
-        /// </summary>
-        private static string RandomHex(int byteCount)
-        {
-            byte[] bytes = new byte[byteCount];
-            using (var rng = new RNGCryptoServiceProvider())
-            {
-                rng.GetBytes(bytes);
-            }
-            return BitConverter.ToString(bytes).Replace("-", "");
-        }
-
-        /// <summary>
-        /// Requests a token with a GET_TOKEN packet for username, signed with privatekeytsp.
-        /// </summary>
-        public string gettoken()
-        {
-            var date = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds();
-            Dictionary<string, object> headers = new Dictionary<string, object>
-            {
-                {"timestamp", date.ToString()},
-                {"requestTraceId", date.ToString()},
-            };
-            string mydatasend = "{\"uid\": null,\"packetType\": \"GET_TOKEN\",\"retry\": false,\"data\":{\"username\": \"" + username + "\"\r\n" +
-                "                            },\"encryptionKeyId\": \"\",\"symmetricKey\": \"\",\"iv\": \"\",\"fiscalId\": \"\",\"dataSignature\":\"\"}";
-            string sign = CryptoUtils.SignData(CryptoUtils.NormalJson(mydatasend, headers), privatekeytsp);
-            string mydatadata = "{\r\n" +
-                "                     \"packet\":" + mydatasend + ",\r\n" +
-                "                    \"signature\": \"" + sign + "\"}";
-            var myfinalandok = new SendTokenApi();
-            return myfinalandok.SendTokenApiFunc(date.ToString(), mydatadata);
+            FrmManagementInvoiceExport.sendDataInvoice(invoiceClass);
         }
     }
 }

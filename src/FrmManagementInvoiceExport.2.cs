@@ -191,10 +191,10 @@ namespace InvoiceOnline
 
             // The invoice must be built and stored in invoiceClass before sendDataInvoice reads
             // it.
-            sendDataInvoice();
+            sendDataInvoice(invoiceClass);
 
         }
-        private string classtostring(InvoiceClass invoiceClass)
+        private static string classtostring(InvoiceClass invoiceClass)
         {
             invoiceInitialaizer invoiceinit = new invoiceInitialaizer();
             DataContractJsonSerializer ms = new System.Runtime.Serialization.Json.DataContractJsonSerializer(typeof(InvoiceClass));
@@ -209,7 +209,7 @@ namespace InvoiceOnline
             stream1.Close();
             return json;
         }
-        private void sendDataInvoice()
+        internal static void sendDataInvoice(InvoiceClass invoice)
         {
           
 
@@ -233,7 +233,7 @@ namespace InvoiceOnline
             
                 InvoiceClass invoiceClass1 = new InvoiceClass();
                 InvoiceClass invoiceClass = new InvoiceClass();
-                invoiceClass = this.invoiceClass;
+                invoiceClass = invoice;
                 string path = AppDomain.CurrentDomain.BaseDirectory + "Token.txt";
                 // classtostring returns the unescaped JSON; the quote-escaped copy it builds is
                 // discarded.
@@ -524,7 +524,7 @@ namespace InvoiceOnline
             }
         }
        
-        public string gettoken()
+        public static string gettoken()
         {
 
             var date = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds();

@@ -23,13 +23,13 @@ namespace InvoiceOnline
 
         static string globalfiscalid = StaticVariable.fiscalid;
         string taxpayeid = StaticVariable.taxpayeid;
-        string privatekeytsp = StaticVariable.tspprivatekey;
-        string privatekey = StaticVariable.privatekey;
+        static string privatekeytsp = StaticVariable.tspprivatekey;
+        static string privatekey = StaticVariable.privatekey;
 
 
-        string username = StaticVariable.fiscalid;
+        static string username = StaticVariable.fiscalid;
 
-        public string Atoken = "";
+        public static string Atoken = "";
 
         private string mytimestamp;
         private InvoiceClass invoiceClass;
