@@ -37,19 +37,11 @@ namespace InvoiceOnline.Tests
             return Box<DataGridView>(form, grid).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[column].Value).ToArray();
         }
 
-        /// <summary>
-        /// Loads file through the menu. The file dialog is left open for a moment before it is
-        /// closed: Mono's dialog lists the folder on a worker thread that fails on a closed dialog.
-        /// </summary>
+        /// <summary>Loads file through the menu.</summary>
         private static void Load(Form form, string file)
         {
             Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), dialog =>
-            {
-                DateTime end = DateTime.Now.AddMilliseconds(500);
-                Ui.WaitFor(() => DateTime.Now > end);
-                dialog.Close();
-            });
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
         }
 
         [Fact]

@@ -76,7 +76,7 @@ namespace InvoiceOnline.Tests
 
         /// <summary>
         /// Runs body while a timer answers every modal window: message boxes get answer and their
-        /// text is returned; other dialogs go to onDialog, or are closed.
+        /// text is returned; other dialogs go to onDialog, or are closed after a moment.
         /// </summary>
         public static List<string> Answering(DialogResult answer, Action body, Action<Form> onDialog = null)
         {
@@ -96,13 +96,24 @@ namespace InvoiceOnline.Tests
                     else if (onDialog != null)
                         onDialog(form);
                     else
-                        form.Close();
+                        CloseLater(form);
                 }
             };
             timer.Start();
             try { body(); }
             finally { timer.Stop(); timer.Dispose(); }
             return messages;
+        }
+
+        /// <summary>
+        /// Closes a dialog half a second after it opened: Mono's file dialog lists its folder on a
+        /// worker thread that fails on a dialog closed at once.
+        /// </summary>
+        private static void CloseLater(Form dialog)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 500 };
+            timer.Tick += (s, e) => { timer.Dispose(); dialog.Close(); };
+            timer.Start();
         }
 
         /// <summary>Pumps the message loop until cond holds.</summary>
