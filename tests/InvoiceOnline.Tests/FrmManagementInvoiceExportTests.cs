@@ -509,7 +509,7 @@ namespace InvoiceOnline.Tests
         }
 
         [Fact]
-        public void CustomsFileNumberIsReportedOnlyWhenNotNumeric()
+        public void CustomsNumbersAndBillIdAreReportedOnlyWhenNotNumeric()
         {
             Db.Reset();
             Stage(101);
@@ -522,35 +522,11 @@ namespace InvoiceOnline.Tests
                 Assert.DoesNotContain("7", Errors(form));
                 Type(form, "txtscln", "12a45");
                 Assert.Contains("7", Errors(form));
-            });
-        }
-
-        [Fact]
-        public void CustomsOfficeCodeIsReportedWhenNotNumeric()
-        {
-            Db.Reset();
-            Stage(101);
-            Ui.Run(() =>
-            {
-                Form form = OpenAndSearch();
-                Type(form, "cmbinty", "1");
-                Type(form, "cmbinp", "فروش ارزی");
+                Type(form, "txtscln", "12345");
                 Type(form, "txtscc", "50101");
                 Assert.DoesNotContain("8", Errors(form));
                 Type(form, "txtscc", "501a1");
                 Assert.Contains("8", Errors(form));
-            });
-        }
-
-        [Fact]
-        public void BillIdIsReportedWhenNotNumeric()
-        {
-            Db.Reset();
-            Stage(101);
-            Ui.Run(() =>
-            {
-                Form form = OpenAndSearch();
-                Type(form, "cmbinty", "1");
                 Type(form, "cmbinp", "قبوض خدماتی");
                 Type(form, "txtbillid", "98765");
                 Assert.DoesNotContain("10", Errors(form));
