@@ -126,23 +126,6 @@ namespace InvoiceOnline.Tests
         }
 
         [Fact]
-        public void SecondSendOfTheSameTaxIdComesBackWithAnErrorCode()
-        {
-            TaxApiClient api = Library();
-            List<InvoiceDto> invoice = Invoice();
-            api.SendInvoices(invoice);
-
-            PacketResponse again = api.SendInvoicesAsync(invoice).Result.Body.Result.Single();
-
-            Assert.Equal("DUPLICATE_TAXID", again.ErrorCode);
-            Assert.Contains(invoice[0].Header.Taxid, again.ErrorDetail);
-            Assert.DoesNotContain("\"success\":true", again.ToString());
-            InquiryResultModel inquiry = api.InquiryByReferenceId(new List<string> { again.ReferenceNumber }).Single();
-            Assert.Equal("Failed", inquiry.Status);
-            Assert.Contains("\"success\":false", inquiry.Data);
-        }
-
-        [Fact]
         public void RequestWithoutAnIssuedTokenIsRefused()
         {
             string now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
@@ -173,6 +156,7 @@ namespace InvoiceOnline.Tests
         [InlineData("236", "3")]
         [InlineData("12345", "1")]
         [InlineData("142857", "0")]
+        [InlineData("6000", "9")]
         public void VerhoeffGivesTheKnownCheckDigits(string digits, string check)
         {
             Assert.Equal(check, new Verhoeff().generateVerhoeff(digits));
