@@ -388,10 +388,10 @@ namespace InvoiceOnline
                         db.InvoicePayaneHeaders.Add((invoiceHeader));
                         db.SaveChanges();
                         this.dataGridViewInvoice.Enabled = true;
-                        Close();
                     }
                 }
                 MessageBox.Show("انتقال با موفقیت انجام گردید.");
+                Close();
             }
             catch (Exception ex)
             {
@@ -1055,10 +1055,10 @@ namespace InvoiceOnline
                         db.InvoicePayaneHeaders.Add((invoiceHeader));
                         db.SaveChanges();
                         this.dataGridViewInvoice.Enabled = true;
-                        Close();
                     }
                 }
                 MessageBox.Show("انتقال با موفقیت انجام گردید.");
+                Close();
             }
             catch (Exception ex)
             {

@@ -62,7 +62,10 @@ namespace InvoiceOnline.Tests
                 Assert.Equal(new object[] { 1, 2 }, rows.Select(r => r.Cells["RowNo"].Value).ToArray());
                 rows[0].Cells["Chk"].Value = true;
                 rows[1].Cells["Chk"].Value = true;
-                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "btnSaveToPayaneh_Click", form, EventArgs.Empty));
+                int messagesBeforeClosing = -1;
+                form.FormClosed += (s, e) => messagesBeforeClosing = Ui.Messages.Count;
+                Assert.Equal(new[] { "انتقال با موفقیت انجام گردید." }, Ui.Answering(DialogResult.OK, () => Ui.Call(form, "btnSaveToPayaneh_Click", form, EventArgs.Empty)));
+                Assert.Equal(1, messagesBeforeClosing);
             });
             var headers = Db.Rows(Db.Staging, "SELECT \"Inno\", \"Tprdis\", \"Tdis\", \"Tadis\", \"Tvam\", \"Tbill\", \"Cap\", \"Setm\", \"Insp\", \"Tvop\", \"Inp\", \"Bbc\" " +
                 "FROM \"dbo\".\"InvoicePayaneHeader\" ORDER BY \"Inno\"");
