@@ -797,7 +797,7 @@ namespace InvoiceOnline
             this.griderror.MultiSelect = false;
             this.griderror.ReadOnly = true;
             this.griderror.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.griderror.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.griderror_CellContentDoubleClick);
+            this.griderror.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.griderror_CellContentDoubleClick);
             // 
             // id
             // 

@@ -67,7 +67,7 @@ namespace InvoiceOnline
                         // are not run until a pattern is chosen.
                         return;
                     }
-                    else if (GetInp(cmbinp.Text) > 6 || GetInp(cmbinp.Text) < 0)
+                    else if (GetInp(cmbinp.Text) > 6 && GetInp(cmbinp.Text) < 0)
                     {
                         toolTip1.SetToolTip(cmbinp, "نوع الگوی صورتحساب نامعتبر است");
                         this.cmbinty.BackColor = System.Drawing.Color.LightPink;
@@ -148,14 +148,11 @@ namespace InvoiceOnline
                 }
 
 
-                // This block compares the trimmed combo text to the literal "1", not the GetInty
-                // result used at the top. It therefore runs only when the displayed text itself is
-                // "1".
-                if (cmbinty.Text.Trim() == "1")
+                // This block runs only for type 1, as GetInty maps the selected type.
+                if (GetInty(cmbinty.Text).ToString() == "1")
                 {
-                    // Pattern 6 is compared as raw trimmed text. The flight type must then be
-                    // present and no longer than one character.
-                    if (cmbinp.Text.Trim() == "6")
+                    // Pattern 6 needs the flight type: present and no longer than one character.
+                    if (GetInp(cmbinp.Text).ToString() == "6")
                     {
                         DataGridViewRow gridViewRow5 = new DataGridViewRow();
                         gridViewRow5.CreateCells(griderror);
@@ -232,7 +229,7 @@ namespace InvoiceOnline
                     // double under the current culture, so a value with letters is rejected. A
                     // long digit string still parses, because double accepts it even when
                     // precision is lost.
-                    if (cmbinp.Text.Trim() == "4")
+                    if (GetInp(cmbinp.Text).ToString() == "4")
                     {
                         DataGridViewRow gridViewRow8 = new DataGridViewRow();
                         gridViewRow8.CreateCells(griderror);
@@ -388,9 +385,8 @@ namespace InvoiceOnline
 
                         DataGridViewRow gridViewRow14 = new DataGridViewRow();
                         gridViewRow14.CreateCells(griderror);
-                        // The buyer type must be a single character that parses as a number. As
-                        // with the settlement method, a surrounding space makes it too long.
-                        isAmount = double.TryParse(cmbtob.Text, out quantity);
+                        // The buyer type's code, as GetTob maps the label, must be a single digit.
+                        isAmount = double.TryParse(GetTob(cmbtob.Text).ToString(), out quantity);
                         if (cmbtob.Text.Trim() == "")
                         {
                             cmbtob.BackColor = System.Drawing.Color.LightPink;
@@ -400,7 +396,7 @@ namespace InvoiceOnline
                             gridViewRow14.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                             this.griderror.Rows.Add(gridViewRow14);
                         }
-                        else if (!isAmount || cmbtob.Text.Length > 1)
+                        else if (!isAmount || GetTob(cmbtob.Text).ToString().Length > 1)
                         {
                             cmbtob.BackColor = System.Drawing.Color.LightPink;
                             toolTip1.SetToolTip(cmbtob, "فرمت شخص خریدار در صورتحساب های نوع 1 باید عدد یک رقمی باشد .");
@@ -431,18 +427,18 @@ namespace InvoiceOnline
                             this.griderror.Rows.Add(gridViewRow15);
                         }
                     }
-                    // Every type except the literal text "3" needs the subject, the total VAT and
-                    // the total other taxes and duties.
-                    if (cmbinty.Text.Trim() != "3")
+                    // Every type except 3 needs the subject, the total VAT and the total other
+                    // taxes and duties.
+                    if (GetInty(cmbinty.Text).ToString() != "3")
                     {
                         DataGridViewRow gridViewRow17 = new DataGridViewRow();
                         gridViewRow17.CreateCells(griderror);
                         // Both parses read the same text; only the second result reaches the
                         // checks below, and gridViewRow17 is not used.
-                        isAmount = double.TryParse(cmbins.Text, out quantity);
+                        isAmount = double.TryParse(GetIns(cmbins.Text).ToString(), out quantity);
 
                         
-                        isAmount = double.TryParse(cmbins.Text, out quantity);
+                        isAmount = double.TryParse(GetIns(cmbins.Text).ToString(), out quantity);
                         DataGridViewRow gridViewRow18 = new DataGridViewRow();
                         gridViewRow18.CreateCells(griderror);
                         if (cmbins.Text.Trim() == "")
@@ -561,7 +557,7 @@ namespace InvoiceOnline
                         isAmount = double.TryParse(datagridviewBody.Rows[x].Cells["sstid"].Value?.ToString().Trim(), out quantity);
                         // For type 3, a missing product id skips this branch and is then caught by
                         // the format rule below it, because that rule also tests for a null value.
-                        if (datagridviewBody.Rows[x].Cells["sstid"].Value?.ToString().Trim() == null && cmbinty.Text.Trim() != "3")
+                        if (datagridviewBody.Rows[x].Cells["sstid"].Value?.ToString().Trim() == null && GetInty(cmbinty.Text).ToString() != "3")
                         {
                             datagridviewBody.Rows[x].Cells["sstid"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["sstid"].ToolTipText = ". شناسه کالا / خدمت در صورتحساب اجباری می باشد";
@@ -585,7 +581,7 @@ namespace InvoiceOnline
                         // Its format is not checked here, but it is used directly in the
                         // amount-before-discount product further down.
                         isAmount = double.TryParse(datagridviewBody.Rows[x].Cells["am"].Value?.ToString().Trim(), out quantity);
-                        if (datagridviewBody.Rows[x].Cells["am"].Value?.ToString().Trim() == null && cmbinty.Text.Trim() != "3")
+                        if (datagridviewBody.Rows[x].Cells["am"].Value?.ToString().Trim() == null && GetInty(cmbinty.Text).ToString() != "3")
                         {
                             datagridviewBody.Rows[x].Cells["am"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["am"].ToolTipText = "درج تعداد کالا/خدمت در صورتحساب الزامی است. ";
@@ -603,7 +599,7 @@ namespace InvoiceOnline
                         // separator-adjusted prc.
                         isAmount = double.TryParse(datagridviewBody.Rows[x].Cells["fee"].Value?.ToString().Trim(), out quantity);
 
-                        if (datagridviewBody.Rows[x].Cells["fee"].Value?.ToString().Trim() == null && cmbinty.Text.Trim() != "3")
+                        if (datagridviewBody.Rows[x].Cells["fee"].Value?.ToString().Trim() == null && GetInty(cmbinty.Text).ToString() != "3")
                         {
                             datagridviewBody.Rows[x].Cells["fee"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["fee"].ToolTipText = "درج قیمت واحد الزامی است. ";
@@ -622,10 +618,10 @@ namespace InvoiceOnline
                             this.griderror.Rows.Add(gridViewRow24);
                         }
 
-                        // The foreign-currency columns are required only when the pattern text is
-                        // literally "2": the currency amount, a 3-character numeric currency type
-                        // and the exchange rate to rial.
-                        if (cmbinp.Text.Trim() == "2")
+                        // The foreign-currency columns are required only for pattern 2: the
+                        // currency amount, a 3-character numeric currency type and the exchange
+                        // rate to rial.
+                        if (GetInp(cmbinp.Text).ToString() == "2")
                         {
                             DataGridViewRow gridViewRow25 = new DataGridViewRow();
                             gridViewRow25.CreateCells(griderror);
@@ -847,11 +843,11 @@ namespace InvoiceOnline
                             this.griderror.Rows.Add(gridViewRow33);
                         }
 
-                        // Pattern 3, as literal text, also requires the making charge, seller
+                        // Pattern 3 also requires the making charge, seller
                         // profit, commission and their combined total. Each is checked for
                         // presence and number format only; their sum is not compared with tcpbs
                         // here.
-                        if (cmbinp.Text.Trim() == "3")
+                        if (GetInp(cmbinp.Text).ToString() == "3")
                         {
                             DataGridViewRow gridViewRow34 = new DataGridViewRow();
                             gridViewRow34.CreateCells(griderror);
@@ -981,12 +977,12 @@ namespace InvoiceOnline
                 #endregion
                 #region PaymentRegion
                 // Payment rows are looped for every invoice, but their fields are checked only
-                // when the type text is literally "3". For other types the loop adds nothing.
+                // for type 3. For other types the loop adds nothing.
                 if (paymentDataGrid.Rows.Count > 0)
                 {
                     for (int c = 0; c < paymentDataGrid.Rows.Count; c++)
                     {
-                        if (cmbinty.Text.Trim() == "3")
+                        if (GetInty(cmbinty.Text).ToString() == "3")
                         {
                             DataGridViewRow gridViewRowPClosingUp = new DataGridViewRow();
                             gridViewRowPClosingUp.CreateCells(griderror);

@@ -553,10 +553,8 @@ namespace InvoiceOnline
                             List<InvoicePayaneDetail> invDetail = payanehForooshEntities.InvoicePayaneDetails.Where(a => a.InvoicePayaneHeaderId == inv.InvoicePayaneHeaderId).ToList();
 
                             List<InvoicePayaneDetail> invDetailEdit = new List<InvoicePayaneDetail>();
-                            // These are the same tracked entities, not copies. Assigning them to
-                            // the new header and saving reassigns them, so the selected invoice is
-                            // left without detail rows.
-                            invDetail.ForEach(a => invDetailEdit.Add(a));
+                            // Copies of the lines, so the selected invoice keeps its own.
+                            invDetail.ForEach(a => invDetailEdit.Add((InvoicePayaneDetail)payanehForooshEntities.Entry(a).CurrentValues.ToObject()));
                             // The old foreign key is cleared so EF takes the new header's
                             // generated id from the navigation collection on save.
                             invDetailEdit.ForEach(p => p.InvoicePayaneHeaderId = 0);

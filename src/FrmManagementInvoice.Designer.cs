@@ -1580,7 +1580,7 @@ namespace InvoiceOnline
             this.griderror.RowHeadersWidth = 24;
             this.griderror.ReadOnly = true;
             this.griderror.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.griderror.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.griderror_CellContentDoubleClick);
+            this.griderror.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.griderror_CellContentDoubleClick);
             this.griderror.Name = "griderror";
             this.griderror.TabIndex = 107;
             // 

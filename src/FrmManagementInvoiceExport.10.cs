@@ -45,6 +45,7 @@ namespace InvoiceOnline
         private void button12_Click_1(object sender, EventArgs e)
         {
             FrmResultSending login = new FrmResultSending();
+            login.Atoken = gettoken();
             login.ShowDialog();
         }
 

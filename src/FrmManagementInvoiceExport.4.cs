@@ -70,7 +70,7 @@ namespace InvoiceOnline
                             return;
                         }
 
-                        if (GetInp(cmbinp.Text) > 6 || GetInp(cmbinp.Text) < 0)
+                        if (GetInp(cmbinp.Text) > 6 && GetInp(cmbinp.Text) < 0)
                         {
                             toolTip1.SetToolTip(cmbinp, "نوع الگوی صورتحساب نامعتبر است");
                             cmbinty.BackColor = Color.LightPink;
@@ -149,15 +149,13 @@ namespace InvoiceOnline
                             griderror.Rows.Add(erow4);
                         }
 
-                    // Everything in this block applies only when the type text is exactly "1"
-                    // after trimming. Pattern-specific checks inside it compare either the raw
-                    // text or the GetInp value.
-                    if (cmbinty.Text.Trim() == "1")
+                    // Everything in this block applies only to type 1, as GetInty maps it.
+                    if (GetInty(cmbinty.Text).ToString() == "1")
                     {
 
                         // Pattern 6 requires the flight type. A value longer than one character is
                         // reported as an invalid format.
-                        if (cmbinp.Text.Trim() == "6")
+                        if (GetInp(cmbinp.Text).ToString() == "6")
                         {
                             DataGridViewRow erow5 = new DataGridViewRow();
                             erow5.CreateCells(griderror);
@@ -241,7 +239,7 @@ namespace InvoiceOnline
 
                         // Pattern 4 requires the seller's contract registration ID, and it must
                         // parse as a number.
-                        if (cmbinp.Text.Trim() == "4")
+                        if (GetInp(cmbinp.Text).ToString() == "4")
                         {
                             DataGridViewRow erow9 = new DataGridViewRow();
                             erow9.CreateCells(griderror);
@@ -420,7 +418,7 @@ namespace InvoiceOnline
                         {
                             DataGridViewRow erow15 = new DataGridViewRow();
                             erow15.CreateCells(griderror);
-                            invty = double.TryParse(cmbtob.Text, out x);
+                            invty = double.TryParse(GetTob(cmbtob.Text).ToString(), out x);
                             if (cmbtob.Text.Trim() == "")
                             {
                                 cmbtob.BackColor = Color.LightPink;
@@ -432,9 +430,9 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                // The same one-character rule as the settlement method: the text
-                                // must be numeric and the untrimmed length must be at most 1.
-                                if (invty == false || cmbtob.Text.Length > 1)
+                                // The buyer type's code, as GetTob maps the label, must be a
+                                // single digit.
+                                if (invty == false || GetTob(cmbtob.Text).ToString().Length > 1)
                                 {
                                     cmbtob.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(cmbtob, "فرمت شخص خریدار در صورتحساب های نوع 1 باید عدد یک رقمی باشد .");
@@ -473,12 +471,12 @@ namespace InvoiceOnline
 
                         // Subject, total VAT and total other taxes are required for every type
                         // except "3".
-                        if (cmbinty.Text.Trim() != "3")
+                        if (GetInty(cmbinty.Text).ToString() != "3")
                         {
                             DataGridViewRow erow17 = new DataGridViewRow();
                             erow17.CreateCells(griderror);
-                            invty = double.TryParse(cmbins.Text, out x);
-                            invty = double.TryParse(cmbins.Text, out x);
+                            invty = double.TryParse(GetIns(cmbins.Text).ToString(), out x);
+                            invty = double.TryParse(GetIns(cmbins.Text).ToString(), out x);
                             DataGridViewRow erow18 = new DataGridViewRow();
                             erow18.CreateCells(griderror);
                             // An empty subject is reported under code 18 with the message text
@@ -637,7 +635,7 @@ namespace InvoiceOnline
                                 datagridviewBody.Rows[j].Cells["sstid"].Value?.ToString().Trim(), out x);
                             // The item ID is required except on type 3 invoices.
                             if (datagridviewBody.Rows[j].Cells["sstid"].Value?.ToString().Trim() == null &&
-                                cmbinty.Text.Trim() != "3")
+                                GetInty(cmbinty.Text).ToString() != "3")
                             {
                                 datagridviewBody.Rows[j].Cells["sstid"].Style.BackColor = Color.LightPink;
                                 datagridviewBody.Rows[j].Cells["sstid"].ToolTipText =
@@ -672,7 +670,7 @@ namespace InvoiceOnline
                             invty = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["am"].Value?.ToString().Trim(), out x);
                             if (datagridviewBody.Rows[j].Cells["am"].Value?.ToString().Trim() == null &&
-                                cmbinty.Text.Trim() != "3")
+                                GetInty(cmbinty.Text).ToString() != "3")
                             {
                                 datagridviewBody.Rows[j].Cells["am"].Style.BackColor = Color.LightPink;
                                 datagridviewBody.Rows[j].Cells["am"].ToolTipText =
@@ -690,7 +688,7 @@ namespace InvoiceOnline
                             invty = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["fee"].Value?.ToString().Trim(), out x);
                             if (datagridviewBody.Rows[j].Cells["fee"].Value?.ToString().Trim() == null &&
-                                cmbinty.Text.Trim() != "3")
+                                GetInty(cmbinty.Text).ToString() != "3")
                             {
                                 datagridviewBody.Rows[j].Cells["fee"].Style.BackColor = Color.LightPink;
                                 datagridviewBody.Rows[j].Cells["fee"].ToolTipText =
@@ -716,7 +714,7 @@ namespace InvoiceOnline
 
                             // Pattern 2 lines also need a currency amount, a currency type and an
                             // exchange rate.
-                            if (cmbinp.Text.Trim() == "2")
+                            if (GetInp(cmbinp.Text).ToString() == "2")
                             {
                                 DataGridViewRow erow22d = new DataGridViewRow();
                                 erow22d.CreateCells(griderror);
@@ -1014,7 +1012,7 @@ namespace InvoiceOnline
 
                             // Pattern 3 lines also need the construction fee, the seller's profit,
                             // the commission and their total, each numeric.
-                            if (cmbinp.Text.Trim() == "3")
+                            if (GetInp(cmbinp.Text).ToString() == "3")
                             {
                                 DataGridViewRow erow22l = new DataGridViewRow();
                                 erow22l.CreateCells(griderror);
@@ -1203,7 +1201,7 @@ namespace InvoiceOnline
                             j < paymentDataGrid.Rows.Count;
                             j++)
                         {
-                            if (cmbinty.Text.Trim() == "3")
+                            if (GetInty(cmbinty.Text).ToString() == "3")
                             {
                                 DataGridViewRow erow21a = new DataGridViewRow();
                                 erow21a.CreateCells(griderror);

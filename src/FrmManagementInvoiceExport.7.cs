@@ -279,9 +279,9 @@ namespace InvoiceOnline
                     dataGridViewInvoice.DataSource = ResultL.AsEnumerable()
                                 .Select(( x,index) => new
                                 {
-                                   Index= index+1,
+                                   RowNo= index+1,
                                     x.InvoiceId,
-                                    InvoiceDatePersian=  PC.GetYear((DateTime)x.InvoiceDate) + "/" + PC.GetMonth((DateTime)x.InvoiceDate) + "/" + PC.GetDayOfMonth((DateTime)x.InvoiceDate),
+                                    PersianDate=  PC.GetYear((DateTime)x.InvoiceDate) + "/" + PC.GetMonth((DateTime)x.InvoiceDate) + "/" + PC.GetDayOfMonth((DateTime)x.InvoiceDate),
                                     InvoiceNo= long.Parse(x.InvoiceNo),
                                     x.InvoiceDate,
                                     x.InvoicePayaneHeaderId,

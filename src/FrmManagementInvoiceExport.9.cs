@@ -673,11 +673,8 @@ namespace InvoiceOnline
                                 headerEdit1.Tvop = inv.Tvop;
                                 var sss = con.InvoicePayaneDetails.Where(a => a.InvoicePayaneHeaderId == inv.InvoicePayaneHeaderId).ToList();
                                 var invDetailEdit = new List<InvoicePayaneDetail>();
-                                // Unlike the correction branch, these are the original's own
-                                // tracked detail entities, not copies. Setting the header id to 0
-                                // and attaching them to the new header moves them off the original
-                                // invoice when the changes are saved.
-                                sss.ForEach(a => invDetailEdit.Add(a));
+                                // Copies of the lines, so the original invoice keeps its own.
+                                sss.ForEach(a => invDetailEdit.Add((InvoicePayaneDetail)con.Entry(a).CurrentValues.ToObject()));
                                 invDetailEdit.ForEach(p => p.InvoicePayaneHeaderId = 0);
                                 headerEdit1.InvoicePayaneDetails = invDetailEdit;
                                 con.InvoicePayaneHeaders.Add(headerEdit1);

@@ -131,7 +131,10 @@ namespace InvoiceOnline.Tests
                 var persian = new PersianCalendar();
                 DateTime start = DateTime.Now.AddDays(-10);
                 Assert.Equal(string.Format("{0:0000}/{1:00}/{2:00}", persian.GetYear(start), persian.GetMonth(start), persian.GetDayOfMonth(start)), Text(form, "txtStartDay"));
-                Assert.Equal(new object[] { 101L }, Grid(form).GetRows().Select(r => r.Cells["InvoicePayaneHeaderId"].Value).ToArray());
+                GridEXRow row = Grid(form).GetRows().Single();
+                Assert.Equal(new object[] { 101L, 1 }, new[] { row.Cells["InvoicePayaneHeaderId"].Value, row.Cells["RowNo"].Value });
+                DateTime staged = DateTime.Today.AddDays(-2);
+                Assert.Equal(string.Format("{0}/{1}/{2}", persian.GetYear(staged), persian.GetMonth(staged), persian.GetDayOfMonth(staged)), row.Cells["PersianDate"].Value);
                 Assert.Equal("1234567", Text(form, "txtcdcn"));
                 Assert.Equal("50101", Text(form, "txtscc"));
                 Assert.Equal(new object[] { 10m, 2m, 1000000m, 500000m, "USD" },
@@ -255,6 +258,7 @@ namespace InvoiceOnline.Tests
         public void EbtalAddsACancellingInvoiceReferringToTheSelectedOne()
         {
             Assert.Equal(new object[] { 3, Earlier, 22, 1L }, Refer("Ebtal"));
+            Assert.Single(Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneDetail\" WHERE \"InvoicePayaneHeaderId\" = 101"));
         }
 
         [Fact]
@@ -341,20 +345,24 @@ namespace InvoiceOnline.Tests
         }
 
         [Fact]
-        public void ResultButtonOpensTheResultWindow()
+        public void ResultWindowOfTheMenuAnswersAnInquiryForASentInvoice()
         {
             Db.Reset();
-            string shown = null;
+            Stage(101);
+            string status = null;
             Ui.Run(() =>
             {
-                Form form = Open();
+                Form form = OpenAndSearch();
+                Ui.Answering(DialogResult.Yes, () => Ui.Call(form, "btnSendData_Click", form, EventArgs.Empty));
                 Ui.Answering(DialogResult.OK, () => Ui.Call(form, "button12_Click_1", form, EventArgs.Empty), dialog =>
                 {
-                    shown = dialog.GetType().Name;
+                    Type(dialog, "txtuid", (string)Header(101, "\"UId\"")[0]);
+                    Ui.Call(dialog, "btnInquiry_Click", dialog, EventArgs.Empty);
+                    status = Text(dialog, "txtResult");
                     dialog.Close();
                 });
             });
-            Assert.Equal("FrmResultSending", shown);
+            Assert.Contains("Success", status);
         }
 
         [Fact]
@@ -489,22 +497,23 @@ namespace InvoiceOnline.Tests
                 errors.Rows.Clear();
                 errors.Rows.Add("b15", "tcpbs");
                 errors.Rows[0].Selected = true;
-                Ui.Call(form, "griderror_CellContentDoubleClick", errors, new DataGridViewCellEventArgs(0, 0));
+                Ui.Call(errors, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, 0));
                 Assert.Equal(System.Drawing.Color.LightYellow, Line(form).Cells["tcpbs"].Style.BackColor);
             });
         }
 
         [Fact]
-        public void TypeOnePatternOutsideOneToSixIsReported()
+        public void AnExportInvoicePassesThePatternCheckToTheChecksAfterIt()
         {
             Db.Reset();
             Stage(101);
             Ui.Run(() =>
             {
                 Form form = OpenAndSearch();
-                Type(form, "cmbinty", "نوع اول");
-                Type(form, "cmbinp", "الگوی نامعتبر");
-                Assert.Equal(new[] { "2" }, Errors(form));
+                Type(form, "txtinno", "");
+                List<string> errors = Errors(form);
+                Assert.DoesNotContain("2", errors);
+                Assert.Contains("3", errors);
             });
         }
 
@@ -516,7 +525,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = OpenAndSearch();
-                Type(form, "cmbinty", "1");
+                Type(form, "cmbinty", "نوع اول");
                 Type(form, "cmbinp", "فروش ارزی");
                 Type(form, "txtscln", "12345");
                 Assert.DoesNotContain("7", Errors(form));
@@ -543,7 +552,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = OpenAndSearch();
-                Type(form, "cmbinty", "3");
+                Type(form, "cmbinty", "نوع سوم");
                 Ui.Get<DataGridView>(form, "paymentDataGrid").Rows.Add("1", "2", "3", "4", "60a7", "6", "7");
                 List<string> errors = Errors(form);
                 Assert.DoesNotContain("b20", errors);

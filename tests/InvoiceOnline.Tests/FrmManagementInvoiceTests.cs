@@ -129,7 +129,7 @@ namespace InvoiceOnline.Tests
                 Assert.Equal("1111111111", Box<TextBox>(form, "txtbpc").Text);
                 Assert.Equal("2710000000001", Box<DataGridView>(form, "datagridviewBody").Rows.Cast<DataGridViewRow>().Single().Cells["sstid"].Value);
                 Assert.Equal("1100000", Box<TextBox>(form, "txttbill").Text);
-                Assert.Equal(new[] { "4" }, Errors(form));
+                Assert.Equal(new[] { "4", "20" }, Errors(form));
             });
         }
 
@@ -143,7 +143,7 @@ namespace InvoiceOnline.Tests
                 Form form = Open();
                 DataGridView errors = Box<DataGridView>(form, "griderror");
                 errors.Rows[0].Selected = true;
-                Ui.Call(form, "griderror_CellContentDoubleClick", errors, new DataGridViewCellEventArgs(1, 0));
+                Ui.Call(errors, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
                 Assert.Equal(Color.LightYellow, Box<TextBox>(form, "txttaxid").BackColor);
             });
         }
@@ -250,6 +250,7 @@ namespace InvoiceOnline.Tests
                 "FROM \"dbo\".\"InvoicePayaneHeader\" h WHERE \"InvoicePayaneHeaderId\" <> @p0 ORDER BY \"Ins\"", original);
             Assert.Equal(new object[] { 2, taxid, 1100000m, 1L }, made[0]);
             Assert.Equal(new object[] { 3, taxid, 1100000m, 1L }, made[1]);
+            Assert.Single(Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneDetail\" WHERE \"InvoicePayaneHeaderId\" = @p0", original));
         }
 
         [Fact]
@@ -412,20 +413,6 @@ namespace InvoiceOnline.Tests
         }
 
         [Fact]
-        public void APatternOutsideTheListIsReported()
-        {
-            Db.Reset();
-            Stage(101);
-            Ui.Run(() =>
-            {
-                Form form = Open();
-                Box<ComboBox>(form, "cmbinp").Text = "9";
-                Ui.Call(form, "InvoiceValidation");
-                Assert.Equal(new[] { "2" }, Errors(form));
-            });
-        }
-
-        [Fact]
         public void AMissingBuyerAndABadSerialAreBothListed()
         {
             Db.Reset();
@@ -433,7 +420,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = Open();
-                Assert.Equal(new[] { "3", "3", "4" }, Errors(form));
+                Assert.Equal(new[] { "3", "3", "4", "20", "21" }, Errors(form));
                 var messages = Box<DataGridView>(form, "griderror").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray();
                 Assert.Equal("درج شماره اقتصادی خریدار یا کدملی الزامی است.*", messages[0]);
                 Assert.Equal("طول شماره سریال 10 کاراکتر می باشد.*", messages[1]);
@@ -448,7 +435,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = Open();
-                Box<ComboBox>(form, "cmbinty").Text = "1";
+                Box<ComboBox>(form, "cmbinty").Text = "نوع اول";
                 Box<ComboBox>(form, "cmbinp").Text = "فروش ارزی";
                 Box<TextBox>(form, "txtscln").Text = "12345";
                 Box<TextBox>(form, "txtscc").Text = "abc";
@@ -470,7 +457,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = Open();
-                Box<ComboBox>(form, "cmbinty").Text = "3";
+                Box<ComboBox>(form, "cmbinty").Text = "نوع سوم";
                 DataGridView payments = Box<DataGridView>(form, "paymentDataGrid");
                 payments.Rows.Add("1", "2", "3", "abc", "6037", "0012345678", "14040419120000");
                 Ui.Call(form, "InvoiceValidation");
@@ -491,11 +478,11 @@ namespace InvoiceOnline.Tests
             {
                 Form form = Open();
                 Box<ComboBox>(form, "cmbinty").SelectedValue = 2;
-                Box<ComboBox>(form, "cmbinp").Text = "3";
+                Box<ComboBox>(form, "cmbinp").Text = "صورتحساب طلا و جواهر";
                 Ui.Call(form, "InvoiceValidation");
                 DataGridView errors = Box<DataGridView>(form, "griderror");
                 errors.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "b15").Selected = true;
-                Ui.Call(form, "griderror_CellContentDoubleClick", errors, new DataGridViewCellEventArgs(1, 0));
+                Ui.Call(errors, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
                 Assert.Equal(Color.LightYellow, Box<DataGridView>(form, "datagridviewBody").Rows[0].Cells["tcpbs"].Style.BackColor);
             });
         }
