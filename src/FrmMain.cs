@@ -80,7 +80,7 @@ namespace InvoiceOnline
             DateTime p1 = new DateTime(Convert.ToInt16(date.Substring(0, 4)), Convert.ToInt16(date.Substring(5, 2)), Convert.ToInt16(date.Substring(8, 2)), p);
             // Goes through a culture-invariant string and back, so the Gregorian date is parsed
             // without depending on the user's culture.
-            return System.Convert.ToDateTime(p1.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            return System.Convert.ToDateTime(p1.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
 
         }
         private void initGridInvoice()
@@ -395,6 +395,7 @@ namespace InvoiceOnline
             }
             catch (Exception ex)
             {
+                this.dataGridViewInvoice.Enabled = true;
                 MessageBox.Show(ex.Message);
             }
         }
@@ -676,9 +677,9 @@ namespace InvoiceOnline
                 db.spGetNextId("ACC.Voucher", nextIdParam, 1);
                 voucherId = Convert.ToInt32(nextIdParam.Value);
                 // The voucher number and reference number are one more than the current maximum in
-                // the newest fiscal year.
-                int numberVoucher = (db.Vouchers.Where(a => a.FiscalYearRef == db.FiscalYears.Max(a => a.FiscalYearId)).Max(a => a.Number)) + 1;
-                int referenceNumberVoucher = (db.Vouchers.Where(a => a.FiscalYearRef == db.FiscalYears.Max(a => a.FiscalYearId)).Max(a => a.ReferenceNumber)) + 1;
+                // the newest fiscal year, or 1 when it has no vouchers yet.
+                int numberVoucher = (db.Vouchers.Where(a => a.FiscalYearRef == db.FiscalYears.Max(a => a.FiscalYearId)).Max(a => (int?)a.Number) ?? 0) + 1;
+                int referenceNumberVoucher = (db.Vouchers.Where(a => a.FiscalYearRef == db.FiscalYears.Max(a => a.FiscalYearId)).Max(a => (int?)a.ReferenceNumber) ?? 0) + 1;
                 db.spGetNextId("SLS.Invoice", nextIdParam, 1);
                 invoiceId = Convert.ToInt32(nextIdParam.Value);
                 // Starts at 1 when the newest fiscal year has no invoices yet.
@@ -953,14 +954,15 @@ namespace InvoiceOnline
         }
 
         /// <summary>
-        /// Resets the UI after DoWork ends, whether or not it finished without an error.
+        /// Resets the UI after DoWork ends, whether or not it finished without an error, and shows
+        /// the error or the success message.
         /// </summary>
         private void backgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             this.Invoke(new Action(() => dataGridViewInvoice.Enabled = true));
             this.Invoke(new Action(() => uiProgressBar1.Visible = false));
             this.Invoke(new Action(() => uiProgressBar1.Value = 0));
-            this.Invoke(new Action(() => MessageBox.Show("غملیات با موفقیت انجام شد")));
+            this.Invoke(new Action(() => MessageBox.Show(e.Error != null ? e.Error.Message : "غملیات با موفقیت انجام شد")));
 
         }
 
@@ -1062,6 +1064,7 @@ namespace InvoiceOnline
             }
             catch (Exception ex)
             {
+                this.dataGridViewInvoice.Enabled = true;
                 MessageBox.Show(ex.Message);
             }
         }

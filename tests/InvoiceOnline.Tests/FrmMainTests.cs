@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -130,6 +131,102 @@ namespace InvoiceOnline.Tests
             Assert.All(invoices, r => Assert.Equal(0m, r[5]));
             Assert.All(invoices, r => Assert.Equal(r[4], r[6]));
             Assert.Equal(new object[] { 50L, 10L, 3L, 2L }, invoices.Select(r => r[7]).ToArray());
+        }
+
+        private static readonly string Success = "غملیات با موفقیت انجام شد";
+
+        /// <summary>Writes the sales service's data: laun records, two on each given day.</summary>
+        private static void LaunSales(params DateTime[] days)
+        {
+            File.WriteAllText(Environment.GetEnvironmentVariable("SALES_DATA") ?? "/tmp/invoiceonline-sales.json", "{\"laun\":[" + string.Join(",", days.SelectMany((d, n) => new[] { 2 * n + 1, 2 * n + 2 }.Select(id =>
+                "{\"time\":\"10:00\",\"date\":\"" + PersianDate(d, "{0}/{1:00}/{2:00}") + " 10:00\",\"customer\":\"c" + id + "\",\"reqId\":" + id + ",\"volume\":1,\"fee\":10900,\"total pay\":10900}"))) + "]}");
+        }
+
+        /// <summary>Runs the web-service booking of the default range and returns its messages.</summary>
+        private static List<string> BookWebServiceSales()
+        {
+            List<string> messages = null;
+            Ui.Run(() =>
+            {
+                Form form = Ui.Open("FrmMain");
+                messages = Ui.Answering(DialogResult.Yes, () =>
+                {
+                    Ui.Call(form, "btnReadJson_Click", form, EventArgs.Empty);
+                    Ui.WaitFor(() => Ui.Messages.Count == 2);
+                });
+                Assert.True(Grid(form).Enabled);
+            });
+            return messages;
+        }
+
+        [Fact]
+        public void WebServiceBookingNumbersFromOneInAFiscalYearWithoutVouchers()
+        {
+            Db.Reset();
+            Db.Exec(Db.Source, "DELETE FROM \"ACC\".\"Voucher\"");
+            LaunSales(DateTime.Today.AddDays(-3));
+            Assert.Equal(Success, BookWebServiceSales()[1]);
+            var vouchers = Db.Rows(Db.Source, "SELECT \"Number\", \"ReferenceNumber\" FROM \"ACC\".\"Voucher\"");
+            Assert.Equal(new object[] { 1, 1 }, vouchers.Single());
+        }
+
+        [Fact]
+        public void WebServiceBookingReadsTheDatesTheSameUnderADayFirstCulture()
+        {
+            Db.Reset();
+            LaunSales(DateTime.Today.AddDays(-3), DateTime.Today.AddDays(-2));
+            CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-GB");
+            try
+            {
+                Assert.Equal(Success, BookWebServiceSales()[1]);
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
+            var dates = Db.Rows(Db.Source, "SELECT v.\"Date\", i.\"Date\" FROM \"SLS\".\"Invoice\" i JOIN \"ACC\".\"Voucher\" v ON v.\"VoucherId\" = i.\"VoucherRef\" ORDER BY i.\"Number\"");
+            Assert.Equal(new object[] { DateTime.Today.AddDays(-3), DateTime.Today.AddDays(-3), DateTime.Today.AddDays(-2), DateTime.Today.AddDays(-2) }, dates.SelectMany(r => r).ToArray());
+        }
+
+        [Fact]
+        public void WebServiceBookingReportsAFailureAndNoSuccess()
+        {
+            Db.Reset();
+            File.WriteAllText(Environment.GetEnvironmentVariable("SALES_DATA") ?? "/tmp/invoiceonline-sales.json", "{");
+            string message = BookWebServiceSales()[1];
+            Assert.NotEqual(Success, message);
+            Assert.Contains("500", message);
+            Assert.Empty(Db.Rows(Db.Source, "SELECT 1 FROM \"SLS\".\"Invoice\""));
+        }
+
+        [Fact]
+        public void FailedTransfersEnableTheGridAgain()
+        {
+            Db.Reset();
+            // Fully discounted: no amount to split the payment over, so the transfer fails.
+            Article(301, 7001, DateTime.Today.AddDays(-1), 1, 1000, 1000, 10);
+            string fiscalId = StaticVariable.fiscalid;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    StaticVariable.fiscalid = StaticVariable.Torlalio = "FISCAL_ID_1";
+                    Form form = Ui.Open("FrmMain");
+                    Ui.Call(form, "btnSearch_Click", form, EventArgs.Empty);
+                    foreach (string button in new[] { "btnSaveToPayaneh_Click", "btnSaveToPayanehExport_Click" })
+                    {
+                        Grid(form).GetRows()[0].Cells["Chk"].Value = true;
+                        Assert.NotEqual(new[] { "انتقال با موفقیت انجام گردید." }, Ui.Answering(DialogResult.OK, () => Ui.Call(form, button, form, EventArgs.Empty)));
+                        Assert.True(Grid(form).Enabled, button);
+                    }
+                });
+            }
+            finally
+            {
+                StaticVariable.fiscalid = StaticVariable.Torlalio = fiscalId;
+            }
+            Assert.Empty(Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneHeader\""));
         }
     }
 }
