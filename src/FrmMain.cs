@@ -181,14 +181,15 @@ namespace InvoiceOnline
             {
                 ConnectionTools.ChangeDatabase(db, StaticVariable.DatabaseName2, StaticVariable.ServerName2, StaticVariable.UserName2, StaticVariable.Password2, false, "PayanehEntities");
             }
-            // Both ends move one day outward and the comparisons below are strict. That way rows
-            // on the first and last picked days are kept even when they carry a time of day.
-            var dateTimeStart = txtStartDay.Value.GregorianSelectedDate.Date.AddDays(-1);
+            // The range runs from the start of the first picked day to the start of the day after
+            // the last one. That way rows on the first and last picked days are kept even when
+            // they carry a time of day.
+            var dateTimeStart = txtStartDay.Value.GregorianSelectedDate.Date;
             var dateTimeEnd = txtEndDay.Value.GregorianSelectedDate.Date.AddDays(1);
             db.Configuration.AutoDetectChangesEnabled = false;
             V_InvoiceArticlesPayaneDtoList = db.V_InvoiceArticlesPayane
                              .OrderBy(a => a.InvoiceNo)
-                             .Where(a => a.InvoiceDate > dateTimeStart && a.InvoiceDate < dateTimeEnd).ToList();
+                             .Where(a => a.InvoiceDate >= dateTimeStart && a.InvoiceDate < dateTimeEnd).ToList();
 
             if (V_InvoiceArticlesPayaneDtoList != null)
             {
