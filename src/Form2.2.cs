@@ -617,6 +617,9 @@ namespace InvoiceOnline
                 if (datagridviewBody.Rows.Count > 0)
                     for (int r1 = 0; r1 < datagridviewBody.Rows.Count; r1++)
                     {
+                        // The grid's new-row placeholder is no line of the invoice.
+                        if (datagridviewBody.Rows[r1].IsNewRow)
+                            continue;
                         // These copies have '.' and '/' replaced by the culture separator and feed
                         // only the arithmetic checks further down. The TryParse format checks read
                         // the raw cell text instead. For example, "10/5" is reported as a format
@@ -633,13 +636,13 @@ namespace InvoiceOnline
                             .Replace('.', decimalseperator);
                         adis = adis?.Replace('/', decimalseperator);
 
-                        string odt = datagridviewBody.Rows[r1].Cells["odt"].Value?.ToString()
+                        string odam = datagridviewBody.Rows[r1].Cells["odam"].Value?.ToString()
                             .Replace('.', decimalseperator);
-                        odt = odt?.Replace('/', decimalseperator);
+                        odam = odam?.Replace('/', decimalseperator);
 
-                        string olt = datagridviewBody.Rows[r1].Cells["olt"].Value?.ToString()
+                        string olam = datagridviewBody.Rows[r1].Cells["olam"].Value?.ToString()
                             .Replace('.', decimalseperator);
-                        olt = olt?.Replace('/', decimalseperator);
+                        olam = olam?.Replace('/', decimalseperator);
 
                         string vra = datagridviewBody.Rows[r1].Cells["vra"].Value?.ToString()
                             .Replace('.', decimalseperator);
@@ -697,9 +700,9 @@ namespace InvoiceOnline
                         }
 
 
-                        // Quantity (b2) is only checked for presence here. Its format is not
-                        // checked, and it is read again, unparsed and without separator
-                        // replacement, in the before-discount calculation below.
+                        // Quantity (b2) must be present, except for type "3", and must parse. It
+                        // is read again, without separator replacement, in the before-discount
+                        // calculation below.
                         var amrowerror = new DataGridViewRow();
                         amrowerror.CreateCells(griderror);
                         dc = Double.TryParse(datagridviewBody.Rows[r1].Cells["am"].Value?.ToString().Trim(), out result);
@@ -711,6 +714,17 @@ namespace InvoiceOnline
                             amrowerror.Cells[0].Value = "b2";
                             amrowerror.Cells[1].Value =
                                 " درج تعداد کالا/خدمت در صورتحساب الزامی است .*";
+                            amrowerror.Cells[1].Style.ForeColor = Color.Red;
+                            griderror.Rows.Add(amrowerror);
+                        }
+                        else if (!dc && datagridviewBody.Rows[r1].Cells["am"].Value != null)
+                        {
+                            datagridviewBody.Rows[r1].Cells["am"].Style.BackColor = Color.LightPink;
+                            datagridviewBody.Rows[r1].Cells["am"].ToolTipText =
+                                "فرمت تعداد کالا/خدمت درست وارد نشده است.. ";
+                            amrowerror.Cells[0].Value = "b2";
+                            amrowerror.Cells[1].Value =
+                                " فرمت تعداد کالا/خدمت درست وارد نشده است.*";
                             amrowerror.Cells[1].Style.ForeColor = Color.Red;
                             griderror.Rows.Add(amrowerror);
                         }
@@ -870,14 +884,16 @@ namespace InvoiceOnline
                         }
                         else
                         {
-                            // Each side is rounded to a whole number before comparing, and
-                            // Convert.ToInt64 of a decimal rounds halves to even. For example,
-                            // with am 2.5, fee 1000 and prdis 2500, am becomes 2, the product
-                            // becomes 2000 and the row is flagged. With am 3, fee 1000.4 and prdis
-                            // 3000 the row passes.
-                            if (Convert.ToInt64(Convert.ToDecimal(prdis)) !=
-                                Convert.ToInt64(Convert.ToDecimal(datagridviewBody.Rows[r1].Cells["am"].Value)) *
-                                Convert.ToInt64(Convert.ToDecimal(fee)))
+                            // Runs only when quantity and unit price parse (else they are reported
+                            // above). The product is rounded to a whole number, as is prdis, and
+                            // Convert.ToInt64 of a decimal rounds halves to even. For example, am
+                            // 2.5, fee 1000 and prdis 2500 pass; am 3, fee 1000.4 and prdis 3001
+                            // pass.
+                            if (Double.TryParse(datagridviewBody.Rows[r1].Cells["am"].Value?.ToString(), out result) &&
+                                Double.TryParse(fee, out result) &&
+                                Convert.ToInt64(Convert.ToDecimal(prdis)) !=
+                                Convert.ToInt64(Convert.ToDecimal(datagridviewBody.Rows[r1].Cells["am"].Value) *
+                                Convert.ToDecimal(fee)))
                             {
                                 datagridviewBody.Rows[r1].Cells["prdis"].Style.BackColor = Color.LightPink;
                                 datagridviewBody.Rows[r1].Cells["prdis"].ToolTipText =
@@ -948,10 +964,14 @@ namespace InvoiceOnline
                             griderror.Rows.Add(adisrowerror);
                         }
 
-                        // This check runs whatever the b7, b8 and b9 checks found. The rule is
-                        // adis = prdis - dis, each rounded to a whole number. For example, 5000 -
-                        // 500 = 4500 passes and 4499.6 rounds to 4500 and also passes.
-                        if (Convert.ToInt64(Convert.ToDecimal(adis)) !=
+                        // This check runs only when b9 found the cell right and before-discount
+                        // and discount parse (else they are reported above), so each error is
+                        // listed once. The rule is adis = prdis - dis, each rounded to a whole
+                        // number. For example, 5000 - 500 = 4500 passes and 4499.6 rounds to 4500
+                        // and also passes.
+                        else if (Double.TryParse(adis, out result) && Double.TryParse(prdis, out result) &&
+                            Double.TryParse(dis, out result) &&
+                            Convert.ToInt64(Convert.ToDecimal(adis)) !=
                             Convert.ToInt64(Convert.ToDecimal(prdis)) - Convert.ToInt64(Convert.ToDecimal(dis)))
                         {
                             datagridviewBody.Rows[r1].Cells["adis"].Style.BackColor = Color.LightPink;
@@ -1017,11 +1037,14 @@ namespace InvoiceOnline
                             vamrowerror1.Cells[1].Style.ForeColor = Color.Red;
                             griderror.Rows.Add(vamrowerror1);
                         }
-                        // The VAT amount must equal the after-discount amount times the rate,
-                        // exactly, in double arithmetic with no rounding. The rate is therefore
-                        // taken as a fraction: adis 1000 with vra 0.09 needs vam 90. A rate typed
-                        // as 9 needs vam 9000.
-                        if (Convert.ToDouble(tvam) != Convert.ToDouble(adis) * Convert.ToDouble(vra))
+                        // Runs only when b11 found the cell right and the after-discount amount
+                        // and the rate parse. The VAT amount must equal the after-discount amount
+                        // times the rate as a percentage, rounded down, as the other forms and
+                        // the transfer compute it: adis 1000 with vra 9 needs vam 90, adis 850
+                        // with vra 9 needs vam 76.
+                        else if (Double.TryParse(tvam, out result) && Double.TryParse(adis, out result) &&
+                            Double.TryParse(vra, out result) &&
+                            Convert.ToDouble(tvam) != Math.Floor(Convert.ToDouble(adis) * Convert.ToDouble(vra) / 100))
                         {
                             datagridviewBody.Rows[r1].Cells["vam"].Style.BackColor = Color.LightPink;
                             datagridviewBody.Rows[r1].Cells["vam"].ToolTipText =
@@ -1174,8 +1197,14 @@ namespace InvoiceOnline
                             griderror.Rows.Add(tsstamrowerror1);
                         }
 
-                        if (Convert.ToDouble(tsstam) != Convert.ToDouble(tvam) + Convert.ToDouble(adis) +
-                            Convert.ToDouble(odt) + Convert.ToDouble(olt))
+                        // Runs only when b16 found the cell right and the amounts parse; the
+                        // total is after-discount amount, VAT and the other tax and levy amounts
+                        // (a missing one counts as 0).
+                        else if (Double.TryParse(tsstam, out result) && Double.TryParse(tvam, out result) &&
+                            Double.TryParse(adis, out result) &&
+                            (odam == null || Double.TryParse(odam, out result)) && (olam == null || Double.TryParse(olam, out result)) &&
+                            Convert.ToDouble(tsstam) != Convert.ToDouble(tvam) + Convert.ToDouble(adis) +
+                            Convert.ToDouble(odam) + Convert.ToDouble(olam))
                         {
                             datagridviewBody.Rows[r1].Cells["tsstam"].Style.BackColor = Color.LightPink;
                             datagridviewBody.Rows[r1].Cells["tsstam"].ToolTipText =
@@ -1196,6 +1225,8 @@ namespace InvoiceOnline
                 if (paymentDataGrid.Rows.Count > 0)
                     for (int r1 = 0; r1 < paymentDataGrid.Rows.Count; r1++)
                     {
+                        if (paymentDataGrid.Rows[r1].IsNewRow)
+                            continue;
                         // Payment fields use the "b" codes b17 to b23. They are switch number,
                         // acceptor number, terminal number, tracking number (b20), card number
                         // (b21), date and payer id. Each must be present and must parse as a

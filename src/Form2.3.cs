@@ -401,8 +401,8 @@ namespace InvoiceOnline
 
         /// <summary>
         /// This fills the header controls and body grid from an invoice, then recalculates totals
-        /// and re-runs validation. Body rows are appended and the grid is not cleared first, so the
-        /// index i only matches a new row when the grid starts empty.
+        /// and re-runs validation. Body rows are appended below the rows already in the grid, which
+        /// is not cleared first.
         /// </summary>
         private void syncDataToControl(InvoiceDto invoiceDto)
         {
@@ -446,32 +446,32 @@ namespace InvoiceOnline
             // S in "Sstt".
             for (int i = 0; i < invoiceDto.Body.Count; i++)
             {
-                datagridviewBody.Rows.Add();
-                datagridviewBody.Rows[i].Cells["sstid"].Value = invoiceDto.Body[i].Sstid;
-                datagridviewBody.Rows[i].Cells["Sstt"].Value = invoiceDto.Body[i].Sstt;
-                datagridviewBody.Rows[i].Cells["mu"].Value = invoiceDto.Body[i].Mu;
-                datagridviewBody.Rows[i].Cells["am"].Value = invoiceDto.Body[i].Am;
-                datagridviewBody.Rows[i].Cells["fee"].Value = invoiceDto.Body[i].Fee;
-                datagridviewBody.Rows[i].Cells["cfee"].Value = invoiceDto.Body[i].Cfee;
-                datagridviewBody.Rows[i].Cells["cut"].Value = invoiceDto.Body[i].Cut;
-                datagridviewBody.Rows[i].Cells["prdis"].Value = invoiceDto.Body[i].Prdis;
-                datagridviewBody.Rows[i].Cells["dis"].Value = invoiceDto.Body[i].Dis;
-                datagridviewBody.Rows[i].Cells["adis"].Value = invoiceDto.Body[i].Adis;
-                datagridviewBody.Rows[i].Cells["vra"].Value = invoiceDto.Body[i].Vra;
-                datagridviewBody.Rows[i].Cells["vam"].Value = invoiceDto.Body[i].Vam;
-                datagridviewBody.Rows[i].Cells["odt"].Value = invoiceDto.Body[i].Odt;
-                datagridviewBody.Rows[i].Cells["odr"].Value = invoiceDto.Body[i].Odr;
-                datagridviewBody.Rows[i].Cells["odam"].Value = invoiceDto.Body[i].Odam;
-                datagridviewBody.Rows[i].Cells["olt"].Value = invoiceDto.Body[i].Olt;
-                datagridviewBody.Rows[i].Cells["olr"].Value = invoiceDto.Body[i].Olr;
-                datagridviewBody.Rows[i].Cells["olam"].Value = invoiceDto.Body[i].Olam;
-                datagridviewBody.Rows[i].Cells["consfee"].Value = invoiceDto.Body[i].Consfee;
-                datagridviewBody.Rows[i].Cells["spro"].Value = invoiceDto.Body[i].Spro;
-                datagridviewBody.Rows[i].Cells["bros"].Value = invoiceDto.Body[i].Bros;
-                datagridviewBody.Rows[i].Cells["tcpbs"].Value = invoiceDto.Body[i].Tcpbs;
-                datagridviewBody.Rows[i].Cells["cop"].Value = invoiceDto.Body[i].Cop;
-                datagridviewBody.Rows[i].Cells["vop"].Value = invoiceDto.Body[i].Vop;
-                datagridviewBody.Rows[i].Cells["tsstam"].Value = invoiceDto.Body[i].Tsstam;
+                int row = datagridviewBody.Rows.Add();
+                datagridviewBody.Rows[row].Cells["sstid"].Value = invoiceDto.Body[i].Sstid;
+                datagridviewBody.Rows[row].Cells["Sstt"].Value = invoiceDto.Body[i].Sstt;
+                datagridviewBody.Rows[row].Cells["mu"].Value = invoiceDto.Body[i].Mu;
+                datagridviewBody.Rows[row].Cells["am"].Value = invoiceDto.Body[i].Am;
+                datagridviewBody.Rows[row].Cells["fee"].Value = invoiceDto.Body[i].Fee;
+                datagridviewBody.Rows[row].Cells["cfee"].Value = invoiceDto.Body[i].Cfee;
+                datagridviewBody.Rows[row].Cells["cut"].Value = invoiceDto.Body[i].Cut;
+                datagridviewBody.Rows[row].Cells["prdis"].Value = invoiceDto.Body[i].Prdis;
+                datagridviewBody.Rows[row].Cells["dis"].Value = invoiceDto.Body[i].Dis;
+                datagridviewBody.Rows[row].Cells["adis"].Value = invoiceDto.Body[i].Adis;
+                datagridviewBody.Rows[row].Cells["vra"].Value = invoiceDto.Body[i].Vra;
+                datagridviewBody.Rows[row].Cells["vam"].Value = invoiceDto.Body[i].Vam;
+                datagridviewBody.Rows[row].Cells["odt"].Value = invoiceDto.Body[i].Odt;
+                datagridviewBody.Rows[row].Cells["odr"].Value = invoiceDto.Body[i].Odr;
+                datagridviewBody.Rows[row].Cells["odam"].Value = invoiceDto.Body[i].Odam;
+                datagridviewBody.Rows[row].Cells["olt"].Value = invoiceDto.Body[i].Olt;
+                datagridviewBody.Rows[row].Cells["olr"].Value = invoiceDto.Body[i].Olr;
+                datagridviewBody.Rows[row].Cells["olam"].Value = invoiceDto.Body[i].Olam;
+                datagridviewBody.Rows[row].Cells["consfee"].Value = invoiceDto.Body[i].Consfee;
+                datagridviewBody.Rows[row].Cells["spro"].Value = invoiceDto.Body[i].Spro;
+                datagridviewBody.Rows[row].Cells["bros"].Value = invoiceDto.Body[i].Bros;
+                datagridviewBody.Rows[row].Cells["tcpbs"].Value = invoiceDto.Body[i].Tcpbs;
+                datagridviewBody.Rows[row].Cells["cop"].Value = invoiceDto.Body[i].Cop;
+                datagridviewBody.Rows[row].Cells["vop"].Value = invoiceDto.Body[i].Vop;
+                datagridviewBody.Rows[row].Cells["tsstam"].Value = invoiceDto.Body[i].Tsstam;
             }
             // Totals are computed before validation, so validation sees the recalculated sums.
             showsum();

@@ -126,9 +126,8 @@ namespace InvoiceOnline
                 Int64 firstnumber =Convert.ToInt64(number);
                
 
-                // The clock is divided by 28822 seconds here rather than by a day, so the time
-                // part changes several times a day.
-                Int64 uxtime = Convert.ToInt64((new DateTimeOffset(DateTime.UtcNow)).ToUnixTimeSeconds() / 28822);
+                // Whole days since the Unix epoch in UTC, as in GenerateTaxId.
+                Int64 uxtime = Convert.ToInt64((new DateTimeOffset(DateTime.UtcNow)).ToUnixTimeSeconds() / 86400);
                 string utime = "0" + uxtime.ToString();
                 string utimehex = "0" + uxtime.ToString("X");
 
@@ -203,8 +202,8 @@ namespace InvoiceOnline
 
 
         /// <summary>
-        /// Copies the form into an InvoiceClass. Empty grid cells become null strings rather than
-        /// empty ones.
+        /// Copies the form into an InvoiceClass, with every header field and line column the file
+        /// load fills. Empty grid cells become null strings rather than empty ones.
         /// </summary>
         public InvoiceClass getinvoicetext()
         {
@@ -221,6 +220,14 @@ namespace InvoiceOnline
             totalbodyitems.header.ins = txtins.Text;
             totalbodyitems.header.tins = txttins.Text;
             totalbodyitems.header.tinb = txttinb.Text;
+            totalbodyitems.header.tob = txttob.Text;
+            totalbodyitems.header.scln = txtscln.Text;
+            totalbodyitems.header.scc = txtscc.Text;
+            totalbodyitems.header.setm = txtsetm.Text;
+            totalbodyitems.header.cap = txtcap.Text;
+            totalbodyitems.header.insp = txtinsp.Text;
+            totalbodyitems.header.tvop = txttvop.Text;
+            totalbodyitems.header.tax17 = txttax17.Text;
             totalbodyitems.header.crn = txtcrn.Text;
             totalbodyitems.header.sbc = txtsbc.Text;
             totalbodyitems.header.bbc = txtbbc.Text;
@@ -246,6 +253,7 @@ namespace InvoiceOnline
                 mybodyitem.mu = datagridviewBody.Rows[i].Cells["mu"].Value?.ToString();
                 mybodyitem.fee = datagridviewBody.Rows[i].Cells["fee"].Value?.ToString();
                 mybodyitem.cfee = datagridviewBody.Rows[i].Cells["cfee"].Value?.ToString();
+                mybodyitem.cut = datagridviewBody.Rows[i].Cells["cut"].Value?.ToString();
 
                 mybodyitem.prdis = datagridviewBody.Rows[i].Cells["prdis"].Value?.ToString();
                 mybodyitem.dis = datagridviewBody.Rows[i].Cells["dis"].Value?.ToString();
@@ -263,6 +271,7 @@ namespace InvoiceOnline
                 mybodyitem.bros = datagridviewBody.Rows[i].Cells["bros"].Value?.ToString();
                 mybodyitem.tcpbs = datagridviewBody.Rows[i].Cells["tcpbs"].Value?.ToString();
                 mybodyitem.cop = datagridviewBody.Rows[i].Cells["cop"].Value?.ToString();
+                mybodyitem.vop = datagridviewBody.Rows[i].Cells["vop"].Value?.ToString();
                mybodyitem.tsstam=datagridviewBody.Rows[i].Cells["tsstam"].Value?.ToString();
             
 
@@ -382,13 +391,19 @@ namespace InvoiceOnline
         private void دریافتفایلصورتحسابToolStripMenuItem_Click(object sender, EventArgs e)
         {
             String mystr="";
+            InvoiceClass myinvoiceobj;
             
             try
             {
-                // If the dialog is cancelled, FileName is empty and ReadAllText throws. The catch
-                // then returns without changing the form.
-                openFileDialog1.ShowDialog();
+                // A cancelled dialog returns at once, so the file chosen before is not read
+                // again. A file that cannot be read or is not invoice JSON, an empty file or a null
+                // header returns as well, without changing the form.
+                if (openFileDialog1.ShowDialog() != DialogResult.OK)
+                    return;
                mystr = File.ReadAllText(openFileDialog1.FileName);
+                myinvoiceobj = JsonConvert.DeserializeObject<InvoiceClass>(mystr);
+                if (myinvoiceobj?.header == null)
+                    return;
             }
              catch
             {
@@ -398,9 +413,7 @@ namespace InvoiceOnline
 
 
 
-            // Deserialisation runs outside the try, so malformed JSON throws here. A file whose
-            // body, payments or extension lists are missing would fail at the Count checks below.
-            InvoiceClass myinvoiceobj = JsonConvert.DeserializeObject<InvoiceClass>(mystr);
+            // A body, payments or extension list given as null in the file adds no rows.
 
             txtins.Text = myinvoiceobj.header.ins;
             txttaxid.Text = myinvoiceobj.header.taxid;
@@ -436,7 +449,7 @@ namespace InvoiceOnline
             txttvop.Text = myinvoiceobj.header.tvop;
             txttax17.Text = myinvoiceobj.header.tax17;
 
-            if (myinvoiceobj.body.Count>0)
+            if (myinvoiceobj.body?.Count>0)
             {
                 // Rows.Add returns the index of the new row, so a second file's lines go below
                 // the rows already in the grid.
@@ -448,8 +461,6 @@ namespace InvoiceOnline
                     datagridviewBody.Rows[row].Cells["am"].Value = myinvoiceobj.body[i].am?.ToString();
                     datagridviewBody.Rows[row].Cells["fee"].Value = myinvoiceobj.body[i].fee?.ToString();
                     datagridviewBody.Rows[row].Cells["cfee"].Value = myinvoiceobj.body[i].cfee?.ToString();
-                    // The cut and vop columns are filled on load but not read back by
-                    // getinvoicetext, so those values do not survive a save.
                     datagridviewBody.Rows[row].Cells["cut"].Value = myinvoiceobj.body[i].cut?.ToString();
                     datagridviewBody.Rows[row].Cells["prdis"].Value = myinvoiceobj.body[i].prdis?.ToString();
                     datagridviewBody.Rows[row].Cells["dis"].Value = myinvoiceobj.body[i].dis?.ToString();
@@ -476,7 +487,7 @@ namespace InvoiceOnline
             }
 
 
-            if (myinvoiceobj.payments.Count > 0)
+            if (myinvoiceobj.payments?.Count > 0)
             {
                 for (int i = 0; i < myinvoiceobj.payments.Count; i++)
                 {
@@ -495,7 +506,7 @@ namespace InvoiceOnline
 
             }
 
-            if (myinvoiceobj.extension.Count > 0)
+            if (myinvoiceobj.extension?.Count > 0)
             {
                 for (int i = 0; i < myinvoiceobj.extension.Count; i++)
                 {

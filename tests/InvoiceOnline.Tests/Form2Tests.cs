@@ -37,11 +37,16 @@ namespace InvoiceOnline.Tests
             return Box<DataGridView>(form, grid).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[column].Value).ToArray();
         }
 
-        /// <summary>Loads file through the menu.</summary>
+        /// <summary>Loads file through the menu: its open button is pressed after a moment.</summary>
         private static void Load(Form form, string file)
         {
             Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), dialog =>
+            {
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (s, e) => { timer.Dispose(); dialog.AcceptButton.PerformClick(); };
+                timer.Start();
+            });
         }
 
         [Fact]
@@ -174,6 +179,128 @@ namespace InvoiceOnline.Tests
             Assert.True(Guid.TryParse(uid, out _), uid);
             Assert.Contains(uid, inquiry);
             Assert.Contains("Success", inquiry);
+        }
+
+        /// <summary>Adds a line to the item grid from "column=value" pairs.</summary>
+        private static void Line(Form form, string cells)
+        {
+            DataGridView grid = Box<DataGridView>(form, "datagridviewBody");
+            int row = grid.Rows.Add();
+            foreach (string cell in cells.Split(' '))
+                grid.Rows[row].Cells[cell.Split('=')[0]].Value = cell.Split('=')[1];
+        }
+
+        /// <summary>The codes of the line and payment errors validation lists.</summary>
+        private static string[] LineErrors(Form form)
+        {
+            Box<TextBox>(form, "txtinty").Text = "1";
+            Box<TextBox>(form, "txtinp").Text = "1";
+            Ui.Call(form, "InvoiceValidation");
+            return Box<DataGridView>(form, "griderror").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value?.ToString()).Where(c => c.StartsWith("b")).ToArray();
+        }
+
+        [Fact]
+        public void CancellingTheFileDialogLeavesTheFormAsItIs()
+        {
+            Ui.Run(() =>
+            {
+                Form form = Ui.Open("Form2");
+                Load(form, InvoiceFile);
+                Box<TextBox>(form, "txtinno").Text = "0000009999";
+                Ui.Answering(DialogResult.Cancel, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
+                Assert.Equal("0000009999", Box<TextBox>(form, "txtinno").Text);
+                Assert.Single(Column(form, "datagridviewBody", "sstid"));
+            });
+        }
+
+        [Fact]
+        public void AFileThatIsNoInvoiceOrHasNullListsDoesNotBreakTheLoad()
+        {
+            Ui.Run(() =>
+            {
+                Form form = Ui.Open("Form2");
+                Load(form, WriteFile("form2-broken.json", "this is not json"));
+                Assert.Equal((Convert.ToInt32(Properties.Settings.Default.SerialNumber) + 1000).ToString("0000000000"), Box<TextBox>(form, "txtinno").Text);
+                Load(form, WriteFile("form2-nulls.json", "{\"header\":{\"inno\":\"0000005678\"},\"body\":null,\"payments\":null,\"extension\":null}"));
+                Assert.Equal("0000005678", Box<TextBox>(form, "txtinno").Text);
+                Assert.Empty(Column(form, "datagridviewBody", "sstid"));
+            });
+        }
+
+        [Fact]
+        public void TheLoadedHeaderFieldsAndLineColumnsAreReadBack()
+        {
+            Ui.Run(() =>
+            {
+                Form form = Ui.Open("Form2");
+                Load(form, WriteFile("form2-full.json",
+                    "{\"header\":{\"inno\":\"0000001234\",\"tob\":\"2\",\"scln\":\"555\",\"scc\":\"50101\",\"setm\":\"1\",\"cap\":\"1000\",\"insp\":\"100\",\"tvop\":\"90\",\"tax17\":\"7\"}," +
+                    "\"body\":[{\"sstid\":\"2710000000002\",\"cut\":\"978\",\"vop\":\"90\"}],\"payments\":[],\"extension\":[]}"));
+                var invoice = (InvoiceClass)Ui.Call(form, "getinvoicetext");
+                var h = invoice.header;
+                Assert.Equal(new[] { "2", "555", "50101", "1", "1000", "100", "90", "7" }, new[] { h.tob, h.scln, h.scc, h.setm, h.cap, h.insp, h.tvop, h.tax17 });
+                Assert.Equal("978", invoice.body[0].cut);
+                Assert.Equal("90", invoice.body[0].vop);
+            });
+        }
+
+        [Fact]
+        public void MyTaxIdCarriesTodaysDayCount()
+        {
+            Ui.Run(() =>
+            {
+                Form form = Ui.Open("Form2");
+                string taxid = (string)Ui.Call(form, "GenerateMyTaxId", "0000001234", "0");
+                long day = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400;
+                Assert.StartsWith(StaticVariable.fiscalid + "0" + day.ToString("X"), taxid);
+            });
+        }
+
+        [Fact]
+        public void ValidationListsEachBadLineAmountOnce()
+        {
+            Ui.Run(() =>
+            {
+                Form form = Ui.Open("Form2");
+                // Malformed before-discount, missing after-discount, malformed VAT, missing total,
+                // malformed quantity.
+                Line(form, "sstid=2710000000002 am=1 fee=1000 prdis=abc dis=0 adis=1000 vra=9 vam=90 tsstam=1090");
+                Line(form, "sstid=2710000000002 am=1 fee=1000 prdis=1000 dis=0 vra=9 vam=90 tsstam=1090");
+                Line(form, "sstid=2710000000002 am=1 fee=1000 prdis=1000 dis=0 adis=1000 vra=9 vam=x tsstam=1090");
+                Line(form, "sstid=2710000000002 am=1 fee=1000 prdis=1000 dis=0 adis=1000 vra=9 vam=90");
+                Line(form, "sstid=2710000000002 am=two fee=1000 prdis=1000 dis=0 adis=1000 vra=9 vam=90 tsstam=1090");
+                Assert.Equal(new[] { "b7", "b9", "b11", "b16", "b2" }, LineErrors(form));
+            });
+        }
+
+        [Fact]
+        public void ValidationPassesCorrectLines()
+        {
+            Ui.Run(() =>
+            {
+                Form form = Ui.Open("Form2");
+                // A fractional quantity, the VAT rate as a percentage rounded down, another tax.
+                Line(form, "sstid=2710000000002 am=2.5 fee=1000 prdis=2500 dis=0 adis=2500 vra=9 vam=225 odt=عوارض odam=25 tsstam=2750");
+                Line(form, "sstid=2710000000002 am=1 fee=850 prdis=850 dis=0 adis=850 vra=9 vam=76 tsstam=926");
+                Assert.Empty(LineErrors(form));
+            });
+        }
+
+        [Fact]
+        public void SyncingASecondInvoiceAddsItsLinesBelowTheFirst()
+        {
+            Ui.Run(() =>
+            {
+                Form form = Ui.Open("Form2");
+                var header = new TaxCollectData.Library.Dto.Content.InvoiceHeaderDto { Inno = "0000001234", Bid = "0", Bpc = "0", Crn = "0", Scln = "0", Tinb = "14000000000", Tins = "10101010101", Insp = 0 };
+                foreach (string sstid in new[] { "2710000000002", "2710000000019" })
+                    Ui.Call(form, "syncDataToControl", new TaxCollectData.Library.Dto.Content.InvoiceDto
+                    {
+                        Header = header,
+                        Body = new System.Collections.Generic.List<TaxCollectData.Library.Dto.Content.InvoiceBodyDto> { new TaxCollectData.Library.Dto.Content.InvoiceBodyDto { Sstid = sstid, Am = 1, Fee = 1000 } }
+                    });
+                Assert.Equal(new object[] { "2710000000002", "2710000000019" }, Column(form, "datagridviewBody", "sstid"));
+            });
         }
     }
 }
