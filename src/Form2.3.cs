@@ -281,10 +281,8 @@ namespace InvoiceOnline
         /// </summary>
         private void ارسالصورتحسابToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The serial advances before the tax id check, so a click refused for an empty tax id
-            // still moves the stored serial on by one.
-            Properties.Settings.Default.SerialNumber = (System.Convert.ToInt32(Properties.Settings.Default.SerialNumber) + 1).ToString();
-            // A tax id of only whitespace counts as empty and stops the send.
+            // A tax id of only whitespace counts as empty and stops the send. The serial advances
+            // only when the invoice goes out, so a refused click leaves no gap in the numbers.
             if (txttaxid.Text.Trim() == "")
             {
                 MessageBox.Show("برای صورتحساب فوق شماره مالیاتی صادر نشده است.");
@@ -292,6 +290,7 @@ namespace InvoiceOnline
             }
             else
             {
+                Properties.Settings.Default.SerialNumber = (System.Convert.ToInt32(Properties.Settings.Default.SerialNumber) + 1).ToString();
                 sendtextforsendinvoice();
             }
         }
@@ -370,10 +369,8 @@ namespace InvoiceOnline
         /// </summary>
         private void btnSendData_Click(object sender, EventArgs e)
         {
-            // The serial advances before the tax id check, so a click refused for an empty tax id
-            // still moves the stored serial on by one.
-            Properties.Settings.Default.SerialNumber = (System.Convert.ToInt32(Properties.Settings.Default.SerialNumber) + 1).ToString();
-            // A tax id of only whitespace counts as empty and stops the send.
+            // A tax id of only whitespace counts as empty and stops the send. The serial advances
+            // only when the invoice goes out, so a refused click leaves no gap in the numbers.
             if (txttaxid.Text.Trim() == "")
             {
                 MessageBox.Show("برای صورتحساب فوق شماره مالیاتی صادر نشده است.");
@@ -381,6 +378,7 @@ namespace InvoiceOnline
             }
             else
             {
+                Properties.Settings.Default.SerialNumber = (System.Convert.ToInt32(Properties.Settings.Default.SerialNumber) + 1).ToString();
                 sendtextforsendinvoice();
             }
         }
