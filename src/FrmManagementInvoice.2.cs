@@ -10,25 +10,25 @@ namespace InvoiceOnline
 		private void دریافتفایلصورتحسابToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			string jsonData = "";
+			InvoiceClass jsonClass;
 			try
 			{
-				// The dialog result is not checked. If the user cancels, FileName keeps its
-				// previous value. When that value is empty, ReadAllText throws and the handler
-				// returns before any field is changed.
-				openFileDialog1.ShowDialog();
+				// Cancelling the dialog loads nothing; FileName would still name the last file.
+				if (openFileDialog1.ShowDialog() != DialogResult.OK)
+					return;
 
 				jsonData = System.IO.File.ReadAllText(openFileDialog1.FileName);
+				// Malformed JSON throws here; an empty file gives null.
+				jsonClass = JsonConvert.DeserializeObject<InvoiceClass>(jsonData) ?? throw new JsonException("فایل صورتحساب خالی است.");
 			}
-			catch
+			catch (Exception ex)
 			{
 
-				// Any read failure leaves every header field and grid on the form as it was.
+				// Any read or parse failure is shown and leaves every header field and grid on the
+				// form as it was.
+				MessageBox.Show(ex.Message);
 				return;
 			}
-
-			// Parse errors here are outside the try block, so they are not swallowed like the file
-			// errors above.
-			InvoiceClass jsonClass = JsonConvert.DeserializeObject<InvoiceClass>(jsonData);
 
 			// Header values are copied as strings with no validation or conversion. A missing JSON
 			// property sets the control's Text to null.

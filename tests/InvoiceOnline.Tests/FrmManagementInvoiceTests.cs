@@ -373,8 +373,8 @@ namespace InvoiceOnline.Tests
                 Form form = Open();
                 Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
                 Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
-                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), ChooseFile);
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), ChooseFile);
                 Assert.Equal("0000001234", Box<TextBox>(form, "txtinno").Text);
                 Assert.Equal("14000000000", Box<TextBox>(form, "txttinb").Text);
                 Assert.Equal(new object[] { "2710000000002", "2710000000002" },
@@ -484,6 +484,44 @@ namespace InvoiceOnline.Tests
                 errors.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "b15").Selected = true;
                 Ui.Call(errors, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
                 Assert.Equal(Color.LightYellow, Box<DataGridView>(form, "datagridviewBody").Rows[0].Cells["tcpbs"].Style.BackColor);
+            });
+        }
+
+        /// <summary>
+        /// Presses the open dialog's Open button on the file it names (FileName), a moment after it
+        /// opened (see Ui.CloseLater).
+        /// </summary>
+        private static void ChooseFile(Form dialog)
+        {
+            var timer = new Timer { Interval = 500 };
+            timer.Tick += (s, e) => { timer.Dispose(); ((Button)dialog.AcceptButton).PerformClick(); };
+            timer.Start();
+        }
+
+        [Fact]
+        public void CancellingTheFileDialogOrABadFileLeavesTheLoadedInvoice()
+        {
+            Db.Reset();
+            string file = Path.Combine(Path.GetTempPath(), "fmi-invoice.json");
+            File.WriteAllText(file, "{\"header\":{\"inno\":\"0000001234\"},\"body\":[{\"sstid\":\"2710000000002\"}],\"payments\":[{\"pcn\":\"6037\"}],\"extension\":[]}");
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
+                Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
+                Action load = () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty);
+                Ui.Answering(DialogResult.OK, load, ChooseFile);
+                // The dialog is closed, as Cancel does.
+                Assert.Empty(Ui.Answering(DialogResult.OK, load));
+                Assert.Equal(1, Box<DataGridView>(form, "datagridviewBody").Rows.Count);
+                foreach (string text in new[] { "{\"header\":", "" })
+                {
+                    File.WriteAllText(file, text);
+                    Assert.Single(Ui.Answering(DialogResult.OK, load, ChooseFile));
+                }
+                Assert.Equal("0000001234", Box<TextBox>(form, "txtinno").Text);
+                Assert.Equal(1, Box<DataGridView>(form, "datagridviewBody").Rows.Count);
+                Assert.Equal(1, Box<DataGridView>(form, "paymentDataGrid").Rows.Count);
             });
         }
     }
