@@ -177,7 +177,7 @@ namespace InvoiceOnline
                         }
 
                     }
-                    // For pattern 2, as mapped by GetInty, the seller's customs file number and
+                    // For pattern 2, as mapped by GetInp, the seller's customs file number and
                     // the customs office code are both examined.
                     if (GetInp(cmbinp.Text).ToString() == "2")
                     {
@@ -497,7 +497,6 @@ namespace InvoiceOnline
                         }
 
                         else if (!isAmount)
-                            if (txttodam.Text.Trim() == "")
                             {
                                 txttodam.BackColor = System.Drawing.Color.LightPink;
                                 toolTip1.SetToolTip(txttodam, "قالبت مجموع سایر مالیات، عوارض و وجوه قانونی در  صورتحساب نوع 1و 2 الزامی است  .");
@@ -543,8 +542,8 @@ namespace InvoiceOnline
                         var tsstam = datagridviewBody.Rows[x].Cells["tsstam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
                         var vatc = datagridviewBody.Rows[x].Cells["vam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
                         var amd = datagridviewBody.Rows[x].Cells["adis"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
-                        var ocd = datagridviewBody.Rows[x].Cells["odt"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
-                        var odd = datagridviewBody.Rows[x].Cells["olt"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
+                        var ocd = datagridviewBody.Rows[x].Cells["odam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
+                        var odd = datagridviewBody.Rows[x].Cells["olam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
                         var vrat = datagridviewBody.Rows[x].Cells["vra"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
                         var dscnt = datagridviewBody.Rows[x].Cells["dis"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
                         var pri = datagridviewBody.Rows[x].Cells["prdis"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
@@ -578,8 +577,8 @@ namespace InvoiceOnline
                         DataGridViewRow gridViewRow23 = new DataGridViewRow();
                         gridViewRow23.CreateCells(griderror);
                         // The quantity is only required to be present, and only outside type 3.
-                        // Its format is not checked here, but it is used directly in the
-                        // amount-before-discount product further down.
+                        // Its format is not checked here; a quantity that is not a number fails
+                        // the amount-before-discount product further down.
                         isAmount = double.TryParse(datagridviewBody.Rows[x].Cells["am"].Value?.ToString().Trim(), out quantity);
                         if (datagridviewBody.Rows[x].Cells["am"].Value?.ToString().Trim() == null && GetInty(cmbinty.Text).ToString() != "3")
                         {
@@ -692,7 +691,8 @@ namespace InvoiceOnline
                         DataGridViewRow gridViewRow28 = new DataGridViewRow();
                         gridViewRow28.CreateCells(griderror);
                         // The amount before discount must be present and numeric. Only when it is,
-                        // it is compared with quantity × unit price.
+                        // it is compared with quantity × unit price; a quantity or unit price that
+                        // is not a number fails that comparison. A missing value counts as 0.
                         isAmount = double.TryParse(datagridviewBody.Rows[x].Cells["prdis"].Value?.ToString().Trim(), out quantity);
 
                         if (datagridviewBody.Rows[x].Cells["prdis"].Value?.ToString().Trim() == null)
@@ -713,7 +713,8 @@ namespace InvoiceOnline
                             gridViewRow28.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                             this.griderror.Rows.Add(gridViewRow28);
                         }
-                        else if (Convert.ToInt64(Convert.ToDecimal(pri)) != Convert.ToInt64((Convert.ToDecimal(datagridviewBody.Rows[x].Cells["am"].Value) * Convert.ToDecimal(prc))))
+                        else if (!double.TryParse(datagridviewBody.Rows[x].Cells["am"].Value?.ToString() ?? "0", out quantity) || !double.TryParse(prc ?? "0", out quantity)
+                            || Convert.ToInt64(Convert.ToDecimal(pri)) != Convert.ToInt64((Convert.ToDecimal(datagridviewBody.Rows[x].Cells["am"].Value) * Convert.ToDecimal(prc))))
                         {
                             datagridviewBody.Rows[x].Cells["prdis"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["prdis"].ToolTipText = "محاسبه مبلغ قبل از تخفیف اشتباه است..";
@@ -766,11 +767,13 @@ namespace InvoiceOnline
                             gridViewRow31.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                             this.griderror.Rows.Add(gridViewRow31);
                         }
-                        // This runs whether or not the b8 and b9 checks above passed. Each value
-                        // is rounded to a whole number first, and then amount after discount must
-                        // equal amount before discount minus discount. For example, 1000 − 150 =
-                        // 850, so adis must round to 850. A missing value counts as 0.
-                        if (Convert.ToInt64(Convert.ToDecimal(amd)) != (Convert.ToInt64(Convert.ToDecimal(pri)) - Convert.ToInt64(Convert.ToDecimal(dscnt))))
+                        // This runs only when the b9 checks above passed; an amount before discount
+                        // or a discount that is not a number fails it. Each value is rounded to a
+                        // whole number first, and then amount after discount must equal amount
+                        // before discount minus discount. For example, 1000 − 150 = 850, so adis
+                        // must round to 850. A missing value counts as 0.
+                        else if (!double.TryParse(pri ?? "0", out quantity) || !double.TryParse(dscnt ?? "0", out quantity)
+                            || Convert.ToInt64(Convert.ToDecimal(amd)) != (Convert.ToInt64(Convert.ToDecimal(pri)) - Convert.ToInt64(Convert.ToDecimal(dscnt))))
                         {
                             datagridviewBody.Rows[x].Cells["adis"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["adis"].ToolTipText = "محاسبه مبلغ پس از تخفیف اشتباه است..";
@@ -781,8 +784,8 @@ namespace InvoiceOnline
                         }
                         DataGridViewRow gridViewRow32 = new DataGridViewRow();
                         gridViewRow32.CreateCells(griderror);
-                        // The VAT rate must be present. It is read as a percentage in the VAT
-                        // amount formula below.
+                        // The VAT rate must be present and numeric. It is read as a percentage in
+                        // the VAT amount formula below.
                         isAmount = double.TryParse(datagridviewBody.Rows[x].Cells["vra"].Value?.ToString().Trim(), out quantity);
                         if (datagridviewBody.Rows[x].Cells["vra"].Value?.ToString().Trim() == null)
                         {
@@ -793,7 +796,7 @@ namespace InvoiceOnline
                             gridViewRow32.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                             this.griderror.Rows.Add(gridViewRow32);
                         }
-                        else if (datagridviewBody.Rows[x].Cells["vra"].Value?.ToString().Trim() == null)
+                        else if (!isAmount)
                         {
                             datagridviewBody.Rows[x].Cells["vra"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["vra"].ToolTipText = " قالب نرخ مالیات بر ارزش افزوده در صورتحساب باید اعشاری باشد  .";
@@ -830,10 +833,10 @@ namespace InvoiceOnline
                         // The expected VAT is the amount after discount times the rate divided by
                         // 100, rounded down. For example, 850 × 9 / 100 = 76.5, which gives 76, so
                         // vam must be exactly 76. The comparison is exact between doubles, with no
-                        // tolerance, and it runs even when the b10 or b11 checks failed.
-                        var vatCalc = Convert.ToDouble(vatc);
-                        var vatTax = Math.Floor(Convert.ToDouble(amd) * (Convert.ToDouble(vrat) / 100));
-                        if (vatCalc!=vatTax && (vatCalc - vatTax) != 0)
+                        // tolerance. It runs only when the b11 checks above passed; an amount after
+                        // discount or a rate that is not a number fails it.
+                        else if (!double.TryParse(amd ?? "0", out quantity) || !double.TryParse(vrat ?? "0", out quantity)
+                            || Convert.ToDouble(vatc) != Math.Floor(Convert.ToDouble(amd) * (Convert.ToDouble(vrat) / 100)))
                         {
                             datagridviewBody.Rows[x].Cells["vam"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["vam"].ToolTipText = "محاسبه مبلغ مالیات بر ارزش افزوده در صورتحساب اشتباه  است.";
@@ -958,12 +961,14 @@ namespace InvoiceOnline
                             gridViewRow38.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                             this.griderror.Rows.Add(gridViewRow38);
                         }
-                        // The line total must equal exactly the VAT amount plus the amount after
-                        // discount plus the other tax and other levy cells ("odt" and "olt"). For
-                        // example, 76 + 850 + 0 + 0 = 926. Missing parts count as 0, and the
-                        // double comparison has no tolerance, so a fractional amount that is off
-                        // by a rounding step is flagged.
-                        if (Convert.ToDouble(tsstam) != (Convert.ToDouble(vatc) + Convert.ToDouble(amd) + Convert.ToDouble(ocd) + Convert.ToDouble(odd)))
+                        // When the b16 checks above passed, the line total must equal exactly the
+                        // VAT amount plus the amount after discount plus the other tax and other
+                        // levy amounts ("odam" and "olam"). For example, 76 + 850 + 0 + 0 = 926.
+                        // Missing parts count as 0, a part that is not a number fails the check,
+                        // and the double comparison has no tolerance, so a fractional amount that
+                        // is off by a rounding step is flagged.
+                        else if (!double.TryParse(vatc ?? "0", out quantity) || !double.TryParse(amd ?? "0", out quantity) || !double.TryParse(ocd ?? "0", out quantity) || !double.TryParse(odd ?? "0", out quantity)
+                            || Convert.ToDouble(tsstam) != (Convert.ToDouble(vatc) + Convert.ToDouble(amd) + Convert.ToDouble(ocd) + Convert.ToDouble(odd)))
                         {
                             datagridviewBody.Rows[x].Cells["tsstam"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["tsstam"].ToolTipText = "محاسبه مبلغ جمع کل کالا/خدمت در صورتحساب  اشتباه است.";

@@ -524,5 +524,59 @@ namespace InvoiceOnline.Tests
                 Assert.Equal(1, Box<DataGridView>(form, "paymentDataGrid").Rows.Count);
             });
         }
+
+        /// <summary>
+        /// Validates the staged line with one cell changed, as the window does, and returns the line
+        /// errors; the cell is put back afterwards.
+        /// </summary>
+        private static string[] LineErrors(Form form, string column, object value)
+        {
+            DataGridViewRow line = Box<DataGridView>(form, "datagridviewBody").Rows[0];
+            object was = line.Cells[column].Value;
+            line.Cells[column].Value = value;
+            Ui.Call(form, "InvoiceValidation");
+            line.Cells[column].Value = was;
+            return Errors(form).Where(e => e.StartsWith("b")).ToArray();
+        }
+
+        [Fact]
+        public void AMissingOrMalformedLineAmountIsListedOnceWithTheChecksThatUseIt()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Assert.Empty(LineErrors(form, "am", 2m));
+                // Missing: listed once, not again by its own calculation.
+                Assert.Equal(new[] { "b9", "b11", "b16" }, LineErrors(form, "adis", null));
+                Assert.Equal(new[] { "b11", "b16" }, LineErrors(form, "vam", null));
+                Assert.Equal(new[] { "b16" }, LineErrors(form, "tsstam", null));
+                // Not a number: its format error, and the calculations that use it fail.
+                Assert.Equal(new[] { "b7" }, LineErrors(form, "am", "x"));
+                Assert.Equal(new[] { "b3", "b7" }, LineErrors(form, "fee", "x"));
+                Assert.Equal(new[] { "b8", "b9" }, LineErrors(form, "dis", "x"));
+                Assert.Equal(new[] { "b9", "b11", "b16" }, LineErrors(form, "adis", "x"));
+                Assert.Equal(new[] { "b10", "b11" }, LineErrors(form, "vra", "x"));
+                Assert.Equal(new[] { "b11", "b16" }, LineErrors(form, "vam", "x"));
+                Assert.Equal(new[] { "b16" }, LineErrors(form, "tsstam", "x"));
+            });
+        }
+
+        [Fact]
+        public void TheLineTotalAddsTheOtherTaxAmountNotItsSubject()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                DataGridViewRow line = Box<DataGridView>(form, "datagridviewBody").Rows[0];
+                line.Cells["odt"].Value = "عوارض شهرداری";
+                line.Cells["odam"].Value = "5000";
+                Assert.Equal(new[] { "b16" }, LineErrors(form, "tsstam", 1100000m));
+                Assert.Empty(LineErrors(form, "tsstam", 1105000m));
+            });
+        }
     }
 }
