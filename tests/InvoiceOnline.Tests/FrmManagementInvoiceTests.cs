@@ -373,8 +373,8 @@ namespace InvoiceOnline.Tests
                 Form form = Open();
                 Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
                 Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
-                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), ChooseFile);
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), ChooseFile);
                 Assert.Equal("0000001234", Box<TextBox>(form, "txtinno").Text);
                 Assert.Equal("14000000000", Box<TextBox>(form, "txttinb").Text);
                 Assert.Equal(new object[] { "2710000000002", "2710000000002" },
@@ -484,6 +484,98 @@ namespace InvoiceOnline.Tests
                 errors.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "b15").Selected = true;
                 Ui.Call(errors, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
                 Assert.Equal(Color.LightYellow, Box<DataGridView>(form, "datagridviewBody").Rows[0].Cells["tcpbs"].Style.BackColor);
+            });
+        }
+
+        /// <summary>
+        /// Presses the open dialog's Open button on the file it names (FileName), a moment after it
+        /// opened (see Ui.CloseLater).
+        /// </summary>
+        private static void ChooseFile(Form dialog)
+        {
+            var timer = new Timer { Interval = 500 };
+            timer.Tick += (s, e) => { timer.Dispose(); ((Button)dialog.AcceptButton).PerformClick(); };
+            timer.Start();
+        }
+
+        [Fact]
+        public void CancellingTheFileDialogOrABadFileLeavesTheLoadedInvoice()
+        {
+            Db.Reset();
+            string file = Path.Combine(Path.GetTempPath(), "fmi-invoice.json");
+            File.WriteAllText(file, "{\"header\":{\"inno\":\"0000001234\"},\"body\":[{\"sstid\":\"2710000000002\"}],\"payments\":[{\"pcn\":\"6037\"}],\"extension\":[]}");
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
+                Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
+                Action load = () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty);
+                Ui.Answering(DialogResult.OK, load, ChooseFile);
+                // The dialog is closed, as Cancel does.
+                Assert.Empty(Ui.Answering(DialogResult.OK, load));
+                Assert.Equal(1, Box<DataGridView>(form, "datagridviewBody").Rows.Count);
+                foreach (string text in new[] { "{\"header\":", "" })
+                {
+                    File.WriteAllText(file, text);
+                    Assert.Single(Ui.Answering(DialogResult.OK, load, ChooseFile));
+                }
+                Assert.Equal("0000001234", Box<TextBox>(form, "txtinno").Text);
+                Assert.Equal(1, Box<DataGridView>(form, "datagridviewBody").Rows.Count);
+                Assert.Equal(1, Box<DataGridView>(form, "paymentDataGrid").Rows.Count);
+            });
+        }
+
+        /// <summary>
+        /// Validates the staged line with one cell changed, as the window does, and returns the line
+        /// errors; the cell is put back afterwards.
+        /// </summary>
+        private static string[] LineErrors(Form form, string column, object value)
+        {
+            DataGridViewRow line = Box<DataGridView>(form, "datagridviewBody").Rows[0];
+            object was = line.Cells[column].Value;
+            line.Cells[column].Value = value;
+            Ui.Call(form, "InvoiceValidation");
+            line.Cells[column].Value = was;
+            return Errors(form).Where(e => e.StartsWith("b")).ToArray();
+        }
+
+        [Fact]
+        public void AMissingOrMalformedLineAmountIsListedOnceWithTheChecksThatUseIt()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Assert.Empty(LineErrors(form, "am", 2m));
+                // Missing: listed once, not again by its own calculation.
+                Assert.Equal(new[] { "b9", "b11", "b16" }, LineErrors(form, "adis", null));
+                Assert.Equal(new[] { "b11", "b16" }, LineErrors(form, "vam", null));
+                Assert.Equal(new[] { "b16" }, LineErrors(form, "tsstam", null));
+                // Not a number: its format error, and the calculations that use it fail.
+                Assert.Equal(new[] { "b7" }, LineErrors(form, "am", "x"));
+                Assert.Equal(new[] { "b3", "b7" }, LineErrors(form, "fee", "x"));
+                Assert.Equal(new[] { "b8", "b9" }, LineErrors(form, "dis", "x"));
+                Assert.Equal(new[] { "b9", "b11", "b16" }, LineErrors(form, "adis", "x"));
+                Assert.Equal(new[] { "b10", "b11" }, LineErrors(form, "vra", "x"));
+                Assert.Equal(new[] { "b11", "b16" }, LineErrors(form, "vam", "x"));
+                Assert.Equal(new[] { "b16" }, LineErrors(form, "tsstam", "x"));
+            });
+        }
+
+        [Fact]
+        public void TheLineTotalAddsTheOtherTaxAmountNotItsSubject()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                DataGridViewRow line = Box<DataGridView>(form, "datagridviewBody").Rows[0];
+                line.Cells["odt"].Value = "عوارض شهرداری";
+                line.Cells["odam"].Value = "5000";
+                Assert.Equal(new[] { "b16" }, LineErrors(form, "tsstam", 1100000m));
+                Assert.Empty(LineErrors(form, "tsstam", 1105000m));
             });
         }
     }
