@@ -74,13 +74,13 @@ namespace InvoiceOnline
                 string customerBuyTinCode = string.Empty;
                 string CustomerBuyPostalCode = InvoiceHeader.Bpc;
 
-                // Indatim and Taxid start from whatever _InvoiceDto held from the previous invoice
-                // or run. A new tax id is generated only when that value is blank.
-                long? indatim = _InvoiceDto.Header.Indatim;
+                // The invoice's own stored Indatim and tax id are used when it has a tax id. A new
+                // tax id is generated only when that value is blank.
+                long? indatim = InvoiceHeader.Indatim;
                 Random rnd = new Random();
                 long randomInvoiceId = rnd.Next(999999999);
 
-                string taxid = _InvoiceDto.Header.Taxid;
+                string taxid = InvoiceHeader.Taxid;
 
                 if (string.IsNullOrWhiteSpace(taxid))
                 {
@@ -123,9 +123,8 @@ namespace InvoiceOnline
                         customerBuyTinCode = InvoiceHeader.Tinb;
                         CustomerBuyPostalCode = econominjCode.PostalcodeTaxpayer;
                         InvoicePayaneHeaders[i].CustomerName = econominjCode.NameTrade;
-                        // Bpc on the local header is set to the buyer's tin code. The DTO receives
-                        // the taxpayer's postal code instead.
-                        InvoicePayaneHeaders[i].Bpc = customerBuyTinCode;
+                        // Bpc on the local header and the DTO both get the taxpayer's postal code.
+                        InvoicePayaneHeaders[i].Bpc = CustomerBuyPostalCode;
                     }
                     else
                     {
@@ -135,6 +134,9 @@ namespace InvoiceOnline
 
                 if (hasInvoiceBody == true)
                 {
+                    // The row keeps its tax id and Indatim; it is found again by the tax id below.
+                    InvoiceHeader.Taxid = taxid;
+                    InvoiceHeader.Indatim = indatim;
                     // Every nullable field read with .Value must be present, or building the DTO
                     // throws and the whole batch stops.
                     InvoiceHeaderDto header2 = new InvoiceHeaderDto()
@@ -188,8 +190,7 @@ namespace InvoiceOnline
                         Header = header2,
                     };
 
-                    // Kept in the field, so the next invoice's Indatim and Taxid are read from
-                    // this one.
+                    // Kept in the field; the copy that is sent is built from it below.
                     _InvoiceDto = invoice;
 
                     var invoic = _Payaneh.InvoicePayaneHeaders.First(i => i.InvoiceId == invoiceId);
@@ -240,17 +241,16 @@ namespace InvoiceOnline
             for (int i = 0; i < invoices.Count; i++)
             {
                 string invoiceId = invoices[i].Header.Taxid;
-                // Responses are matched back to rows by Taxid. First throws if no stored header
-                // has that tax id.
-                var header = _Payaneh.InvoicePayaneHeaders.First(i => i.Taxid == invoiceId);
+                // Responses are matched back to the loaded rows by the tax id written to them above.
+                var header = _Payaneh.InvoicePayaneHeaders.Local.First(i => i.Taxid == invoiceId);
 
                 var header1 = InvoicePayaneHeaders.First(a => a.Taxid == invoices[i].Header.Taxid);
                 if (response.Body.Result  != null)
                 {
                     List<PacketResponse> ReferenceNumber = response.Body.Result.ToList();
-                    // Every packet in the response is applied to the same header, so the reference
-                    // number and Uid of the last packet are the ones that remain.
-                    foreach (var packetResponse in ReferenceNumber)
+                    // The response holds one packet per invoice sent, in the order sent; this
+                    // header takes its own.
+                    foreach (var packetResponse in ReferenceNumber.Skip(i).Take(1))
                     {
                         var packetResponses = packetResponse;
                         string uId = packetResponses.Uid;
