@@ -22,7 +22,7 @@ namespace InvoiceOnline
             List<InvoiceDto> lstInvoice = new List<InvoiceDto>();
             decimal? val;
 
-            PayanehForooshEntities payaneEntities = new PayanehForooshEntities();
+            using PayanehForooshEntities payaneEntities = new PayanehForooshEntities();
 
             // Choose the server credentials by fiscal id; the case-insensitive, trimmed match
             // selects the first server, and any other id uses the second.
@@ -86,6 +86,7 @@ namespace InvoiceOnline
 
             string tinb = string.Empty;
             string bpc = invoiceHeader.Bpc;
+            string bid = invoiceHeader.Bid;
             string buyAddress = invoiceHeader.CustomerBuyAddress;
             // Only for buyer type 2 is the postal code and address replaced from the registry, and
             // only while the taxpayer is ACTIVE and the registry value is non-empty; otherwise the
@@ -117,10 +118,9 @@ namespace InvoiceOnline
             if (inty != null)
                 if (inty == 2)
                 {
-                    // For invoice type 2 the buyer postal code, id and economic code are cleared
-                    // on the entity before the header is built, so Bid is sent as null. tinb and
-                    // bpc were already copied, so the local values are still used.
-                    invoiceHeader.Bpc = invoiceHeader.Tinb = invoiceHeader.Bid = string.Empty;
+                    // For invoice type 2 the buyer's economic code is sent as null; the stored
+                    // buyer fields are kept. tinb and bpc are still sent.
+                    bid = string.Empty;
                 }
 
             val = default(decimal?);
@@ -174,7 +174,7 @@ namespace InvoiceOnline
                 Ins = insType,//	موضوع صور تحساب  
                   Tob = invoiceHeader.Tob.Value,//نوع شخص طرف حساب  
                    Tins = invoiceHeader.Tins,// شماره اقتصادی فروشنده  
-                Bid = string.IsNullOrWhiteSpace(invoiceHeader.Bid)? null: invoiceHeader.Bid,// شماره اقتصادی خریدار  
+                Bid = string.IsNullOrWhiteSpace(bid)? null: bid,// شماره اقتصادی خریدار  
                 Tinb = string.IsNullOrWhiteSpace(tinb)? null: tinb,// شماره ملی خریدار  
                 Bpc = string.IsNullOrWhiteSpace(bpc)? null: bpc,// کد پستی خریدار  
                 Bbc = string.IsNullOrWhiteSpace(invoiceHeader.Bbc)? null: invoiceHeader.Bbc,// کد شعبه پستی خریدار
