@@ -125,12 +125,14 @@ namespace InvoiceOnline
 
                 this.Invoke(action3);
               
-                Action action5 = () => this.dataGridViewInvoice.RemoveFilters();
-
-                this.Invoke(action5);
                 Action action6 = () => this.uiProgressBar1.Value++;
                 this.uiProgressBar1.Invoke(action6);
             }
+            // Filters are removed only once every listed row has been sent, so the row indices
+            // above keep pointing into the filtered list.
+            Action action5 = () => this.dataGridViewInvoice.RemoveFilters();
+
+            this.Invoke(action5);
 
         }
 
