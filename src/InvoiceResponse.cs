@@ -18,7 +18,7 @@ namespace InvoiceOnline
     {
         public object signature { get; set; }
         public object signatureKeyId { get; set; }
-        public int timestamp { get; set; }
+        public long timestamp { get; set; }
         public List<Resultinvoice> result { get; set; }
     }
 }
