@@ -47,13 +47,13 @@ namespace InvoiceOnline
             httprequestGetInquiry.Headers["timestamp"] = timestamp.ToString();
             httprequestGetInquiry.Headers["Authorization"] = "Bearer " + token;
             httprequestGetInquiry.ContentType = "application/json";
-            using (var streamWriter = new StreamWriter(httprequestGetInquiry.GetRequestStream()))
-            {
-                streamWriter.Write(data);
-            }
             string res;
             try
             {
+                using (var streamWriter = new StreamWriter(httprequestGetInquiry.GetRequestStream()))
+                {
+                    streamWriter.Write(data);
+                }
                 HttpWebResponse httpResponseGetInquiry = (HttpWebResponse)httprequestGetInquiry.GetResponse();
                  res = "";
                 using (var streamReader = new StreamReader(httpResponseGetInquiry.GetResponseStream()))

@@ -36,15 +36,15 @@ namespace InvoiceOnline
             httprequestGetInquiry.Headers["timestamp"] = timestamp.ToString();
             httprequestGetInquiry.Headers["Authorization"] = "Bearer " + token;
             httprequestGetInquiry.ContentType = "application/json";
-            using (var streamWriter = new StreamWriter(httprequestGetInquiry.GetRequestStream()))
-            {
-                // The request stream is written and closed before reading the response, because
-                // HttpWebRequest requires the body to be complete first.
-                streamWriter.Write(data);
-            }
             string res;
             try
             {
+                using (var streamWriter = new StreamWriter(httprequestGetInquiry.GetRequestStream()))
+                {
+                    // The request stream is written and closed before reading the response, because
+                    // HttpWebRequest requires the body to be complete first.
+                    streamWriter.Write(data);
+                }
                 HttpWebResponse httpResponseGetInquiry = (HttpWebResponse)httprequestGetInquiry.GetResponse();
                 res = "";
                 using (var streamReader = new StreamReader(httpResponseGetInquiry.GetResponseStream()))

@@ -50,15 +50,16 @@ namespace InvoiceOnline
                 string data = "{\r\n                " +
                             "\"time\": " + timestamp + ",\"packet\":" + plainData + ",\r\n            " +
                             "\"signature\": \"" + sig + "\"}";
-                // The body is written before GetResponse, so the method, headers and content type
-                // must all be set above this line.
-                using (var streamWriter = new StreamWriter(httprequestGetFiscalInfo.GetRequestStream()))
-                {
-                    streamWriter.Write(data);
-                }
                 string res;
                 try
                 {
+                    // The body is written before GetResponse, so the method, headers and content
+                    // type must all be set above this line. Opening the stream connects, so a
+                    // server that cannot be reached also ends in the catch below.
+                    using (var streamWriter = new StreamWriter(httprequestGetFiscalInfo.GetRequestStream()))
+                    {
+                        streamWriter.Write(data);
+                    }
                     HttpWebResponse httpResponseGetFiscalInfo = (HttpWebResponse)httprequestGetFiscalInfo.GetResponse();
                     res = "";
                     using (var streamReader = new StreamReader(httpResponseGetFiscalInfo.GetResponseStream()))
