@@ -32,7 +32,7 @@ namespace InvoiceOnline
                         // the save always targets the invoice under the cursor even if the detail
                         // fields were filled for another one.
                         var invoiceId = Convert.ToInt64(dataGridViewInvoice.CurrentRow.Cells["InvoicePayaneHeaderId"].Value);
-                        var con = new PayanehForooshEntities();
+                        using var con = new PayanehForooshEntities();
                         // The comparison trims and upper-cases both sides, so " abc" and "ABC"
                         // count as equal. When they match, the first set of server credentials is
                         // used; otherwise the second set is used. Every branch below repeats this
@@ -102,10 +102,10 @@ namespace InvoiceOnline
                         // to the first five digits. For example, 1700000000000 / 86400 = 19675925,
                         // which keeps 19675, the same as the day count 1700000000000 / 86400000 =
                         // 19675. This only holds while the quotient has eight digits, and a
-                        // quotient under five digits would make Substring throw. DateTimeOffset
-                        // uses the local offset of the machine.
+                        // quotient under five digits would make Substring throw. The date is
+                        // taken as UTC midnight, so the machine's time zone does not move the day.
                         var sifi = Convert.ToInt64(
-                                  (new DateTimeOffset(isoDate).ToUnixTimeMilliseconds() / (60 * 60 * 24)).ToString()
+                                  (new DateTimeOffset(isoDate, TimeSpan.Zero).ToUnixTimeMilliseconds() / (60 * 60 * 24)).ToString()
                             .Substring(0, 5));
                         resultSaveHeader.Cdcd = sifi;
                        
@@ -133,7 +133,7 @@ namespace InvoiceOnline
                         if (result == DialogResult.Yes)
                         {
                             var invoiceId = Convert.ToInt64(dataGridViewInvoice.CurrentRow.Cells["InvoicePayaneHeaderId"].Value);
-                            var con = new PayanehForooshEntities();
+                            using var con = new PayanehForooshEntities();
                             if (StaticVariable.fiscalid.Trim().ToUpper() == StaticVariable.Torlalio.Trim().ToUpper())
                             {
                                 ConnectionTools.ChangeDatabase(con, StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName,
@@ -206,7 +206,7 @@ namespace InvoiceOnline
                         if (result == DialogResult.Yes)
                         {
                             var invoiceId = Convert.ToInt64(dataGridViewInvoice.CurrentRow.Cells["InvoicePayaneHeaderId"].Value);
-                            var con = new PayanehForooshEntities();
+                            using var con = new PayanehForooshEntities();
 
                             if (StaticVariable.fiscalid.Trim().ToUpper() == StaticVariable.Torlalio.Trim().ToUpper())
                             {
@@ -242,7 +242,7 @@ namespace InvoiceOnline
                             return;
                         }
 
-                        var con = new PayanehForooshEntities();
+                        using var con = new PayanehForooshEntities();
 
                         if (StaticVariable.fiscalid.Trim().ToUpper() == StaticVariable.Torlalio.Trim().ToUpper())
                         {
@@ -455,7 +455,7 @@ namespace InvoiceOnline
                             return;
                         }
 
-                        var con = new PayanehForooshEntities();
+                        using var con = new PayanehForooshEntities();
 
                         if (StaticVariable.fiscalid.Trim().ToUpper() == StaticVariable.Torlalio.Trim().ToUpper())
                         {
@@ -596,7 +596,7 @@ namespace InvoiceOnline
                             return;
                         }
 
-                        var con = new PayanehForooshEntities();
+                        using var con = new PayanehForooshEntities();
                         
                         if (StaticVariable.fiscalid.Trim().ToUpper() == StaticVariable.Torlalio.Trim().ToUpper())
                         {
