@@ -501,9 +501,9 @@ namespace InvoiceOnline
                 // x has 5 digits and myend has 5 or 6, so the joined number has 10 or 11 digits
                 // and fits in a long and in 12 padded digits.
                 long mytaxid = Convert.ToInt64(mystring);
-                // Here the divisor is 28822, not 86400, so this counter is not a day count and
-                // differs from the one GenerateTaxId produces.
-                long counter = Convert.ToInt64(new DateTimeOffset(DateTime.UtcNow).ToUnixTimeSeconds()) / 28822;
+                // Seconds divided by 86400 give whole days since 1970-01-01 UTC, the same day
+                // count GenerateTaxId uses.
+                long counter = Convert.ToInt64(new DateTimeOffset(DateTime.UtcNow).ToUnixTimeSeconds()) / 86400;
                 string fisdate = "0" + counter.ToString();
                 string sp = "0" + counter.ToString("X");
                 string FiscalId = globalfiscalid;
