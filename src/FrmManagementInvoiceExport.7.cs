@@ -47,14 +47,15 @@ namespace InvoiceOnline
                 // millisecond, taken as local time and turned into UTC milliseconds since 1970.
                 // Seconds are not added. For example, an invoice dated at 00:00 and sent at
                 // 14:05:30.123 gets 14:05:00.123 local time on that date.
-                indatim = Convert.ToInt64((invoiceData.InvoiceDate.Value.AddMinutes(DateTime.Now.Minute).AddHours(DateTime.Now.Hour).AddMilliseconds(DateTime.Now.Millisecond))
+                DateTime issued = invoiceData.InvoiceDate.Value.AddMinutes(DateTime.Now.Minute).AddHours(DateTime.Now.Hour).AddMilliseconds(DateTime.Now.Millisecond);
+                indatim = Convert.ToInt64(issued
                     .ToUniversalTime().Subtract(new DateTime(1970, 1, 1))
                     .TotalMilliseconds);
                 // The tax id is built from the fiscal id, a random number from 0 to 999,999,998
                 // and the same shifted time used for Indatim. Both values are saved back to the
                 // invoice row, so the tax id and Indatim stay paired.
                 generatedTaxId = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid
-                   , number, invoiceData.InvoiceDate.Value.AddMinutes(DateTime.Now.Minute).AddHours(DateTime.Now.Hour).AddMilliseconds(DateTime.Now.Millisecond));
+                   , number, issued);
             }
             // Inty is fixed at 2 for this send path. Null header amounts are sent as zero.
             var header = new InvoiceHeaderDto
@@ -299,6 +300,7 @@ namespace InvoiceOnline
                 }
                 else
                 {
+                    dataGridViewInvoice.DataSource = null;
                     MessageBox.Show("اطلاعات در بازه مورد نظر یافت نشد");
                 }
 

@@ -38,7 +38,7 @@ namespace InvoiceOnline
                 if (dataGridViewInvoice.Row != dataGridViewInvoice.RowCount)
                 {
                     var instype = Convert.ToInt32(cmbInsTypeSearch.SelectedValue);
-                    PayanehForooshEntities _as = new PayanehForooshEntities();
+                    using PayanehForooshEntities _as = new PayanehForooshEntities();
                     // Picks the server and credentials by comparing the fiscal id with Torlalio,
                     // ignoring case and surrounding spaces. A match uses the first server set;
                     // anything else uses the second.
@@ -238,8 +238,7 @@ namespace InvoiceOnline
             cmbins.SelectedValue = invoiceDto.Header.Ins;
             cmbinty.SelectedValue = invoiceDto.Header.Inty;
             txtinsp.Text = invoiceDto.Header.Insp.ToString();
-            if (invoiceDto.Header.Irtaxid != null)
-                txtirtaxid.Text = invoiceDto.Header.Irtaxid.ToString();
+            txtirtaxid.Text = (invoiceDto.Header.Irtaxid is null) ? string.Empty : invoiceDto.Header.Irtaxid.ToString();
             if (invoiceDto.Header.Sbc != null)
                 txtsbc.Text = invoiceDto.Header.Sbc.ToString();
             if (invoiceDto.Header.Scc != null)
