@@ -279,7 +279,7 @@ namespace InvoiceOnline.Tests
         }
 
         [Fact]
-        public void SendAsTypeTwoStoresTypeTwoWithoutTheBuyer()
+        public void SendAsTypeTwoStoresTypeTwoAndKeepsTheBuyer()
         {
             Db.Reset();
             Stage(101);
@@ -289,7 +289,7 @@ namespace InvoiceOnline.Tests
                 Ui.Answering(DialogResult.Yes, () => Ui.Call(form, "btnSendInvoice2_Click", form, EventArgs.Empty));
             });
             object[] sent = Header(101, "\"Inty\", \"Tinb\", \"Bid\", \"InvoiceLastStatus\", \"UId\"");
-            Assert.Equal(new object[] { 2, "", "" }, sent.Take(3).ToArray());
+            Assert.Equal(new object[] { 2, "0012345678", "0012345678" }, sent.Take(3).ToArray());
             Assert.Contains(Quote, (string)sent[3]);
             Assert.NotEmpty((string)sent[4]);
         }
@@ -558,6 +558,62 @@ namespace InvoiceOnline.Tests
                 Assert.DoesNotContain("b20", errors);
                 Assert.Contains("b21", errors);
             });
+        }
+
+        [Fact]
+        public void TotalSendGivesEachInvoiceItsOwnTaxIdAndPacket()
+        {
+            Db.Reset();
+            Stage(101);
+            Stage(102);
+            Ui.Run(() =>
+            {
+                Form form = OpenAndSearch();
+                Ui.Answering(DialogResult.OK, () =>
+                {
+                    Ui.Call(form, "SendTotalInvoice");
+                    Ui.WaitFor(() => Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneHeader\" WHERE \"InvoiceLastStatus\" IS NOT NULL").Count == 2, 20000);
+                });
+            });
+            var sent = Db.Rows(Db.Staging, "SELECT \"Taxid\", \"UId\", \"RefrenceNumber\", \"InvoiceLastStatus\" FROM \"dbo\".\"InvoicePayaneHeader\" ORDER BY 1");
+            Assert.Equal(2, sent.Select(r => r[0]).Distinct().Count());
+            Assert.Equal(2, sent.Select(r => r[1]).Distinct().Count());
+            Assert.Equal(2, sent.Select(r => r[2]).Distinct().Count());
+            Assert.All(sent, r => Assert.Contains(Quote, (string)r[3]));
+        }
+
+        [Fact]
+        public void CustomsDateKeepsItsDayOnAMachineAheadOfUtc()
+        {
+            Db.Reset();
+            Stage(101);
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            try
+            {
+                Environment.SetEnvironmentVariable("TZ", "Asia/Tehran");
+                TimeZoneInfo.ClearCachedData();
+                Ui.Run(() =>
+                {
+                    Form form = OpenAndSearch();
+                    Type(form, "txtcdcd", "1403/05/10");
+                    Click(form, 0, "Save");
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
+            long day = (long)(new DateTime(1403, 5, 10, new PersianCalendar()) - new DateTime(1970, 1, 1)).TotalDays;
+            Assert.Equal(day, Header(101, "\"Cdcd\"")[0]);
+        }
+
+        [Fact]
+        public void GenerateMyTaxIdCountsDaysAsTheLibraryDoes()
+        {
+            string taxid = FrmManagementInvoiceExport.GenerateMyTaxId("", "");
+            long serial = Convert.ToInt64(taxid.Substring(11, 10), 16);
+            Assert.Equal(TaxCollectData.Library.Business.TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, serial, DateTime.UtcNow), taxid);
         }
     }
 }

@@ -161,6 +161,34 @@ namespace InvoiceOnline.Tests
         {
             Assert.Equal(check, new Verhoeff().generateVerhoeff(digits));
         }
+
+        [Fact]
+        public void ReplyWithATimestampInMillisecondsIsRead()
+        {
+            var reply = Newtonsoft.Json.JsonConvert.DeserializeObject<InvoiceResponse>("{\"signature\":null,\"signatureKeyId\":null,\"timestamp\":1700000000000," +
+                "\"result\":[{\"uid\":\"u1\",\"referenceNumber\":\"r1\",\"errorCode\":null,\"errorDetail\":null}]}");
+
+            Assert.Equal(1700000000000L, reply.timestamp);
+            Assert.Equal("r1", reply.result.Single().referenceNumber);
+        }
+
+        [Fact]
+        public void CallsToAServerThatCannotBeReachedAnswerError()
+        {
+            string url = StaticVariable.url;
+            try
+            {
+                StaticVariable.url = "http://127.0.0.1:9/req";
+
+                Assert.Equal("error", new fullFiscalInfoClass().GetFullFiscalInof(StaticVariable.tspprivatekey, "t", StaticVariable.fiscalid));
+                Assert.Equal("error", new InqueryByUid().GetInqueryUid(StaticVariable.tspprivatekey, "t", "u1"));
+                Assert.Equal("Error", new InqueryByTimeClass().GetInqueryByTime("t", StaticVariable.tspprivatekey, "2024-05-01", StaticVariable.fiscalid));
+            }
+            finally
+            {
+                StaticVariable.url = url;
+            }
+        }
     }
 
     /// <summary>
