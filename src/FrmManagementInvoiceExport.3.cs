@@ -26,23 +26,22 @@ namespace InvoiceOnline
         private void دریافتفایلصورتحسابToolStripMenuItem_Click(object sender, EventArgs e)
         {
             string fileContent = "";
+            InvoiceClass invoiceClass;
             try
             {
-                // The dialog's result is not checked. If the user cancels, FileName is left as it
-                // was, and the read below either fails and returns or reads the previously chosen
-                // file again.
-                openFileDialog1.ShowDialog();
+                // A cancelled dialog leaves the form as it is.
+                if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
                 fileContent = File.ReadAllText(openFileDialog1.FileName);
+                invoiceClass = JsonConvert.DeserializeObject<InvoiceClass>(fileContent);
             }
             catch
             {
-                // Any read failure, such as an empty or missing file name, leaves the form
-                // unchanged and shows no message.
+                // Any read or parse failure, such as a missing file or malformed JSON, leaves the
+                // form unchanged and shows no message.
                 return;
             }
-            // Malformed JSON throws here, outside the try block, so it reaches the caller. An
-            // empty or whitespace file yields null, and the header access below then throws.
-            var invoiceClass = JsonConvert.DeserializeObject<InvoiceClass>(fileContent);
+            // An empty or whitespace file yields null and is ignored the same way.
+            if (invoiceClass == null) return;
 
             // Header values are copied as text into the controls as they stand. A null value in
             // the file clears that control.

@@ -447,8 +447,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = Open();
-                Ui.Get<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
+                LoadFile(form, file);
                 Assert.Equal(new[] { "A11B2C04FD40000000011", "0000001234", "50101", "1000000" },
                     new[] { "txttaxid", "txtinno", "txtscc", "txttbill" }.Select(n => Text(form, n)).ToArray());
                 Assert.Equal("USD", Line(form).Cells["cut"].Value);
@@ -557,6 +556,63 @@ namespace InvoiceOnline.Tests
                 List<string> errors = Errors(form);
                 Assert.DoesNotContain("b20", errors);
                 Assert.Contains("b21", errors);
+            });
+        }
+
+        /// <summary>Loads file through the menu: picks it in the file dialog and presses Open, or Cancel.</summary>
+        private static void LoadFile(Form form, string file, bool open = true)
+        {
+            Ui.Get<OpenFileDialog>(form, "openFileDialog1").FileName = file;
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), dialog =>
+            {
+                // Pressed after a moment: Mono's file dialog lists its folder on a worker thread.
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Dispose();
+                    AllControls(dialog).OfType<Button>().Single(b => b.Text == (open ? "Open" : "Cancel")).PerformClick();
+                };
+                timer.Start();
+            });
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+        }
+
+        [Fact]
+        public void CancellingTheNextLoadAddsNoRows()
+        {
+            Db.Reset();
+            string file = Path.Combine(Path.GetTempPath(), "fie-invoice.json");
+            File.WriteAllText(file, "{\"header\":{\"inno\":\"0000001234\"},\"body\":[{\"sstid\":\"2710000000001\"}],\"payments\":[{\"pcn\":\"6037\"}],\"extension\":[]}");
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                LoadFile(form, file);
+                LoadFile(form, file, open: false);
+                Assert.Single(Line(form).DataGridView.Rows);
+                Assert.Single(Ui.Get<DataGridView>(form, "paymentDataGrid").Rows);
+            });
+        }
+
+        [Fact]
+        public void AMalformedOrEmptyFileLeavesTheFormAsItWas()
+        {
+            Db.Reset();
+            string file = Path.Combine(Path.GetTempPath(), "fie-bad.json");
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                string inno = Text(form, "txtinno");
+                foreach (string content in new[] { "{\"header\":{\"inno\":", "" })
+                {
+                    File.WriteAllText(file, content);
+                    LoadFile(form, file);
+                    Assert.Equal(inno, Text(form, "txtinno"));
+                    Assert.Empty(Ui.Get<DataGridView>(form, "datagridviewBody").Rows);
+                }
             });
         }
     }
