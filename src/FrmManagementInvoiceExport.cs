@@ -556,6 +556,7 @@ namespace InvoiceOnline
             {
                 frmBody frmBody = new frmBody();
                 frmBody.ShowDialog();
+                frmBody.Dispose();
 
                 // This check comes before the row is built so that a cancelled dialog adds no
                 // line, including a half-filled one.
@@ -661,7 +662,9 @@ namespace InvoiceOnline
                 txttvam.Text = vam.ToString();
                 txttbill.Text = bill.ToString();
                 txttvop.Text = vop.ToString();
-                txtcap.Text = (adis - System.Convert.ToDouble(txtinsp.Text)).ToString();
+                // An empty or non-numeric insurance amount counts as 0.
+                double.TryParse(txtinsp.Text, out double insp);
+                txtcap.Text = (adis - insp).ToString();
             }
         }
 
@@ -695,6 +698,7 @@ namespace InvoiceOnline
                     if (txttinb.Text.Trim() != "لطفا انتخاب کنید...")
                         frm.txtpid.Text = txttinb.Text;
                     frm.ShowDialog();
+                    frm.Dispose();
 
                     if (staticpayment.paymentstatus == 0) break;
 

@@ -615,5 +615,18 @@ namespace InvoiceOnline.Tests
                 }
             });
         }
+
+        [Fact]
+        public void AddLineWithAnEmptyInsuranceBoxShowsTheTotals()
+        {
+            Db.Reset();
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Type(form, "txtinsp", "");
+                AddLine(form);
+                Assert.Equal(new[] { "1000000", "1000000" }, new[] { Text(form, "txttbill"), Text(form, "txtcap") });
+            });
+        }
     }
 }
