@@ -836,7 +836,9 @@ namespace InvoiceOnline
                                     erow22g.Cells[1].Style.ForeColor = Color.Red;
                                     griderror.Rows.Add(erow22g);
                                 }
-                                else if (Convert.ToInt64(Convert.ToDecimal(prdis)) !=
+                                else if (double.TryParse(fee ?? "0", out x) &&
+                                    double.TryParse(datagridviewBody.Rows[j].Cells["am"].Value?.ToString() ?? "0", out x) &&
+                                    Convert.ToInt64(Convert.ToDecimal(prdis)) !=
                                     Convert.ToInt64(Convert.ToDecimal(datagridviewBody.Rows[j].Cells["am"].Value) *
                                      Convert.ToDecimal(fee)))
                                 {
@@ -906,12 +908,13 @@ namespace InvoiceOnline
                                 }
                             }
 
-                            // This runs even if the format checks above failed. The amount after
-                            // discount must equal the amount before discount minus the discount,
-                            // each rounded to a whole number first. For example, 1000000 - 150000
-                            // must give 850000. A null cell counts as 0, but text that does not
-                            // parse throws here.
-                            if (Convert.ToInt64(Convert.ToDecimal(adis)) !=
+                            // The amount after discount must equal the amount before discount
+                            // minus the discount, each rounded to a whole number first. For
+                            // example, 1000000 - 150000 must give 850000. A null cell counts as 0;
+                            // text that does not parse, already reported above, skips this check.
+                            if (double.TryParse(adis ?? "0", out x) && double.TryParse(prdis ?? "0", out x) &&
+                                double.TryParse(dis ?? "0", out x) &&
+                                Convert.ToInt64(Convert.ToDecimal(adis)) !=
                                 Convert.ToInt64(Convert.ToDecimal(prdis)) - Convert.ToInt64(Convert.ToDecimal(dis)))
                             {
                                 // erow22i may already be in the grid from the format check above,
@@ -927,8 +930,7 @@ namespace InvoiceOnline
                                 griderror.Rows.Add(erow22i);
                             }
 
-                            // The VAT rate is checked only for presence. The second branch tests
-                            // the same condition as the first, so it never adds a row.
+                            // The VAT rate must be present and numeric.
                             DataGridViewRow erow22j = new DataGridViewRow();
                             erow22j.CreateCells(griderror);
                             invty = double.TryParse(
@@ -944,7 +946,7 @@ namespace InvoiceOnline
                                 erow22j.Cells[1].Style.ForeColor = Color.Red;
                                 griderror.Rows.Add(erow22j);
                             }
-                            else if (datagridviewBody.Rows[j].Cells["vra"].Value?.ToString().Trim() == null)
+                            else if (invty == false)
                             {
                                 datagridviewBody.Rows[j].Cells["vra"].Style.BackColor = Color.LightPink;
                                 datagridviewBody.Rows[j].Cells["vra"].ToolTipText =
@@ -989,11 +991,16 @@ namespace InvoiceOnline
                             // The VAT amount must equal the amount after discount times rate/100,
                             // rounded down to a whole number. For example, 1234567 at a rate of 9
                             // gives 111111.03, so the expected VAT is 111111. The comparison is an
-                            // exact double equality.
-                            double v, p;
-                            v = Convert.ToDouble(vam);
-                            p = Math.Floor((Convert.ToDouble(adis) *
-                                     (Convert.ToDouble(vra) / 100)));
+                            // exact double equality. A null cell counts as 0; text that does not
+                            // parse skips the check.
+                            double v = 0, p = 0;
+                            if (double.TryParse(vam ?? "0", out x) && double.TryParse(adis ?? "0", out x) &&
+                                double.TryParse(vra ?? "0", out x))
+                            {
+                                v = Convert.ToDouble(vam);
+                                p = Math.Floor((Convert.ToDouble(adis) *
+                                         (Convert.ToDouble(vra) / 100)));
+                            }
                             if (v != p)
                             {
                                 // A new row is needed for the same reason as at erow22i: erow22k
@@ -1167,6 +1174,12 @@ namespace InvoiceOnline
                                 }
                             }
 
+                            // A null cell counts as 0; text that does not parse skips the sum check
+                            // below, the last one of the line.
+                            if (!double.TryParse(tsstam ?? "0", out x) || !double.TryParse(vam ?? "0", out x) ||
+                                !double.TryParse(adis ?? "0", out x) || !double.TryParse(odt ?? "0", out x) ||
+                                !double.TryParse(olt ?? "0", out x))
+                                continue;
                             double tsstamcz = Convert.ToDouble(tsstam);
                             double vamcz = Convert.ToDouble(vam);
                             double adiscz = Convert.ToDouble(adis);

@@ -628,5 +628,27 @@ namespace InvoiceOnline.Tests
                 Assert.Equal(new[] { "1000000", "1000000" }, new[] { Text(form, "txttbill"), Text(form, "txtcap") });
             });
         }
+
+        [Fact]
+        public void NonNumericLineCellsAreListedAndTheValidationGoesOn()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = OpenAndSearch();
+                // Cell, then the code it is listed under (none for the quantity and the levy subject).
+                foreach (string[] bad in new[] { new[] { "fee", "b3" }, new[] { "am", null }, new[] { "dis", "b8" }, new[] { "vra", "b10" },
+                    new[] { "vam", "b11" }, new[] { "tsstam", "b16" }, new[] { "odt", null } })
+                {
+                    DataGridViewCell cell = Line(form).Cells[bad[0]];
+                    object was = cell.Value;
+                    cell.Value = "1a";
+                    List<string> errors = Errors(form);
+                    Assert.True(bad[1] == null || errors.Contains(bad[1]), bad[0] + ": " + string.Join(",", errors));
+                    cell.Value = was;
+                }
+            });
+        }
     }
 }
