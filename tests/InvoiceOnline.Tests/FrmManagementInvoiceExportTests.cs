@@ -447,8 +447,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = Open();
-                Ui.Get<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty));
+                LoadFile(form, file);
                 Assert.Equal(new[] { "A11B2C04FD40000000011", "0000001234", "50101", "1000000" },
                     new[] { "txttaxid", "txtinno", "txtscc", "txttbill" }.Select(n => Text(form, n)).ToArray());
                 Assert.Equal("USD", Line(form).Cells["cut"].Value);
@@ -614,6 +613,98 @@ namespace InvoiceOnline.Tests
             string taxid = FrmManagementInvoiceExport.GenerateMyTaxId("", "");
             long serial = Convert.ToInt64(taxid.Substring(11, 10), 16);
             Assert.Equal(TaxCollectData.Library.Business.TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, serial, DateTime.UtcNow), taxid);
+        }
+
+        /// <summary>Loads file through the menu: picks it in the file dialog and presses Open, or Cancel.</summary>
+        private static void LoadFile(Form form, string file, bool open = true)
+        {
+            Ui.Get<OpenFileDialog>(form, "openFileDialog1").FileName = file;
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), dialog =>
+            {
+                // Pressed after a moment: Mono's file dialog lists its folder on a worker thread.
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Dispose();
+                    AllControls(dialog).OfType<Button>().Single(b => b.Text == (open ? "Open" : "Cancel")).PerformClick();
+                };
+                timer.Start();
+            });
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+        }
+
+        [Fact]
+        public void CancellingTheNextLoadAddsNoRows()
+        {
+            Db.Reset();
+            string file = Path.Combine(Path.GetTempPath(), "fie-invoice.json");
+            File.WriteAllText(file, "{\"header\":{\"inno\":\"0000001234\"},\"body\":[{\"sstid\":\"2710000000001\"}],\"payments\":[{\"pcn\":\"6037\"}],\"extension\":[]}");
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                LoadFile(form, file);
+                LoadFile(form, file, open: false);
+                Assert.Single(Line(form).DataGridView.Rows);
+                Assert.Single(Ui.Get<DataGridView>(form, "paymentDataGrid").Rows);
+            });
+        }
+
+        [Fact]
+        public void AMalformedOrEmptyFileLeavesTheFormAsItWas()
+        {
+            Db.Reset();
+            string file = Path.Combine(Path.GetTempPath(), "fie-bad.json");
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                string inno = Text(form, "txtinno");
+                foreach (string content in new[] { "{\"header\":{\"inno\":", "" })
+                {
+                    File.WriteAllText(file, content);
+                    LoadFile(form, file);
+                    Assert.Equal(inno, Text(form, "txtinno"));
+                    Assert.Empty(Ui.Get<DataGridView>(form, "datagridviewBody").Rows);
+                }
+            });
+        }
+
+        [Fact]
+        public void AddLineWithAnEmptyInsuranceBoxShowsTheTotals()
+        {
+            Db.Reset();
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Type(form, "txtinsp", "");
+                AddLine(form);
+                Assert.Equal(new[] { "1000000", "1000000" }, new[] { Text(form, "txttbill"), Text(form, "txtcap") });
+            });
+        }
+
+        [Fact]
+        public void NonNumericLineCellsAreListedAndTheValidationGoesOn()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = OpenAndSearch();
+                // Cell, then the code it is listed under (none for the quantity and the levy subject).
+                foreach (string[] bad in new[] { new[] { "fee", "b3" }, new[] { "am", null }, new[] { "dis", "b8" }, new[] { "vra", "b10" },
+                    new[] { "vam", "b11" }, new[] { "tsstam", "b16" }, new[] { "odt", null } })
+                {
+                    DataGridViewCell cell = Line(form).Cells[bad[0]];
+                    object was = cell.Value;
+                    cell.Value = "1a";
+                    List<string> errors = Errors(form);
+                    Assert.True(bad[1] == null || errors.Contains(bad[1]), bad[0] + ": " + string.Join(",", errors));
+                    cell.Value = was;
+                }
+            });
         }
     }
 }
