@@ -605,10 +605,10 @@ namespace InvoiceOnline
                             string adis = datagridviewBody.Rows[j].Cells["adis"].Value?.ToString()
                                 .Replace('.', decimalSeparator);
                             adis = adis?.Replace('/', decimalSeparator);
-                            string odt = datagridviewBody.Rows[j].Cells["odt"].Value?.ToString()
+                            string odt = datagridviewBody.Rows[j].Cells["odam"].Value?.ToString()
                                 .Replace('.', decimalSeparator);
                             odt = odt?.Replace('/', decimalSeparator);
-                            string olt = datagridviewBody.Rows[j].Cells["olt"].Value?.ToString()
+                            string olt = datagridviewBody.Rows[j].Cells["olam"].Value?.ToString()
                                 .Replace('.', decimalSeparator);
                             olt = olt?.Replace('/', decimalSeparator);
                             string vra = datagridviewBody.Rows[j].Cells["vra"].Value?.ToString()

@@ -693,9 +693,9 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = OpenAndSearch();
-                // Cell, then the code it is listed under (none for the quantity and the levy subject).
+                // Cell, then the code it is listed under (none for the quantity and the other tax amount).
                 foreach (string[] bad in new[] { new[] { "fee", "b3" }, new[] { "am", null }, new[] { "dis", "b8" }, new[] { "vra", "b10" },
-                    new[] { "vam", "b11" }, new[] { "tsstam", "b16" }, new[] { "odt", null } })
+                    new[] { "vam", "b11" }, new[] { "tsstam", "b16" }, new[] { "odam", null } })
                 {
                     DataGridViewCell cell = Line(form).Cells[bad[0]];
                     object was = cell.Value;
@@ -704,6 +704,22 @@ namespace InvoiceOnline.Tests
                     Assert.True(bad[1] == null || errors.Contains(bad[1]), bad[0] + ": " + string.Join(",", errors));
                     cell.Value = was;
                 }
+            });
+        }
+
+        [Fact]
+        public void TheLineTotalAddsTheOtherTaxAmountNotItsSubject()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() =>
+            {
+                Form form = OpenAndSearch();
+                Line(form).Cells["odt"].Value = "عوارض شهرداری";
+                Line(form).Cells["odam"].Value = "5000";
+                Assert.Contains("b16", Errors(form));
+                Line(form).Cells["tsstam"].Value = (Convert.ToDecimal(Line(form).Cells["tsstam"].Value) + 5000).ToString();
+                Assert.DoesNotContain("b16", Errors(form));
             });
         }
     }
