@@ -98,7 +98,9 @@ namespace InvoiceOnline
                 txttvam.Text = sumvam.ToString();
                 txttbill.Text = sumtsstam.ToString();
                 txttvop.Text = sumvop.ToString();
-                txtcap.Text = (sumadis - Convert.ToDouble(txtinsp.Text)).ToString();
+                // An empty or non-numeric insurance amount counts as 0.
+                double.TryParse(txtinsp.Text, out double insp);
+                txtcap.Text = (sumadis - insp).ToString();
             }
         }
 

@@ -292,7 +292,7 @@ namespace InvoiceOnline.Tests
             Ui.Run(() =>
             {
                 Form form = Ui.Open("Form2");
-                var header = new TaxCollectData.Library.Dto.Content.InvoiceHeaderDto { Inno = "0000001234", Bid = "0", Bpc = "0", Crn = "0", Scln = "0", Tinb = "14000000000", Tins = "10101010101", Insp = 0 };
+                var header = new TaxCollectData.Library.Dto.Content.InvoiceHeaderDto { Inno = "0000001234", Bid = "0", Bpc = "0", Crn = "0", Scln = "0", Tinb = "14000000000", Tins = "10101010101" };
                 foreach (string sstid in new[] { "2710000000002", "2710000000019" })
                     Ui.Call(form, "syncDataToControl", new TaxCollectData.Library.Dto.Content.InvoiceDto
                     {
