@@ -77,7 +77,7 @@ namespace InvoiceOnline
                 var invoiceId = invoices[i].InvoiceId;
                 var allItems = source.InvoicePayaneHeaders.Where(a => a.InvoiceId == invoiceId).ToList();
                 var firstRow = true;
-                var invoiceData = allItems.FirstOrDefault();
+                var invoiceData = invoices[i];
                 var taxIdSub = string.Empty;
                 var customerTin = string.Empty;
                 var postalCode = invoiceData.Bpc;
@@ -104,11 +104,11 @@ namespace InvoiceOnline
                     taxId = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, (long)newCounter, dt);
                 }
 
-                // For any Ins other than 1 the tax id already stored on the row goes in as the
-                // reference tax id.
+                // For any Ins other than 1 the reference tax id stored on the row (Irtaxid) goes
+                // in as the reference tax id.
                 if (invoiceData.Ins != 1)
                 {
-                    taxIdSub = source.InvoicePayaneHeaders.Where(a => a.InvoiceId == invoiceId).First().Taxid;
+                    taxIdSub = invoiceData.Irtaxid;
                 }
 
                 invoices[i].CustomerSalePostalCode = StaticVariable.CustomerSalePostalCode;
@@ -191,14 +191,14 @@ namespace InvoiceOnline
                         Header = invoiceHeaderDto
                     };
 
-                    // The header actually sent always has an empty Irtaxid and takes Tvop from the
+                    // The header actually sent carries the reference tax id and takes Tvop from the
                     // stored header.
                     var sendHeaderDto = new InvoiceHeaderDto
                     {
                         Inno = _InvoiceDto.Header.Inno,
                         Indatim = _InvoiceDto.Header.Indatim,
                         Taxid = _InvoiceDto.Header.Taxid,
-                        Irtaxid = string.Empty,
+                        Irtaxid = _InvoiceDto.Header.Irtaxid,
                         Inty = _InvoiceDto.Header.Inty,
                         Inp = _InvoiceDto.Header.Inp,
                         Ins = _InvoiceDto.Header.Ins,
@@ -260,7 +260,7 @@ namespace InvoiceOnline
                         var temp2 = TaxApiService.Instance.TaxApis.InquiryByReferenceId(new List<string>() { referenceNumber });
                         // Status is saved only when the inquiry returns data; otherwise it stays
                         // null and the invoice is picked up again next run.
-                        if (temp2.First().Data != null)
+                        if (temp2 != null && temp2.Count > 0 && temp2.First().Data != null)
                         {
                             invoice.InvoiceLastStatus = temp2.First().Status + "[" + temp2.First().Data + "]";
                         }
