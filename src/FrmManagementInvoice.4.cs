@@ -337,15 +337,11 @@ namespace InvoiceOnline
         }
 
         /// <summary>
-        /// The stored serial is advanced before the tax id check. A click that stops at the message
-        /// box still consumes a serial number.
+        /// The stored serial is advanced after the tax id check, only when the invoice is sent. A
+        /// click that stops at the message box consumes no serial number.
         /// </summary>
         private void ارسالصورتحسابToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Convert.ToInt32 throws if the saved setting is not numeric. The setting is only
-            // changed in memory here; nothing shown saves it.
-            InvoiceOnline.Properties.Settings.Default.SerialNumber = (Convert.ToInt32(InvoiceOnline.Properties.Settings.Default.SerialNumber) + 1).ToString();
-
             // An invoice can only be sent once a tax id has been issued for it; whitespace alone
             // counts as missing.
             if (txttaxid.Text.Trim() == "")
@@ -355,6 +351,9 @@ namespace InvoiceOnline
             }
             else
             {
+                // Convert.ToInt32 throws if the saved setting is not numeric. The setting is only
+                // changed in memory here; nothing shown saves it.
+                InvoiceOnline.Properties.Settings.Default.SerialNumber = (Convert.ToInt32(InvoiceOnline.Properties.Settings.Default.SerialNumber) + 1).ToString();
                 sendtextforsendinvoice();
             }
         }
@@ -429,7 +428,7 @@ namespace InvoiceOnline
         {
             InvoiceOnline.Properties.Settings.Default.SerialNumber = (Convert.ToInt32(InvoiceOnline.Properties.Settings.Default.SerialNumber) + 1).ToString();
             
-            PayanehForooshEntities payanehForooshDbContext = new PayanehForooshEntities();
+            using PayanehForooshEntities payanehForooshDbContext = new PayanehForooshEntities();
           
             // Trimmed, case-insensitive comparison of the fiscal id decides which server and
             // credentials the context is pointed at. It must run before the first query, because
@@ -455,7 +454,7 @@ namespace InvoiceOnline
                 payanehForooshDbContext.InvoicePayaneHeaders.Where(i => i.InvoicePayaneHeaderId == invoiceid).First();
 
 
-            PayanehForooshEntities payanehForooshEntities = new PayanehForooshEntities();
+            using PayanehForooshEntities payanehForooshEntities = new PayanehForooshEntities();
 
             if (StaticVariable.fiscalid.Trim().ToUpper() == StaticVariable.Torlalio.Trim().ToUpper())
             {
@@ -564,7 +563,7 @@ namespace InvoiceOnline
 
             if (dialogresult == DialogResult.Yes)
             {
-                PayanehForooshEntities payanehForooshDbContext = new PayanehForooshEntities();
+                using PayanehForooshEntities payanehForooshDbContext = new PayanehForooshEntities();
                 if (StaticVariable.fiscalid.Trim().ToUpper() == StaticVariable.Torlalio.Trim().ToUpper())
                 {
                     ConnectionTools.ChangeDatabase(payanehForooshDbContext, StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName,
@@ -668,23 +667,21 @@ namespace InvoiceOnline
                 _lInvoiceDto.Add(invoiceDto);
 
 
-                // One invoice per packet. A null response skips all database updates, so nothing
-                // is saved locally for that attempt.
+                // One invoice per packet. A null response or one with no result skips all database
+                // updates, so nothing is saved locally for that attempt.
                 HttpResponse<AsyncResponseModel> response = TaxApiService.Instance.TaxApis.SendInvoices(_lInvoiceDto, null);
 
-                if (response != null)
+                if (response?.Body?.Result != null && response.Body.Result.Any())
                 {
-                    // Only the first result is read, which matches the single invoice sent. An
-                    // empty result list throws.
+                    // Only the first result is read, which matches the single invoice sent.
                     var packetResponse = response.Body.Result.First();
                     var _uid = packetResponse.Uid;
                     var referenceNumber = packetResponse.ReferenceNumber;
                     invoiceheaders.Indatim = _invoiceHeaderdtonew.Indatim;
-                    // The postal codes are taken from the current form fields, not from the stored
-                    // header, so they reflect whatever is on screen at send time.
-                    invoiceheaders.CustomerBuyPostalCode = txtbpc.Text;
-                    invoiceheaders.Bpc = txtbpc.Text;
-                    invoiceheaders.CustomerSalePostalCode = txtSalePostalCode.Text;
+                    // The postal codes are the ones sent, not whatever is on screen at send time.
+                    invoiceheaders.CustomerBuyPostalCode = _invoiceHeaderdtonew.Bpc;
+                    invoiceheaders.Bpc = _invoiceHeaderdtonew.Bpc;
+                    invoiceheaders.CustomerSalePostalCode = StaticVariable.CustomerSalePostalCode;
                     invoiceheaders.RefrenceNumber = referenceNumber;
                     invoiceheaders.UId = _uid;
                     var inquiryByReferenceIdResult =
@@ -692,7 +689,7 @@ namespace InvoiceOnline
 
                     // The status is stored only when the inquiry returns data. It is saved as
                     // status followed by the data in square brackets.
-                    if ((inquiryByReferenceIdResult.First().Data ?? null) != null)
+                    if (inquiryByReferenceIdResult != null && inquiryByReferenceIdResult.Count > 0 && inquiryByReferenceIdResult.First().Data != null)
 
                     {
                         invoiceheaders.InvoiceLastStatus = inquiryByReferenceIdResult.First().Status

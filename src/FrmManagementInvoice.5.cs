@@ -25,7 +25,7 @@ namespace InvoiceOnline
         private void SendInvoice(long invoiceId , bool newDate ,int insType, int? inty)
         {            
             var detailsData = new List<InvoiceDto>();
-            PayanehForooshEntities _db = new PayanehForooshEntities();
+            using PayanehForooshEntities _db = new PayanehForooshEntities();
             if (StaticVariable.fiscalid.Trim().ToUpper() == StaticVariable.Torlalio.Trim().ToUpper())
             {
                 _db.ChangeDatabase(StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName, StaticVariable.UserName, StaticVariable.Password, false,
@@ -118,9 +118,14 @@ namespace InvoiceOnline
                 // header.
                 var irTax = string.IsNullOrWhiteSpace(txtirtaxid.Text) ? header.Irtaxid : txtirtaxid.Text;
 
-                // First throws if no stored header has this taxid, so insType 4 aborts before
+                // If no stored header has this taxid, insType 4 stops with a message before
                 // anything is sent.
-                var originalHeaderFromIrtaxid = _db.InvoicePayaneHeaders.Where(i => i.Taxid == irTax).First();
+                var originalHeaderFromIrtaxid = _db.InvoicePayaneHeaders.Where(i => i.Taxid == irTax).FirstOrDefault();
+                if (originalHeaderFromIrtaxid == null)
+                {
+                    MessageBox.Show("صورتحسابی با این شماره مالیاتی مرجع یافت نشد.");
+                    return;
+                }
             
 
                 header.InvoicePayaneDetails.ToList().ForEach(x =>
@@ -230,7 +235,7 @@ namespace InvoiceOnline
                 Cap = header.Cap ?? 0,
                 Insp = header.Insp ?? 0,
                 Tvop = header.Tvop ?? 0,
-                Todam = bodyData.Sum(o => o.Prdis),
+                Todam = bodyData.Sum(o => o.Odam),
             };
          
             var invoiceData = new InvoiceDto()
@@ -330,9 +335,8 @@ namespace InvoiceOnline
             // This starting value is always replaced below, because taxid is empty at this point.
             var indatim = _InvoiceDto.Header.Indatim;
             Random rnd = new Random();
-            // The tax ID is generated from this random number in the range 0 to 999999998, while
-            // the Inno field sent comes from header.Inno.
-            var inno = rnd.Next(999999999);
+            // The tax ID is generated from header.Inno, the same serial sent as Inno.
+            var inno = header.Inno.Value;
             var taxid = string.Empty;
             // This is always true, because taxid was just set to empty, so a new tax ID is
             // generated on every call.
@@ -341,12 +345,15 @@ namespace InvoiceOnline
              
                 var generateDate = header.InvoiceDate.Value;
 
-                // Only the current hour, minute and millisecond are added, not the seconds, on top
-                // of whatever time the stored InvoiceDate already has.
-                generateDate = generateDate.AddMinutes(DateTime.Now.Minute);
-                generateDate = generateDate.AddHours(DateTime.Now.Hour);
+                // Only a stored InvoiceDate with no time of day gets the current hour, minute and
+                // millisecond added, not the seconds.
+                if (generateDate.TimeOfDay.TotalSeconds == 0)
+                {
+                    generateDate = generateDate.AddMinutes(DateTime.Now.Minute);
+                    generateDate = generateDate.AddHours(DateTime.Now.Hour);
 
-                generateDate = generateDate.AddMilliseconds(DateTime.Now.Millisecond);
+                    generateDate = generateDate.AddMilliseconds(DateTime.Now.Millisecond);
+                }
 
                 // indatim and taxid share generateDate, so the sent time matches the tax ID.
                 indatim = new DateTimeOffset(generateDate).ToUnixTimeMilliseconds();
@@ -427,10 +434,9 @@ namespace InvoiceOnline
             var response = TaxApiService.Instance.TaxApis.SendInvoices(detailsData);
 
 
-            if (response != null)
+            if (response?.Body?.Result != null && response.Body.Result.Any())
             {
-                // First throws if the response carries no results. The Body and Result are not
-                // null-checked here.
+                // Only the first result is read, because exactly one invoice is sent per call.
                 var result = response.Body.Result.First();
                 string uid = result.Uid;
                 string referenceNumber = result.ReferenceNumber;
@@ -446,7 +452,7 @@ namespace InvoiceOnline
                 var resp = TaxApiService.Instance.TaxApis.InquiryByReferenceId(new List<string>() { referenceNumber });
             
 
-                if(resp.First().Data!=null)
+                if(resp != null && resp.Count > 0 && resp.First().Data!=null)
                 {
                     header.InvoiceLastStatus = resp.First().Status + "[" + resp.First().Data.ToString() + "]";
                 }
@@ -454,8 +460,8 @@ namespace InvoiceOnline
             }
             else
             {
-                // With no response, the generated taxid and indatim are still saved, without any
-                // reference number or status.
+                // With no response or no result, the generated taxid and indatim are still saved,
+                // without any reference number or status.
                 header.Taxid = InvtoiceHeader.Taxid;
                 header.Indatim = InvtoiceHeader.Indatim;
                 header.CustomerSalePostalCode = txtSalePostalCode.Text;

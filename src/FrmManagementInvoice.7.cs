@@ -191,9 +191,14 @@ namespace InvoiceOnline
                     // Because of the blank check above, the box text is always used here and the
                     // selected invoice's Irtaxid is never the fallback.
                     var irTax = string.IsNullOrWhiteSpace(txtirtaxid.Text) ? invoiceToReturn.Irtaxid : txtirtaxid.Text;
-                    // The referenced invoice is looked up by its Taxid. First throws when no
-                    // stored invoice has the typed id.
-                    var invRefrenceOfReturn = payanehForooshEntities.InvoicePayaneHeaders.Where(i => i.Taxid == irTax).First();
+                    // The referenced invoice is looked up by its Taxid. When no stored invoice
+                    // has the typed id, a message is shown and nothing changes.
+                    var invRefrenceOfReturn = payanehForooshEntities.InvoicePayaneHeaders.Where(i => i.Taxid == irTax).FirstOrDefault();
+                    if (invRefrenceOfReturn == null)
+                    {
+                        MessageBox.Show("صورتحسابی با این شماره مالیاتی مرجع یافت نشد.");
+                        return;
+                    }
                     // Header money fields start as referenced minus selected amounts. Prdis, Tdis,
                     // Tadis, Tvam, Tbill and Cap are recomputed from the detail lines below, so
                     // only Todam and Tvop keep these differences.
