@@ -197,11 +197,9 @@ namespace InvoiceOnline
                 // position past the data rows.
                 if (dataGridViewInvoice.Row != dataGridViewInvoice.RowCount)
                 {
-                    // The header is reloaded by id and also by the currently selected search type.
-                    // If the search type combo changes after searching, the selected row may not
-                    // match and nothing is shown.
-                    var instype = Convert.ToInt32(cmbInsTypeSearch.SelectedValue);
-                    PayanehForooshEntities payanehForooshEntitiesreport = new PayanehForooshEntities();
+                    // The header is reloaded by id alone, so a search type changed after searching
+                    // still shows the selected row.
+                    using PayanehForooshEntities payanehForooshEntitiesreport = new PayanehForooshEntities();
                     if (StaticVariable.fiscalid.Trim().ToUpper() == StaticVariable.Torlalio.Trim().ToUpper())
                     {
                         ConnectionTools.ChangeDatabase(payanehForooshEntitiesreport, StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName, StaticVariable.UserName, StaticVariable.Password, false, "PayanehForooshEntities");
@@ -211,7 +209,7 @@ namespace InvoiceOnline
                         ConnectionTools.ChangeDatabase(payanehForooshEntitiesreport, StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName2, StaticVariable.UserName2, StaticVariable.Password2, false, "PayanehForooshEntities");
                     }
                     long invoiceId = Convert.ToInt64(dataGridViewInvoice.GetRow().Cells["InvoicePayaneHeaderId"].Value);
-                    List<InvoicePayaneHeader> invoicePayaneHeaders = payanehForooshEntitiesreport.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId && a.Ins == instype).ToList();
+                    List<InvoicePayaneHeader> invoicePayaneHeaders = payanehForooshEntitiesreport.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId).ToList();
 
                     bool selectKala = true;
 
