@@ -486,5 +486,125 @@ namespace InvoiceOnline.Tests
                 Assert.Equal(Color.LightYellow, Box<DataGridView>(form, "datagridviewBody").Rows[0].Cells["tcpbs"].Style.BackColor);
             });
         }
+
+        /// <summary>
+        /// Runs body with the window's tax API calls passing through a recorder on a free port on
+        /// their way to the stand-in, and returns the headers of the invoice packets sent.
+        /// </summary>
+        private static System.Collections.Generic.List<Newtonsoft.Json.Linq.JObject> SentHeaders(Action body)
+        {
+            var headers = new System.Collections.Generic.List<Newtonsoft.Json.Linq.JObject>();
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            var listener = new System.Net.HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            string url = StaticVariable.TaxApiUrl;
+            new System.Threading.Thread(() =>
+            {
+                while (true)
+                {
+                    System.Net.HttpListenerContext context;
+                    try { context = listener.GetContext(); } catch (Exception) { return; }
+                    string request = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    if (context.Request.Url.AbsolutePath.EndsWith("normal-enqueue"))
+                        lock (headers) headers.AddRange(Newtonsoft.Json.Linq.JObject.Parse(request)["packets"].Select(p => (Newtonsoft.Json.Linq.JObject)p["data"]["header"]));
+                    var forward = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(new Uri(new Uri(url), context.Request.Url.AbsolutePath));
+                    forward.Method = "POST";
+                    forward.ContentType = "application/json";
+                    foreach (string name in new[] { "timestamp", "requestTraceId", "Authorization" })
+                        if (context.Request.Headers[name] != null) forward.Headers[name] = context.Request.Headers[name];
+                    using (var writer = new StreamWriter(forward.GetRequestStream())) writer.Write(request);
+                    System.Net.HttpWebResponse reply;
+                    try { reply = (System.Net.HttpWebResponse)forward.GetResponse(); }
+                    catch (System.Net.WebException ex) { reply = (System.Net.HttpWebResponse)ex.Response; }
+                    context.Response.StatusCode = (int)reply.StatusCode;
+                    using (reply) reply.GetResponseStream().CopyTo(context.Response.OutputStream);
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            StaticVariable.TaxApiUrl = new UriBuilder(url) { Port = port }.Uri.ToString();
+            try
+            {
+                body();
+            }
+            finally
+            {
+                StaticVariable.TaxApiUrl = url;
+                listener.Close();
+            }
+            lock (headers) return headers.ToList();
+        }
+
+        [Fact]
+        public void AReferenceTaxIdMatchingNoInvoiceIsToldAndChangesNothing()
+        {
+            Db.Reset();
+            long returned = Stage(101, ins: 4);
+            var told = new System.Collections.Generic.List<string>();
+            Ui.Run(() =>
+            {
+                Form form = Open();
+                Box<ComboBox>(form, "cmbInsTypeSearch").SelectedValue = 4;
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "btnSearch_Click", form, EventArgs.Empty));
+                Box<TextBox>(form, "txtirtaxid").Text = "A11B2C0000000000000000";
+                Click(form, 0, "return", DialogResult.OK);
+                told.AddRange(Ui.Messages);
+                Ui.Answering(DialogResult.Yes, () => Ui.Call(form, "btnSendData_Click", form, EventArgs.Empty));
+                told.AddRange(Ui.Messages);
+            });
+            Assert.Equal(2, told.Count(m => m.Contains("مرجع یافت نشد")));
+            Assert.Equal(new object[] { 4, DBNull.Value, DBNull.Value }, Header(returned, "\"Ins\", \"Taxid\", \"InvoiceLastStatus\""));
+            Assert.Single(Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneDetail\" WHERE \"InvoicePayaneHeaderId\" = @p0", returned));
+        }
+
+        [Fact]
+        public void TheSentTotalOfOtherDutiesIsTheSumOfTheLinesDuties()
+        {
+            Db.Reset();
+            Stage(101, inno: FreshSerial());
+            Db.Exec(Db.Staging, "UPDATE \"dbo\".\"InvoicePayaneDetail\" SET \"Odam\" = 5000");
+            var sent = SentHeaders(() => Ui.Run(() =>
+            {
+                Form form = Open();
+                Ui.Answering(DialogResult.Yes, () => Ui.Call(form, "btnSendData_Click", form, EventArgs.Empty));
+            }));
+            Assert.Equal(5000m, (decimal)sent.Single()["todam"]);
+        }
+
+        [Fact]
+        public void BatchSendSendsACorrectionWithItsReferenceAndLeavesTheOriginal()
+        {
+            Db.Reset();
+            string taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, FreshSerial(), Day);
+            long original = Stage(100, taxid: taxid, status: "\"success\":true");
+            long correction = Stage(100, ins: 2);
+            Db.Exec(Db.Staging, "UPDATE \"dbo\".\"InvoicePayaneHeader\" SET \"Irtaxid\" = @p0 WHERE \"InvoicePayaneHeaderId\" = @p1", taxid, correction);
+            var sent = SentHeaders(() => Ui.Run(() =>
+            {
+                Form form = Open();
+                Box<ComboBox>(form, "cmbInsTypeSearch").SelectedValue = 2;
+                Ui.Answering(DialogResult.OK, () =>
+                {
+                    Ui.Call(form, "btnSend_Click", form, EventArgs.Empty);
+                    Ui.WaitFor(() => Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneHeader\" WHERE \"InvoiceLastStatus\" LIKE 'Success%'").Count > 0, 20000);
+                });
+            }));
+            var header = sent.Single();
+            Assert.Equal(new object[] { 2, taxid, Header(correction, "\"Taxid\"")[0] }, new object[] { (int)header["ins"], (string)header["irtaxid"], (string)header["taxid"] });
+            Assert.Equal("\"success\":true", Header(original, "\"InvoiceLastStatus\"")[0]);
+        }
+
+        [Fact]
+        public void TheTypeTwoSendMakesTheTaxIdFromTheSerialItSends()
+        {
+            Db.Reset();
+            long inno = FreshSerial();
+            long id = Stage(101, inno: inno);
+            Ui.Run(() => Ui.Call(Open(), "SendInvoiceTypeTwo", 101L));
+            Assert.Equal(inno.ToString("X10"), ((string)Header(id, "\"Taxid\"")[0]).Substring(StaticVariable.fiscalid.Length + 5, 10));
+        }
     }
 }
