@@ -421,8 +421,8 @@ namespace InvoiceOnline
         }
 
         /// <summary>
-        /// Like the menu send, this advances the serial counter on every click, even when the user
-        /// later answers No.
+        /// Unlike the menu send, this advances the serial counter on every click, even when the
+        /// user later answers No.
         /// </summary>
         private void btnSendData_Click(object sender, EventArgs e)
         {
