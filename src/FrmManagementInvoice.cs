@@ -485,6 +485,7 @@ namespace InvoiceOnline
                
                 
                 frmB.ShowDialog();
+                frmB.Dispose();
                 if (staticBody.bstatus == 0)
                 {
                     break;
@@ -595,7 +596,9 @@ namespace InvoiceOnline
                 // computation from amounts and discounts.
                 txttbill.Text = sumtsstam.ToString();
                 txttvop.Text = sumvop.ToString();
-                txtcap.Text = (sumadis - Convert.ToDouble(txtinsp.Text)).ToString();
+                // An empty or non-numeric insurance amount counts as 0.
+                double.TryParse(txtinsp.Text, out double insp);
+                txtcap.Text = (sumadis - insp).ToString();
                 
             }
                 
@@ -630,6 +633,7 @@ namespace InvoiceOnline
 
 
                 framePayment.ShowDialog();
+                framePayment.Dispose();
                 if (staticpayment.paymentstatus == 0)
                 {
                     break;

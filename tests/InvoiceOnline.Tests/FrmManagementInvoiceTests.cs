@@ -320,6 +320,7 @@ namespace InvoiceOnline.Tests
             {
                 Form form = Open();
                 Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
+                Box<TextBox>(form, "txtinsp").Text = "";
                 Ui.Answering(DialogResult.OK, () => Ui.Call(form, "button1_Click", form, EventArgs.Empty), dialog =>
                 {
                     Ui.Get<TextBox>(dialog, "txtsstid").Text = "2710000000001";
@@ -331,6 +332,7 @@ namespace InvoiceOnline.Tests
                 });
                 Assert.Equal("2710000000001", Box<DataGridView>(form, "datagridviewBody").Rows[0].Cells["sstid"].Value);
                 Assert.Equal("1100", Box<TextBox>(form, "txttbill").Text);
+                Assert.Equal("1000", Box<TextBox>(form, "txtcap").Text);
                 Ui.Answering(DialogResult.OK, () => Ui.Call(form, "button2_Click", form, EventArgs.Empty), dialog =>
                 {
                     Ui.Get<TextBox>(dialog, "txtpcn").Text = "6037991234567890";
