@@ -265,9 +265,14 @@ namespace InvoiceOnline
                         // The guard above ensures txtirtaxid is not blank, so irTax is always the
                         // typed text and the Irtaxid fallback is never used.
                         var irTax = string.IsNullOrWhiteSpace(txtirtaxid.Text) ? invToReturn.Irtaxid : txtirtaxid.Text;
-                        // The referenced original must already be stored locally under that Taxid,
-                        // or First() throws.
-                        var invRefrenceOfReturn = con.InvoicePayaneHeaders.Where(i => i.Taxid == irTax).First();
+                        // The referenced original must already be stored locally under that Taxid;
+                        // when it is not, a message is shown and nothing changes.
+                        var invRefrenceOfReturn = con.InvoicePayaneHeaders.Where(i => i.Taxid == irTax).FirstOrDefault();
+                        if (invRefrenceOfReturn == null)
+                        {
+                            MessageBox.Show("صورتحسابی با این شماره مالیاتی مرجع یافت نشد.");
+                            return;
+                        }
                         // Amount fields on the new header start as original minus return. For
                         // example, Tvam 1000 on the original and 300 on the return row give 700.
                         // Most of these fields, including Cap, are recalculated from the details

@@ -232,6 +232,22 @@ namespace InvoiceOnline.Tests
             Assert.Equal(new object[] { Earlier, 1000000m, 2m, 1000000m }, added);
         }
 
+        [Fact]
+        public void ReturnToAReferenceTaxIdMatchingNoInvoiceIsToldAndChangesNothing()
+        {
+            Db.Reset();
+            Stage(101, am: 1);
+            List<string> told = null;
+            Ui.Run(() =>
+            {
+                Form form = OpenAndSearch();
+                Type(form, "txtirtaxid", "A11B2C0000000000000000");
+                told = Ui.Answering(DialogResult.OK, () => Click(form, 0, "return"));
+            });
+            Assert.Contains(told, m => m.Contains("مرجع یافت نشد"));
+            Assert.Single(Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneHeader\""));
+        }
+
         /// <summary>Clicks Correct or Ebtal on the staged invoice 101 sent earlier; gives the invoice it added.</summary>
         private static object[] Refer(string key)
         {
