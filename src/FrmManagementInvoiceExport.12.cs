@@ -98,11 +98,11 @@ namespace InvoiceOnline
                     taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, randomInvoiceId, dateTime);
                 }
 
-                // For any Ins other than 1, the stored Taxid of this header is sent as the
-                // referenced tax id.
+                // For any Ins other than 1, the reference tax id stored on this header (Irtaxid)
+                // is sent as the referenced tax id.
                 if (InvoiceHeader.Ins != 1)
                 {
-                    irtaxid = _Payaneh.InvoicePayaneHeaders.First(a => a.InvoiceId == invoiceId).Taxid;
+                    irtaxid = InvoiceHeader.Irtaxid;
                 }
 
                 InvoicePayaneHeaders[i].CustomerSalePostalCode = StaticVariable.CustomerSalePostalCode;
@@ -195,14 +195,14 @@ namespace InvoiceOnline
 
                     var invoic = _Payaneh.InvoicePayaneHeaders.First(i => i.InvoiceId == invoiceId);
 
-                    // The copy that is actually sent always has an empty Irtaxid and carries Tvop
-                    // over from the DTO.
+                    // The copy that is actually sent carries the reference tax id and Tvop over
+                    // from the DTO.
                     var header_ = new InvoiceHeaderDto()
                     {
                         Inno = _InvoiceDto.Header.Inno,
                         Indatim = _InvoiceDto.Header.Indatim,
                         Taxid = _InvoiceDto.Header.Taxid,
-                        Irtaxid = string.Empty,
+                        Irtaxid = _InvoiceDto.Header.Irtaxid,
                         Inty = _InvoiceDto.Header.Inty,
                         Inp = _InvoiceDto.Header.Inp,
                         Ins = _InvoiceDto.Header.Ins,
@@ -265,7 +265,7 @@ namespace InvoiceOnline
                         var Inquriy = TaxApiService.Instance.TaxApis.InquiryByReferenceId(new List<string>() { referenceNumber });
                         // The status is written only when the inquiry returns data. Otherwise the
                         // header keeps a null status and is selected again on the next run.
-                        if (Inquriy.First().Data != null)
+                        if (Inquriy != null && Inquriy.Count > 0 && Inquriy.First().Data != null)
                         {
                             header.InvoiceLastStatus = Inquriy.First().Status + "[" + Inquriy.First().Data.ToString() + "]";
                         }
