@@ -334,7 +334,6 @@ namespace InvoiceOnline
             var header = _db.InvoicePayaneHeaders.Where(i => i.InvoiceId == invoiceId).First();
             // This starting value is always replaced below, because taxid is empty at this point.
             var indatim = _InvoiceDto.Header.Indatim;
-            Random rnd = new Random();
             // The tax ID is generated from header.Inno, the same serial sent as Inno.
             var inno = header.Inno.Value;
             var taxid = string.Empty;

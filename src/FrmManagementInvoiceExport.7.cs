@@ -41,18 +41,20 @@ namespace InvoiceOnline
             string generatedTaxId = string.Empty;
             if (string.IsNullOrWhiteSpace(generatedTaxId))
             {
-                System.Random r = new System.Random();
-                var number = r.Next(999999999);
-                // Indatim is the stored invoice date plus the current hour, minute and
-                // millisecond, taken as local time and turned into UTC milliseconds since 1970.
-                // Seconds are not added. For example, an invoice dated at 00:00 and sent at
-                // 14:05:30.123 gets 14:05:00.123 local time on that date.
-                DateTime issued = invoiceData.InvoiceDate.Value.AddMinutes(DateTime.Now.Minute).AddHours(DateTime.Now.Hour).AddMilliseconds(DateTime.Now.Millisecond);
+                // The tax id is made from the serial sent as Inno.
+                var number = invoiceData.Inno.Value;
+                // Indatim is the stored invoice date plus, when it holds no time of day, the
+                // current hour, minute and millisecond, taken as local time and turned into UTC
+                // milliseconds since 1970. Seconds are not added. For example, an invoice dated at
+                // 00:00 and sent at 14:05:30.123 gets 14:05:00.123 local time on that date.
+                DateTime issued = invoiceData.InvoiceDate.Value;
+                if (issued.TimeOfDay.TotalSeconds == 0)
+                    issued = issued.AddMinutes(DateTime.Now.Minute).AddHours(DateTime.Now.Hour).AddMilliseconds(DateTime.Now.Millisecond);
                 indatim = Convert.ToInt64(issued
                     .ToUniversalTime().Subtract(new DateTime(1970, 1, 1))
                     .TotalMilliseconds);
-                // The tax id is built from the fiscal id, a random number from 0 to 999,999,998
-                // and the same shifted time used for Indatim. Both values are saved back to the
+                // The tax id is built from the fiscal id, the Inno serial and the same shifted
+                // time used for Indatim. Both values are saved back to the
                 // invoice row, so the tax id and Indatim stay paired.
                 generatedTaxId = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid
                    , number, issued);
@@ -139,7 +141,7 @@ namespace InvoiceOnline
 
 
             var values = TaxApiService.Instance.TaxApis.SendInvoices(invoice);
-            if (values != null)
+            if (values?.Body?.Result != null && values.Body.Result.Any())
             {
                 // Only one invoice is sent per call, so only the first result is read.
                 var result = values.Body.Result.First();
@@ -154,7 +156,7 @@ namespace InvoiceOnline
                 var inquiryResult = TaxApiService.Instance.TaxApis.InquiryByReferenceId(new List<string>() { referencenumber });
                 // The status is written only when the inquiry returns data, in the form
                 // Status[Data]. The search screen looks for "success":true inside this text.
-                if (inquiryResult.First().Data != null)
+                if (inquiryResult != null && inquiryResult.Count > 0 && inquiryResult.First().Data != null)
                 {
                     invoiceData.InvoiceLastStatus = inquiryResult.First().Status + "[" + inquiryResult.First().Data.ToString() + "]";
                 }
@@ -162,8 +164,8 @@ namespace InvoiceOnline
             }
             else
             {
-                // With no response, the tax id, Indatim and postal code are still saved, but no
-                // reference number or UId is saved.
+                // With no response or no result, the tax id, Indatim and postal code are still
+                // saved, but no reference number or UId is saved.
                 invoiceData.Taxid = header.Taxid;
                 invoiceData.Indatim = header.Indatim;
                 invoiceData.CustomerSalePostalCode = txtSalePostalCode.Text;

@@ -248,6 +248,16 @@ namespace InvoiceOnline.Tests
             Assert.Single(Db.Rows(Db.Staging, "SELECT 1 FROM \"dbo\".\"InvoicePayaneHeader\""));
         }
 
+        [Fact]
+        public void TheTypeTwoSendMakesTheTaxIdFromTheSerialItSends()
+        {
+            Db.Reset();
+            Stage(101);
+            Ui.Run(() => Ui.Call(OpenAndSearch(), "SendInvoiceTypeTwo", 101L));
+            object[] sent = Header(101, "\"Inno\", \"Taxid\"");
+            Assert.Equal(Convert.ToInt64(sent[0]).ToString("X10"), ((string)sent[1]).Substring(StaticVariable.fiscalid.Length + 5, 10));
+        }
+
         /// <summary>Clicks Correct or Ebtal on the staged invoice 101 sent earlier; gives the invoice it added.</summary>
         private static object[] Refer(string key)
         {
