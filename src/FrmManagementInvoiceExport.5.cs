@@ -613,10 +613,9 @@ namespace InvoiceOnline
                 // it.
                 var resultCorrect = TaxCollectData.Library.Business.TaxApiService.Instance.TaxApis.SendInvoices(invoicesKartaz);
 
-                // Nothing is written to the database when the send returns null.
-                if (resultCorrect != null)
+                // Nothing is written to the database when the send returns null or no result.
+                if (resultCorrect?.Body?.Result != null && resultCorrect.Body.Result.Any())
                 {
-                    // First throws if the response carries no result entries.
                     var responsePacketKartaz = resultCorrect.Body.Result.First();
                     string uidKartaz = responsePacketKartaz.Uid;
                     string referenceKartaz = responsePacketKartaz.ReferenceNumber;
@@ -624,11 +623,10 @@ namespace InvoiceOnline
                     // Stores the Indatim that was actually sent, which may be newly derived, so
                     // that the saved header matches the request.
                     invoicepayaneHeaderUpdatekar.Indatim = invoiceKartaz.Header.Indatim;
-                    // The postal codes are taken from the form's current text boxes, not from the
-                    // stored header.
-                    invoicepayaneHeaderUpdatekar.CustomerBuyPostalCode = txtbpc.Text;
-                    invoicepayaneHeaderUpdatekar.Bpc = txtbpc.Text;
-                    invoicepayaneHeaderUpdatekar.CustomerSalePostalCode = txtSalePostalCode.Text;
+                    // The postal codes are the ones sent, not whatever is on screen at send time.
+                    invoicepayaneHeaderUpdatekar.CustomerBuyPostalCode = invoiceKartaz.Header.Bpc;
+                    invoicepayaneHeaderUpdatekar.Bpc = invoiceKartaz.Header.Bpc;
+                    invoicepayaneHeaderUpdatekar.CustomerSalePostalCode = StaticVariable.CustomerSalePostalCode;
                     invoicepayaneHeaderUpdatekar.RefrenceNumber = referenceKartaz;
                     invoicepayaneHeaderUpdatekar.UId = uidKartaz;
                     List<string> listUid = new List<string>();
@@ -640,7 +638,7 @@ namespace InvoiceOnline
                     // The last status is only updated when the inquiry returns data. Otherwise the
                     // previous status is kept, while the new reference number and uid are still
                     // saved.
-                    if (inquiryByUidResult.First().Data != null)
+                    if (inquiryByUidResult != null && inquiryByUidResult.Count > 0 && inquiryByUidResult.First().Data != null)
                     {
                         invoicepayaneHeaderUpdatekar.InvoiceLastStatus = inquiryByUidResult.First().Status + "[" + inquiryByUidResult.First().Data.ToString() + "]";
                     }
