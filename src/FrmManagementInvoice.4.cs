@@ -598,12 +598,15 @@ namespace InvoiceOnline
                     // A null InvoiceDate throws at .Value.
                     DateTime? MyPersianCal = invoiceheaders.InvoiceDate;
                     DateTime dateTime = MyPersianCal.Value;
-                    // The current hour, minute and millisecond are added onto the stored invoice
-                    // date. Seconds are never added, and any time already on the date is kept and
-                    // added to.
-                    dateTime = dateTime.AddMinutes((Convert.ToDateTime(DateTime.Now)).Minute);
-                    dateTime = dateTime.AddHours(DateTime.Now.Hour);
-                    dateTime = dateTime.AddMilliseconds(DateTime.Now.Millisecond);
+                    // The current hour, minute and millisecond are added onto a stored invoice
+                    // date with no time of day. Seconds are never added, and a time already on
+                    // the date is kept as it is.
+                    if (dateTime.TimeOfDay.TotalSeconds == 0)
+                    {
+                        dateTime = dateTime.AddMinutes((Convert.ToDateTime(DateTime.Now)).Minute);
+                        dateTime = dateTime.AddHours(DateTime.Now.Hour);
+                        dateTime = dateTime.AddMilliseconds(DateTime.Now.Millisecond);
+                    }
                     // Local time converted with the machine offset; the same dateTime also feeds
                     // the tax id, so the two stay consistent.
                     _lindatim = new DateTimeOffset(dateTime).ToUnixTimeMilliseconds();

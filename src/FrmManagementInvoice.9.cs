@@ -92,11 +92,14 @@ namespace InvoiceOnline
                 if (string.IsNullOrWhiteSpace(taxId))
                 {
                     var dt = (DateTime)invoiceData.InvoiceDate;
-                    // Adds the current hour, minute and millisecond to the invoice date; with a
-                    // midnight date, 14:05 and 300 ms give that date at 14:05:00.300.
-                    dt = dt.AddMinutes(DateTime.Now.Minute);
-                    dt = dt.AddHours(DateTime.Now.Hour); ;
-                    dt = dt.AddMilliseconds(DateTime.Now.Millisecond); ;
+                    // Adds the current hour, minute and millisecond to an invoice date with no time
+                    // of day; with a midnight date, 14:05 and 300 ms give that date at 14:05:00.300.
+                    if (dt.TimeOfDay.TotalSeconds == 0)
+                    {
+                        dt = dt.AddMinutes(DateTime.Now.Minute);
+                        dt = dt.AddHours(DateTime.Now.Hour); ;
+                        dt = dt.AddMilliseconds(DateTime.Now.Millisecond); ;
+                    }
 
                     // Indatim is the shifted date in Unix milliseconds and must stay matched to
                     // the date used for the tax id.

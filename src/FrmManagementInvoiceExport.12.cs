@@ -84,13 +84,17 @@ namespace InvoiceOnline
 
                 if (string.IsNullOrWhiteSpace(taxid))
                 {
-                    // The invoice date gets the current hour, minute and millisecond, but not the
-                    // current second. For example, an invoice dated at midnight and sent at
-                    // 14:35:20.123 gets 14:35:00.123.
+                    // An invoice date with no time of day gets the current hour, minute and
+                    // millisecond, but not the current second. For example, an invoice dated at
+                    // midnight and sent at 14:35:20.123 gets 14:35:00.123.
                     DateTime date = InvoiceHeader.InvoiceDate.Value;
-                    date = date.AddMinutes(System.DateTime.Now.Minute);
-                    date = date.AddHours(System.DateTime.Now.Hour);
-                    DateTime dateTime = date.AddMilliseconds(System.DateTime.Now.Millisecond);
+                    DateTime dateTime = date;
+                    if (date.TimeOfDay.TotalSeconds == 0)
+                    {
+                        date = date.AddMinutes(System.DateTime.Now.Minute);
+                        date = date.AddHours(System.DateTime.Now.Hour);
+                        dateTime = date.AddMilliseconds(System.DateTime.Now.Millisecond);
+                    }
 
                     // Indatim is the Unix time in milliseconds of that local timestamp. The same
                     // timestamp feeds the tax id so that the two agree.

@@ -541,10 +541,12 @@ namespace InvoiceOnline
                 // exists is a new id generated, with a fresh timestamp.
                 if (string.IsNullOrWhiteSpace(taxidtemp))
                 {
-                    // Adds the current hour, minute and millisecond to the stored invoice date,
-                    // but not the seconds. For example, a stored date of midnight sent at
-                    // 14:25:37.250 becomes 14:25:00.250 on that date.
-                    DateTime invoiceDateTime = ((DateTime)invoicepayaneHeaderUpdatekar.InvoiceDate).AddMinutes(DateTime.Now.Minute).AddHours(DateTime.Now.Hour).AddMilliseconds(DateTime.Now.Millisecond);
+                    // Adds the current hour, minute and millisecond to a stored invoice date with
+                    // no time of day, but not the seconds. For example, a stored date of midnight
+                    // sent at 14:25:37.250 becomes 14:25:00.250 on that date.
+                    DateTime invoiceDateTime = (DateTime)invoicepayaneHeaderUpdatekar.InvoiceDate;
+                    if (invoiceDateTime.TimeOfDay.TotalSeconds == 0)
+                        invoiceDateTime = invoiceDateTime.AddMinutes(DateTime.Now.Minute).AddHours(DateTime.Now.Hour).AddMilliseconds(DateTime.Now.Millisecond);
                     // The same moment goes into both Indatim and the generated tax id, so the two
                     // stay consistent in the request.
                     indatim = new DateTimeOffset(invoiceDateTime).ToUnixTimeMilliseconds();
