@@ -292,15 +292,14 @@ namespace InvoiceOnline
         }
         private void ارسالصورتحسابToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The serial number is raised before the tax id check, so it still advances when the
-            // send is refused. The change is only made in memory and is not saved to the settings
-            // file here.
-            InvoiceOnline.Properties.Settings.Default.SerialNumber = (Convert.ToInt32(InvoiceOnline.Properties.Settings.Default.SerialNumber) + 1).ToString();
+            // The serial number is raised after the tax id check, so a refused send consumes
+            // none. The change is only made in memory and is not saved to the settings file here.
             if (txttaxid.Text.Trim() == "")
             {
                 System.Windows.Forms.MessageBox.Show("برای صورتحساب فوق شماره مالیاتی صادر نشده است.");
                 return;
             }
+            InvoiceOnline.Properties.Settings.Default.SerialNumber = (Convert.ToInt32(InvoiceOnline.Properties.Settings.Default.SerialNumber) + 1).ToString();
             sendtextforsendinvoice();
         }
         private void button12_Click(object sender, EventArgs e)

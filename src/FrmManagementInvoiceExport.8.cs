@@ -37,7 +37,6 @@ namespace InvoiceOnline
             if (dataGridViewInvoice.RowCount > 0)
                 if (dataGridViewInvoice.Row != dataGridViewInvoice.RowCount)
                 {
-                    var instype = Convert.ToInt32(cmbInsTypeSearch.SelectedValue);
                     using PayanehForooshEntities _as = new PayanehForooshEntities();
                     // Picks the server and credentials by comparing the fiscal id with Torlalio,
                     // ignoring case and surrounding spaces. A match uses the first server set;
@@ -51,11 +50,9 @@ namespace InvoiceOnline
 
 
                     var invoiceId = Convert.ToInt64(dataGridViewInvoice.GetRow().Cells["InvoicePayaneHeaderId"].Value);
-                    // Filters on the invoice subject chosen in cmbInsTypeSearch as well as the id.
-                    // If the selected row's Ins differs from that choice, nothing is found and
-                    // nothing below runs.
-                    var res = _as.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId &&
-                                                                      a.Ins == instype).ToList();
+                    // The header is reloaded by id alone, so a search type changed after searching
+                    // still shows the selected row.
+                    var res = _as.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId).ToList();
 
                     var success = true;
 
