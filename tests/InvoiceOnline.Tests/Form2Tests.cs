@@ -41,12 +41,7 @@ namespace InvoiceOnline.Tests
         private static void Load(Form form, string file)
         {
             Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), dialog =>
-            {
-                var timer = new Timer { Interval = 500 };
-                timer.Tick += (s, e) => { timer.Dispose(); dialog.AcceptButton.PerformClick(); };
-                timer.Start();
-            });
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), Ui.ChooseFile);
         }
 
         [Fact]

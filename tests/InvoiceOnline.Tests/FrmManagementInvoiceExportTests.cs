@@ -641,26 +641,11 @@ namespace InvoiceOnline.Tests
             Assert.Equal(TaxCollectData.Library.Business.TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, serial, DateTime.UtcNow), taxid);
         }
 
-        /// <summary>Loads file through the menu: picks it in the file dialog and presses Open, or Cancel.</summary>
+        /// <summary>Loads file through the menu: picks it in the file dialog and presses Open, or closes the dialog.</summary>
         private static void LoadFile(Form form, string file, bool open = true)
         {
             Ui.Get<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), dialog =>
-            {
-                // Pressed after a moment: Mono's file dialog lists its folder on a worker thread.
-                var timer = new System.Windows.Forms.Timer { Interval = 500 };
-                timer.Tick += (s, e) =>
-                {
-                    timer.Dispose();
-                    AllControls(dialog).OfType<Button>().Single(b => b.Text == (open ? "Open" : "Cancel")).PerformClick();
-                };
-                timer.Start();
-            });
-        }
-
-        private static IEnumerable<Control> AllControls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), open ? Ui.ChooseFile : (Action<Form>)null);
         }
 
         [Fact]

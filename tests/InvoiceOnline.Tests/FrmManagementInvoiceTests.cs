@@ -375,8 +375,8 @@ namespace InvoiceOnline.Tests
                 Form form = Open();
                 Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
                 Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), ChooseFile);
-                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), ChooseFile);
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), Ui.ChooseFile);
+                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty), Ui.ChooseFile);
                 Assert.Equal("0000001234", Box<TextBox>(form, "txtinno").Text);
                 Assert.Equal("14000000000", Box<TextBox>(form, "txttinb").Text);
                 Assert.Equal(new object[] { "2710000000002", "2710000000002" },
@@ -489,17 +489,6 @@ namespace InvoiceOnline.Tests
             });
         }
 
-        /// <summary>
-        /// Presses the open dialog's Open button on the file it names (FileName), a moment after it
-        /// opened (see Ui.CloseLater).
-        /// </summary>
-        private static void ChooseFile(Form dialog)
-        {
-            var timer = new Timer { Interval = 500 };
-            timer.Tick += (s, e) => { timer.Dispose(); ((Button)dialog.AcceptButton).PerformClick(); };
-            timer.Start();
-        }
-
         [Fact]
         public void CancellingTheFileDialogOrABadFileLeavesTheLoadedInvoice()
         {
@@ -512,14 +501,14 @@ namespace InvoiceOnline.Tests
                 Ui.Call(form, "btnClearForm_Click", form, EventArgs.Empty);
                 Box<OpenFileDialog>(form, "openFileDialog1").FileName = file;
                 Action load = () => Ui.Call(form, "دریافتفایلصورتحسابToolStripMenuItem_Click", form, EventArgs.Empty);
-                Ui.Answering(DialogResult.OK, load, ChooseFile);
+                Ui.Answering(DialogResult.OK, load, Ui.ChooseFile);
                 // The dialog is closed, as Cancel does.
                 Assert.Empty(Ui.Answering(DialogResult.OK, load));
                 Assert.Equal(1, Box<DataGridView>(form, "datagridviewBody").Rows.Count);
                 foreach (string text in new[] { "{\"header\":", "" })
                 {
                     File.WriteAllText(file, text);
-                    Assert.Single(Ui.Answering(DialogResult.OK, load, ChooseFile));
+                    Assert.Single(Ui.Answering(DialogResult.OK, load, Ui.ChooseFile));
                 }
                 Assert.Equal("0000001234", Box<TextBox>(form, "txtinno").Text);
                 Assert.Equal(1, Box<DataGridView>(form, "datagridviewBody").Rows.Count);

@@ -116,6 +116,17 @@ namespace InvoiceOnline.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Presses an open dialog's Open button on the file it names (FileName), half a second
+        /// after it opened, for the same reason as CloseLater.
+        /// </summary>
+        public static void ChooseFile(Form dialog)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 500 };
+            timer.Tick += (s, e) => { timer.Dispose(); dialog.AcceptButton.PerformClick(); };
+            timer.Start();
+        }
+
         /// <summary>Pumps the message loop until cond holds.</summary>
         public static void WaitFor(Func<bool> cond, int milliseconds = 60000)
         {
