@@ -46,15 +46,15 @@ namespace InvoiceOnline
             var ss = TaxApiService.Instance.TaxApis.GetServerInformation();
             var bb = TaxApiService.Instance.TaxApis.RequestToken();
 
-            PersianCalendar p = new PersianCalendar();
+            PersianCalendar persianCalendar = new PersianCalendar();
             // By default the range covers the last 10 days up to today.
-            DateTime vDate = DateTime.Now.AddDays(-10);
-            DateTime vDate2 = DateTime.Now;
+            DateTime startDate = DateTime.Now.AddDays(-10);
+            DateTime endDate = DateTime.Now;
 
             // Month and day are written here without zero padding.
-            txtStartDay.Value.FarsiSelectedDate = p.GetYear(vDate) + "/" + p.GetMonth(vDate) + "/" + p.GetDayOfMonth(vDate);
+            txtStartDay.Value.FarsiSelectedDate = persianCalendar.GetYear(startDate) + "/" + persianCalendar.GetMonth(startDate) + "/" + persianCalendar.GetDayOfMonth(startDate);
 
-            txtEndDay.Value.FarsiSelectedDate = p.GetYear(vDate2) + "/" + p.GetMonth(vDate2) + "/" + p.GetDayOfMonth(vDate2);
+            txtEndDay.Value.FarsiSelectedDate = persianCalendar.GetYear(endDate) + "/" + persianCalendar.GetMonth(endDate) + "/" + persianCalendar.GetDayOfMonth(endDate);
 
             // The export transfer is enabled only for these two fiscal ids.
             if (StaticVariable.fiscalid == "FISCAL_ID_1" || StaticVariable.fiscalid == "FISCAL_ID_2")
@@ -76,11 +76,11 @@ namespace InvoiceOnline
         private static DateTime ConvertPersianDateToMiladi(string date)
         {
 
-            PersianCalendar p = new PersianCalendar();
-            DateTime p1 = new DateTime(Convert.ToInt16(date.Substring(0, 4)), Convert.ToInt16(date.Substring(5, 2)), Convert.ToInt16(date.Substring(8, 2)), p);
+            PersianCalendar persianCalendar = new PersianCalendar();
+            DateTime gregorianDate = new DateTime(Convert.ToInt16(date.Substring(0, 4)), Convert.ToInt16(date.Substring(5, 2)), Convert.ToInt16(date.Substring(8, 2)), persianCalendar);
             // Goes through a culture-invariant string and back, so the Gregorian date is parsed
             // without depending on the user's culture.
-            return System.Convert.ToDateTime(p1.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
+            return System.Convert.ToDateTime(gregorianDate.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
 
         }
         private void initGridInvoice()
@@ -197,14 +197,14 @@ namespace InvoiceOnline
                 {
                     // Anonymous types compare by value, so Distinct folds the article rows of one
                     // invoice into a single grid row.
-                    var distin = V_InvoiceArticlesPayaneDtoList.
+                    var distinctInvoices = V_InvoiceArticlesPayaneDtoList.
                     AsEnumerable().
                     Select(x => new { x.InvoiceID, x.PersianDate, x.InvoiceNo, x.InvoiceDate, x.InvoiceStatus, x.CustomerName }).
                     Distinct().
                     ToList();
 
                     // RowNo is numbered after Distinct, so it counts invoices, not article rows.
-                    dataGridViewInvoice.DataSource = (distin.
+                    dataGridViewInvoice.DataSource = (distinctInvoices.
                         AsEnumerable().
                         Select((x, index) => new
                         {
@@ -300,11 +300,11 @@ namespace InvoiceOnline
                         // Collects every article row of the ticked invoice from the list loaded by
                         // the last search. This only works if a search was run before the
                         // transfer.
-                        var listV_SaleInvoiceItem = (V_InvoiceArticlesPayaneDtoList.Where(a => a.InvoiceID == System.Convert.ToInt64(item.Cells["InvoiceID"].Value)).ToList());
+                        var articleRows = (V_InvoiceArticlesPayaneDtoList.Where(a => a.InvoiceID == System.Convert.ToInt64(item.Cells["InvoiceID"].Value)).ToList());
                         // First() throws if the invoice is no longer in
                         // V_InvoiceArticlesPayaneDtoList. Header fields come from the first row,
                         // and all rows are assumed to share them.
-                        V_InvoiceArticlesPayane v_InvoiceArticlesPayaneDto = listV_SaleInvoiceItem.First();
+                        V_InvoiceArticlesPayane v_InvoiceArticlesPayaneDto = articleRows.First();
                         var customerNolTaxRegistration = string.Empty;
                         var customerNationalId = v_InvoiceArticlesPayaneDto.NationalID;
                         var customerBuyPostalCode = v_InvoiceArticlesPayaneDto.CustomerPostalCode;
@@ -320,7 +320,7 @@ namespace InvoiceOnline
                         // label that GetIns sends to 4.
                         var ins = v_InvoiceArticlesPayaneDto.InvoiceStatus == 1 ? "اصلی" : (v_InvoiceArticlesPayaneDto.InvoiceStatus == 2 ? "اصلاحی" : "برگشت از فروش");
                         var listInvoiceDetail = new List<InvoicePayaneDetail>();
-                        foreach (var singleDto in listV_SaleInvoiceItem)
+                        foreach (var singleDto in articleRows)
                         {
                             listInvoiceDetail.Add(new InvoicePayaneDetail()
                             {
@@ -371,16 +371,16 @@ namespace InvoiceOnline
                             CustomerBuyAddress = v_InvoiceArticlesPayaneDto.CustomerBuyAddress,
                             Insp = v_InvoiceArticlesPayaneDto.NesiehPrice??decimal.Zero,
                         };
-                        foreach (var newvar in listInvoiceDetail)
+                        foreach (var detail in listInvoiceDetail)
                         {
                             // Splits Cap among the lines in proportion to each line's Tsstam over
                             // Tadis, then floors it. Example: Cap 500,000, Tsstam 300,000 and
                             // Tadis 1,000,000 give 150,000. A zero Tadis throws
                             // DivideByZeroException, which the outer catch shows as a message.
-                            newvar.Cop = Math.Floor((invoiceHeader.Cap * newvar.Tsstam / System.Convert.ToDecimal(invoiceHeader.Tadis)).Value);
+                            detail.Cop = Math.Floor((invoiceHeader.Cap * detail.Tsstam / System.Convert.ToDecimal(invoiceHeader.Tadis)).Value);
                             // Vop is stored as text, so Tvop below has to parse it back with
                             // decimal.Parse under the current culture.
-                            newvar.Vop = Math.Floor((invoiceHeader.Cap * newvar.Vam / System.Convert.ToDecimal(invoiceHeader.Tadis)).Value).ToString();
+                            detail.Vop = Math.Floor((invoiceHeader.Cap * detail.Vam / System.Convert.ToDecimal(invoiceHeader.Tadis)).Value).ToString();
                         }
                         invoiceHeader.Tvop = listInvoiceDetail.Sum(a => decimal.Parse(a.Vop));
                         invoiceHeader.InvoicePayaneDetails = listInvoiceDetail;
@@ -506,8 +506,8 @@ namespace InvoiceOnline
         }
         private void btnReadJson_Click(object sender, EventArgs e)
         {
-            var a = MessageBox.Show(string.Format("آیا از انتقال اطلاعات از تاریخ {0} الی {1} اطمینان دارید ؟", (txtStartDay.Value.FarsiYear.ToString() + "/" + txtStartDay.Value.FarsiMonth.ToString() + "/" + txtStartDay.Value.FarsiDay.ToString()), txtEndDay.Value.FarsiYear.ToString() + "/" + txtEndDay.Value.FarsiMonth.ToString() + "/" + txtEndDay.Value.FarsiDay.ToString()), "هشدار", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (a == DialogResult.Yes)
+            var answer = MessageBox.Show(string.Format("آیا از انتقال اطلاعات از تاریخ {0} الی {1} اطمینان دارید ؟", (txtStartDay.Value.FarsiYear.ToString() + "/" + txtStartDay.Value.FarsiMonth.ToString() + "/" + txtStartDay.Value.FarsiDay.ToString()), txtEndDay.Value.FarsiYear.ToString() + "/" + txtEndDay.Value.FarsiMonth.ToString() + "/" + txtEndDay.Value.FarsiDay.ToString()), "هشدار", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (answer == DialogResult.Yes)
             {
                 this.backgroundWorker.RunWorkerAsync();
             }
@@ -522,17 +522,17 @@ namespace InvoiceOnline
             string fromDate = "";
             string toDate = "";
 
-            Action fromdate = () =>
+            Action readFromDate = () =>
                         {
                             fromDate = txtStartDay.Value.FarsiSelectedDate;
                         };
-            dataGridViewInvoice.Invoke(fromdate);
+            dataGridViewInvoice.Invoke(readFromDate);
 
-            Action todate = () =>
+            Action readToDate = () =>
             {
                 toDate = txtEndDay.Value.FarsiSelectedDate;
             };
-            dataGridViewInvoice.Invoke(todate);
+            dataGridViewInvoice.Invoke(readToDate);
 
             WebClient webClient = new WebClient();
             string json = webClient.DownloadString(baseUrl + fromDate + "&to=" + toDate);
@@ -541,49 +541,49 @@ namespace InvoiceOnline
             var myData = JsonHelper.DeserializeAndFlatten(json).ToList();
             list = new List<ResultJson>();
             int i = 1;
-            var item123 = new ResultJson();
+            var record = new ResultJson();
             for (int ii = 0; ii < myData.Count; ii++)
             {
                 if (myData[ii].Key.Contains("time"))
                 {
-                    item123.time = myData[ii].Value.ToString();
+                    record.time = myData[ii].Value.ToString();
 
                 }
                 if (myData[ii].Key.Contains("date"))
                 {
                     // Keeps only the first 10 characters. Values shorter than that throw.
-                    item123.date = myData[ii].Value.ToString().Substring(0,10);
+                    record.date = myData[ii].Value.ToString().Substring(0,10);
                 }
                 if (myData[ii].Key.Contains("customer"))
                 {
-                    item123.customer = (myData[ii].Value.ToString());
+                    record.customer = (myData[ii].Value.ToString());
                 }
                 if (myData[ii].Key.Contains("reqId"))
                 {
-                    item123.reqId = Convert.ToInt32(myData[ii].Value);
+                    record.reqId = Convert.ToInt32(myData[ii].Value);
                 }
                 if (myData[ii].Key.Contains("volume"))
                 {
-                    item123.volume = Convert.ToDouble(myData[ii].Value);
+                    record.volume = Convert.ToDouble(myData[ii].Value);
                 }
                 if (myData[ii].Key.Contains("fee"))
                 {
-                    item123.fee = Convert.ToInt32(myData[ii].Value);
+                    record.fee = Convert.ToInt32(myData[ii].Value);
                 }
                 if (myData[ii].Key.Contains("total pay"))
                 {
-                    item123.totalpay = Convert.ToInt32(myData[ii].Value);
+                    record.totalpay = Convert.ToInt32(myData[ii].Value);
                 }
                 // serviceType tells the records apart after all lists are merged in DoWork.
-                item123.serviceType = serviceType;
+                record.serviceType = serviceType;
                 // A record is closed after every 7th pair. Example: 23 pairs give 3 records, and
                 // the last 2 pairs are never added.
                 if (ii + 1 == i * 7)
                 {
                     if (!(i > (myData.Count / 7)))
                     {
-                        list.Add(item123);
-                        item123 = new ResultJson();
+                        list.Add(record);
+                        record = new ResultJson();
                         i++;
                     }
                 }
@@ -746,7 +746,7 @@ namespace InvoiceOnline
                 // their rows refer to them.
                 db.SaveChanges();
                 int no = 0;
-                foreach (var item123 in list.Where(a => a.date == date && a.serviceType == serviceType).ToList())
+                foreach (var record in list.Where(a => a.date == date && a.serviceType == serviceType).ToList())
                 {
                     // Three voucher-item ids are taken for each record: one debit and two credits.
                     db.spGetNextId("ACC.VoucherItem", nextIdParam, 1);
@@ -763,7 +763,7 @@ namespace InvoiceOnline
                         RowNumber = 1 + (no * 3),
                         AccountSLRef = slRef,
                         DLRef = dlRef,
-                        Debit = Convert.ToDecimal(item123.fee),
+                        Debit = Convert.ToDecimal(record.fee),
                         Credit = 0,
                         IssuerEntityName = "SG.Sales.InvoiceManagement.Common.DsInvoice, SG.Sales.InvoiceManagement.Common, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null",
                         IssuerEntityRef = 20,
@@ -779,7 +779,7 @@ namespace InvoiceOnline
                         AccountSLRef = fromPrice,
                         DLRef = fromPriceDlRef,
                         Debit = 0,
-                        Credit = Convert.ToDecimal(item123.fee - Convert.ToDecimal(Math.Floor(item123.fee / 1.09 * 0.09))),
+                        Credit = Convert.ToDecimal(record.fee - Convert.ToDecimal(Math.Floor(record.fee / 1.09 * 0.09))),
                         IssuerEntityName = "SG.Sales.InvoiceManagement.Common.DsInvoice, SG.Sales.InvoiceManagement.Common, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null",
                         IssuerEntityRef = 20,
                         Description = string.Format("بابت فاكتور شماره {0} تاريخ {1} نوع خدمات {2} ", numberInvoice, date, description),
@@ -794,7 +794,7 @@ namespace InvoiceOnline
                         AccountSLRef = vatSlRef,
                         DLRef = vatSlRefDlRef,
                         Debit = 0,
-                        Credit = Convert.ToDecimal(Convert.ToDecimal(Math.Floor(item123.fee / 1.09 * 0.09))),
+                        Credit = Convert.ToDecimal(Convert.ToDecimal(Math.Floor(record.fee / 1.09 * 0.09))),
                         IssuerEntityName = "SG.Sales.InvoiceManagement.Common.DsInvoice, SG.Sales.InvoiceManagement.Common, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null",
                         IssuerEntityRef = 20,
                         Description = string.Format("بابت فاكتور شماره {0} تاريخ {1} نوع خدمات {2} ", numberInvoice, date, description),
@@ -804,16 +804,16 @@ namespace InvoiceOnline
                     });
                     db.SaveChanges();
                     db.spGetNextId("SLS.InvoiceItem", nextIdParam, 1);
-                    int invoiceItemItemId = Convert.ToInt32(nextIdParam.Value);
+                    int invoiceItemId = Convert.ToInt32(nextIdParam.Value);
                     db.InvoiceItems.Add(new InvoiceItem()
                     {
-                        InvoiceItemID = invoiceItemItemId,
+                        InvoiceItemID = invoiceItemId,
                         RowID = no + 1,
                         ItemRef = taxTypeRef,
                         Quantity = decimal.One,
-                        Fee = Convert.ToDecimal(item123.fee - Math.Floor(item123.fee / 1.09 * 0.09)),
-                        Price = Convert.ToDecimal(item123.fee - Math.Floor(item123.fee / 1.09 * 0.09)),
-                        PriceInBaseCurrency = Convert.ToDecimal(item123.fee - Math.Floor(item123.fee / 1.09 * 0.09)),
+                        Fee = Convert.ToDecimal(record.fee - Math.Floor(record.fee / 1.09 * 0.09)),
+                        Price = Convert.ToDecimal(record.fee - Math.Floor(record.fee / 1.09 * 0.09)),
+                        PriceInBaseCurrency = Convert.ToDecimal(record.fee - Math.Floor(record.fee / 1.09 * 0.09)),
                         PriceInfoDiscountRate = decimal.Zero,
                         PriceInfoPercentDiscount =decimal.Zero,
                         PriceInfoPriceDiscount = decimal.Zero,
@@ -830,11 +830,11 @@ namespace InvoiceOnline
                         AdditionFactorInBaseCurrency_VatIneffective = 0,
                         AdditionFactor_VatEffective = 0,
                         AdditionFactor_VatIneffective = 0,
-                        Tax = Convert.ToDecimal(Math.Floor(item123.fee / 1.09 * 0.09)),
-                        TaxInBaseCurrency = Convert.ToDecimal(Math.Floor(item123.fee / 1.09 * 0.09)),
+                        Tax = Convert.ToDecimal(Math.Floor(record.fee / 1.09 * 0.09)),
+                        TaxInBaseCurrency = Convert.ToDecimal(Math.Floor(record.fee / 1.09 * 0.09)),
                         Duty = 0,
                         DutyInBaseCurrency = 0,
-                        NetPrice = Convert.ToDecimal(item123.fee),
+                        NetPrice = Convert.ToDecimal(record.fee),
                         Rate = rate,
                         Description = string.Format("بابت فاكتور شماره {0} تاريخ {1} نوع خدمات {2} به {3}", numberInvoice, date,description,customerRealName),
                         Description_En =  newGuid.ToString(),
@@ -857,7 +857,7 @@ namespace InvoiceOnline
             this.Invoke(new Action(() => dataGridViewInvoice.Enabled = false));
             this.Invoke(new Action(() => uiProgressBar1.Visible = true));
             string baseUrl = StaticVariable.SalesServiceUrl + ":8000/api/?from=";
-            InsertListJson(baseUrl , out List<ResultJson> list_benzin, "benzin");
+            InsertListJson(baseUrl , out List<ResultJson> records, "benzin");
             baseUrl = StaticVariable.SalesServiceUrl + ":9000/api/?cat=laun&from=";
             InsertListJson(baseUrl , out List<ResultJson> list_laun, "laun");
             baseUrl = StaticVariable.SalesServiceUrl + ":9000/api/?cat=lab&from=";
@@ -866,16 +866,16 @@ namespace InvoiceOnline
             InsertListJson(baseUrl , out List<ResultJson> list_fur, "fur");
             baseUrl = StaticVariable.SalesServiceUrl + ":9000/api/?cat=clean&from=";
             InsertListJson(baseUrl , out List<ResultJson> list_clean, "clean");
-            list_benzin.AddRange(list_laun);
-            list_benzin.AddRange(list_lab);
-            list_benzin.AddRange(list_clean);
-            list_benzin.AddRange(list_fur);
+            records.AddRange(list_laun);
+            records.AddRange(list_lab);
+            records.AddRange(list_clean);
+            records.AddRange(list_fur);
 
 
             BellevikEntities db = new BellevikEntities();
             ConnectionTools.ChangeDatabase(db, StaticVariable.DatabaseName, StaticVariable.ServerName, StaticVariable.UserName, StaticVariable.Password, false, "BellevikEntities");
             // The dates come from the web records as text and are grouped and ordered as text.
-            var groupByDate = list_benzin.GroupBy(a => a.date).Where(a => a.Key != null).Select(a => new
+            var groupByDate = records.GroupBy(a => a.date).Where(a => a.Key != null).Select(a => new
             {
                 date = a.Key,
                 totalpay = a.Sum(a => a.totalpay),
@@ -885,14 +885,14 @@ namespace InvoiceOnline
             }).OrderBy(a=>a.date).ToList();
             // The progress bar maximum is the number of distinct (date, service type) pairs. Each
             // if-block below advances the bar once for its pair.
-            this.Invoke(new Action(() => uiProgressBar1.Maximum = list_benzin.GroupBy(a => new {a.date,a.serviceType}).Count()));
+            this.Invoke(new Action(() => uiProgressBar1.Maximum = records.GroupBy(a => new {a.date,a.serviceType}).Count()));
             foreach (var item in groupByDate.Where(a => a.date != null).ToList())
             {
 
-                if (list_benzin.Where(a => a.date == item.date && a.serviceType == "benzin").Count() > 0)
+                if (records.Where(a => a.date == item.date && a.serviceType == "benzin").Count() > 0)
                 {
                     // Records are ordered by reqId so the batches follow request order.
-                    var listAdd = list_benzin.Where(a => a.date == item.date && a.serviceType == "benzin").ToList().OrderBy(a=>a.reqId).ToList();
+                    var listAdd = records.Where(a => a.date == item.date && a.serviceType == "benzin").ToList().OrderBy(a=>a.reqId).ToList();
                     // Splits the records into batches of 50, and each batch becomes its own
                     // voucher and invoice. Example: 120 records give batches of 50, 50 and 20.
                     // When the count is an exact multiple of 50, the final batch is empty and
@@ -905,9 +905,9 @@ namespace InvoiceOnline
 
                 }
 
-                if (list_benzin.Where(a => a.date == item.date && a.serviceType == "laun").Count() > 0)
+                if (records.Where(a => a.date == item.date && a.serviceType == "laun").Count() > 0)
                 {
-                    var listAdd = list_benzin.Where(a => a.date == item.date && a.serviceType == "laun").ToList().OrderBy(a => a.reqId).ToList();
+                    var listAdd = records.Where(a => a.date == item.date && a.serviceType == "laun").ToList().OrderBy(a => a.reqId).ToList();
                     for (int i = 0; i <= (listAdd.Count / 50); i++)
                     {
                         this.TransferService(baseUrl,item.date,listAdd.Skip(i*50).Take(50).ToList(), "laun");
@@ -915,9 +915,9 @@ namespace InvoiceOnline
                     this.Invoke(new Action(() => uiProgressBar1.Value = uiProgressBar1.Value+1));
 
                 }
-                if (list_benzin.Where(a => a.date == item.date && a.serviceType == "lab").Count() > 0)
+                if (records.Where(a => a.date == item.date && a.serviceType == "lab").Count() > 0)
                 {
-                    var listAdd = list_benzin.Where(a => a.date == item.date && a.serviceType == "lab").ToList().OrderBy(a => a.reqId).ToList();
+                    var listAdd = records.Where(a => a.date == item.date && a.serviceType == "lab").ToList().OrderBy(a => a.reqId).ToList();
                     for (int i = 0; i <= (listAdd.Count / 50); i++)
                     {
                         this.TransferService(baseUrl,item.date,listAdd.Skip(i*50).Take(50).ToList(), "lab");
@@ -925,9 +925,9 @@ namespace InvoiceOnline
                     this.Invoke(new Action(() => uiProgressBar1.Value = uiProgressBar1.Value+1));
 
                 }
-                if (list_benzin.Where(a => a.date == item.date && a.serviceType == "fur").Count() > 0)
+                if (records.Where(a => a.date == item.date && a.serviceType == "fur").Count() > 0)
                 {
-                    var listAdd = list_benzin.Where(a => a.date == item.date && a.serviceType == "fur").ToList().OrderBy(a => a.reqId).ToList();
+                    var listAdd = records.Where(a => a.date == item.date && a.serviceType == "fur").ToList().OrderBy(a => a.reqId).ToList();
                     for (int i = 0; i <= (listAdd.Count / 50); i++)
                     {
                         this.TransferService(baseUrl,item.date,listAdd.Skip(i*50).Take(50).ToList(), "fur");
@@ -935,9 +935,9 @@ namespace InvoiceOnline
                     this.Invoke(new Action(() => uiProgressBar1.Value = uiProgressBar1.Value+1));
 
                 }
-                if (list_benzin.Where(a => a.date == item.date && a.serviceType == "clean").Count() > 0)
+                if (records.Where(a => a.date == item.date && a.serviceType == "clean").Count() > 0)
                 {
-                    var listAdd = list_benzin.Where(a => a.date == item.date && a.serviceType == "clean").ToList().OrderBy(a => a.reqId).ToList();
+                    var listAdd = records.Where(a => a.date == item.date && a.serviceType == "clean").ToList().OrderBy(a => a.reqId).ToList();
                     for (int i = 0; i <= (listAdd.Count / 50); i++)
                     {
                         this.TransferService(baseUrl,item.date,listAdd.Skip(i*50).Take(50).ToList(), "clean");
@@ -986,8 +986,8 @@ namespace InvoiceOnline
                 {
                     if (System.Convert.ToBoolean(item.Cells["Chk"].Value))
                     {
-                        var listV_SaleInvoiceItem = (V_InvoiceArticlesPayaneDtoList.Where(a => a.InvoiceID == System.Convert.ToInt64(item.Cells["InvoiceID"].Value)).ToList());
-                        V_InvoiceArticlesPayane v_InvoiceArticlesPayaneDto = listV_SaleInvoiceItem.First();
+                        var articleRows = (V_InvoiceArticlesPayaneDtoList.Where(a => a.InvoiceID == System.Convert.ToInt64(item.Cells["InvoiceID"].Value)).ToList());
+                        V_InvoiceArticlesPayane v_InvoiceArticlesPayaneDto = articleRows.First();
                         var customerNolTaxRegistration = string.Empty;
                         var customerNationalId = v_InvoiceArticlesPayaneDto.NationalID;
                         var customerBuyPostalCode = v_InvoiceArticlesPayaneDto.CustomerPostalCode;
@@ -996,7 +996,7 @@ namespace InvoiceOnline
                         var inp = (v_InvoiceArticlesPayaneDto.InvoiceTypeID == 1 || v_InvoiceArticlesPayaneDto.InvoiceTypeID == 10 ? "فروش کالا" : (v_InvoiceArticlesPayaneDto.InvoiceTypeID == 2 ? "صادراتي" : "فروش ارزی"));
                         var ins = v_InvoiceArticlesPayaneDto.InvoiceStatus == 1 ? "اصلی" : (v_InvoiceArticlesPayaneDto.InvoiceStatus == 2 ? "اصلاحی" : "برگشت از فروش");
                         var listInvoiceDetail = new List<InvoicePayaneDetail>();
-                        foreach (var singleDto in listV_SaleInvoiceItem)
+                        foreach (var singleDto in articleRows)
                         {
                             listInvoiceDetail.Add(new InvoicePayaneDetail()
                             {
@@ -1046,12 +1046,12 @@ namespace InvoiceOnline
                             CustomerBuyAddress = v_InvoiceArticlesPayaneDto.CustomerBuyAddress,
                             Insp = v_InvoiceArticlesPayaneDto.NesiehPrice??decimal.Zero,
                         };
-                        foreach (var newvar in listInvoiceDetail)
+                        foreach (var detail in listInvoiceDetail)
                         {
                             // Same proportional split of Cap as in the domestic transfer: Cap
                             // times the line value over Tadis, floored.
-                            newvar.Cop = Math.Floor((invoiceHeader.Cap * newvar.Tsstam / System.Convert.ToDecimal(invoiceHeader.Tadis)).Value);
-                            newvar.Vop = Math.Floor((invoiceHeader.Cap * newvar.Vam / System.Convert.ToDecimal(invoiceHeader.Tadis)).Value).ToString();
+                            detail.Cop = Math.Floor((invoiceHeader.Cap * detail.Tsstam / System.Convert.ToDecimal(invoiceHeader.Tadis)).Value);
+                            detail.Vop = Math.Floor((invoiceHeader.Cap * detail.Vam / System.Convert.ToDecimal(invoiceHeader.Tadis)).Value).ToString();
                         }
                         invoiceHeader.Tvop = listInvoiceDetail.Sum(a => decimal.Parse(a.Vop));
                         invoiceHeader.InvoicePayaneDetails = listInvoiceDetail;
