@@ -43,8 +43,8 @@ namespace InvoiceOnline
             {
                 btnReadJson.Visible = true;
             }
-            var ss = TaxApiService.Instance.TaxApis.GetServerInformation();
-            var bb = TaxApiService.Instance.TaxApis.RequestToken();
+            TaxApiService.Instance.TaxApis.GetServerInformation();
+            TaxApiService.Instance.TaxApis.RequestToken();
 
             PersianCalendar persianCalendar = new PersianCalendar();
             // By default the range covers the last 10 days up to today.
@@ -602,7 +602,7 @@ namespace InvoiceOnline
                 // them for the other service types.
                 int customerPartyRef = 1008;
                 string customerRealName = "نمونه مشتريان";
-                string @description=  "بنزین";
+                string description=  "بنزین";
                 int slRef = 168;
                 int vatSlRef = 721;
                 int fromPrice = 714;
@@ -719,8 +719,8 @@ namespace InvoiceOnline
                     SLRef = 168,
                     DeliveryLocationRef = 1,
                     State = 1,
-                    Price = System.Convert.ToDecimal(list.Sum(a => a.fee) - System.Convert.ToDecimal(Math.Floor(list.Sum(a => a.fee) / 1.09 * 0.09))),
-                    PriceInBaseCurrency = System.Convert.ToDecimal(list.Sum(a => a.fee) - System.Convert.ToDecimal(Math.Floor(list.Sum(a => a.fee) / 1.09 * 0.09))),
+                    Price = list.Sum(a => a.fee) - System.Convert.ToDecimal(Math.Floor(list.Sum(a => a.fee) / 1.09 * 0.09)),
+                    PriceInBaseCurrency = list.Sum(a => a.fee) - System.Convert.ToDecimal(Math.Floor(list.Sum(a => a.fee) / 1.09 * 0.09)),
                     Discount = 0,
                     DiscountInBaseCurrency = 0,
                     Addition = 0,
@@ -779,7 +779,7 @@ namespace InvoiceOnline
                         AccountSLRef = fromPrice,
                         DLRef = fromPriceDlRef,
                         Debit = 0,
-                        Credit = Convert.ToDecimal(record.fee - Convert.ToDecimal(Math.Floor(record.fee / 1.09 * 0.09))),
+                        Credit = record.fee - Convert.ToDecimal(Math.Floor(record.fee / 1.09 * 0.09)),
                         IssuerEntityName = "SG.Sales.InvoiceManagement.Common.DsInvoice, SG.Sales.InvoiceManagement.Common, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null",
                         IssuerEntityRef = 20,
                         Description = string.Format("بابت فاكتور شماره {0} تاريخ {1} نوع خدمات {2} ", numberInvoice, date, description),
@@ -794,7 +794,7 @@ namespace InvoiceOnline
                         AccountSLRef = vatSlRef,
                         DLRef = vatSlRefDlRef,
                         Debit = 0,
-                        Credit = Convert.ToDecimal(Convert.ToDecimal(Math.Floor(record.fee / 1.09 * 0.09))),
+                        Credit = Convert.ToDecimal(Math.Floor(record.fee / 1.09 * 0.09)),
                         IssuerEntityName = "SG.Sales.InvoiceManagement.Common.DsInvoice, SG.Sales.InvoiceManagement.Common, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null",
                         IssuerEntityRef = 20,
                         Description = string.Format("بابت فاكتور شماره {0} تاريخ {1} نوع خدمات {2} ", numberInvoice, date, description),
