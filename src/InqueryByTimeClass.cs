@@ -19,8 +19,8 @@ namespace InvoiceOnline
 
             Dictionary<string, object> claims = new Dictionary<string, object>();
             string url = StaticVariable.url + "/api/tsp/sync/INQUIRY_BY_TIME";
-            claims.Add("timestamp", timestamp.ToString());
-            claims.Add("requestTraceId", timestamp.ToString());
+            claims.Add("timestamp", timestamp);
+            claims.Add("requestTraceId", timestamp);
             claims.Add("Authorization", token);
             // startDay and fiscalId are spliced in without escaping, so a quote or backslash in
             // either one produces invalid JSON and a signature over malformed input.
@@ -43,8 +43,8 @@ namespace InvoiceOnline
             HttpWebRequest httprequestGetInquiry = (HttpWebRequest)WebRequest.Create(url);
             
             httprequestGetInquiry.Method = "POST";
-            httprequestGetInquiry.Headers["requestTraceId"] = timestamp.ToString();
-            httprequestGetInquiry.Headers["timestamp"] = timestamp.ToString();
+            httprequestGetInquiry.Headers["requestTraceId"] = timestamp;
+            httprequestGetInquiry.Headers["timestamp"] = timestamp;
             httprequestGetInquiry.Headers["Authorization"] = "Bearer " + token;
             httprequestGetInquiry.ContentType = "application/json";
             string res;

@@ -17,8 +17,8 @@ namespace InvoiceOnline
             string timestamp = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds().ToString();
             Dictionary<string, object> claims = new Dictionary<string, object>();
             string url = StaticVariable.url + "/api/tsp/sync/INQUIRY_BY_UID";
-            claims.Add("timestamp", timestamp.ToString());
-            claims.Add("requestTraceId", timestamp.ToString());
+            claims.Add("timestamp", timestamp);
+            claims.Add("requestTraceId", timestamp);
             claims.Add("Authorization", token);
             // The data entry carries the literal placeholder YOUR_FISCAL_ID, and the outer
             // fiscalId is empty, so no real fiscal id is ever sent with this inquiry.
@@ -32,8 +32,8 @@ namespace InvoiceOnline
                           "\"signature\": \"" + sig + "\"}";
             HttpWebRequest httprequestGetInquiry = (HttpWebRequest)WebRequest.Create(url);
             httprequestGetInquiry.Method = "POST";
-            httprequestGetInquiry.Headers["requestTraceId"] = timestamp.ToString();
-            httprequestGetInquiry.Headers["timestamp"] = timestamp.ToString();
+            httprequestGetInquiry.Headers["requestTraceId"] = timestamp;
+            httprequestGetInquiry.Headers["timestamp"] = timestamp;
             httprequestGetInquiry.Headers["Authorization"] = "Bearer " + token;
             httprequestGetInquiry.ContentType = "application/json";
             string res;

@@ -16,8 +16,8 @@ namespace InvoiceOnline
             string timestamp = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds().ToString();
             Dictionary<string, object> claims = new Dictionary<string, object>();
             string url = StaticVariable.url + "/api/tsp/sync/INQUIRY_BY_REFERENCE_NUMBER";
-            claims.Add("timestamp", timestamp.ToString());
-            claims.Add("requestTraceId", timestamp.ToString());
+            claims.Add("timestamp", timestamp);
+            claims.Add("requestTraceId", timestamp);
             claims.Add("Authorization", token);
             // refnumber is inserted without escaping, so any quote in it would break both the JSON
             // and the signed content.
@@ -29,8 +29,8 @@ namespace InvoiceOnline
                           "\"signature\": \"" + sig + "\"}";
             HttpWebRequest httprequestGetInquiry = (HttpWebRequest)WebRequest.Create(url);
             httprequestGetInquiry.Method = "POST";
-            httprequestGetInquiry.Headers["requestTraceId"] = timestamp.ToString();
-            httprequestGetInquiry.Headers["timestamp"] = timestamp.ToString();
+            httprequestGetInquiry.Headers["requestTraceId"] = timestamp;
+            httprequestGetInquiry.Headers["timestamp"] = timestamp;
             httprequestGetInquiry.Headers["Authorization"] = "Bearer " + token;
             httprequestGetInquiry.ContentType = "application/json";
             using (var streamWriter = new StreamWriter(httprequestGetInquiry.GetRequestStream()))

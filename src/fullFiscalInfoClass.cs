@@ -18,8 +18,8 @@ namespace InvoiceOnline
             string timestamp = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds().ToString();
             Dictionary<string, object> claims = new Dictionary<string, object>();
             string url = StaticVariable.url + "/api/tsp/sync/GET_FISCAL_INFORMATION";
-            claims.Add("timestamp", timestamp.ToString());
-            claims.Add("requestTraceId", timestamp.ToString());
+            claims.Add("timestamp", timestamp);
+            claims.Add("requestTraceId", timestamp);
             HttpWebRequest httprequestGetFiscalInfo = (HttpWebRequest)WebRequest.Create(url);
             // The claims hold the bare token, while the header below sends "Bearer " plus the
             // token, so the signed input and the header differ by that prefix.
@@ -41,8 +41,8 @@ namespace InvoiceOnline
                 string normalizedInvoice = CryptoUtils.NormalJson(plainData, claims);
                 string sig = CryptoUtils.SignData(normalizedInvoice, PrivateKey);
                 httprequestGetFiscalInfo.Method = "POST";
-                httprequestGetFiscalInfo.Headers["requestTraceId"] = timestamp.ToString();
-                httprequestGetFiscalInfo.Headers["timestamp"] = timestamp.ToString();
+                httprequestGetFiscalInfo.Headers["requestTraceId"] = timestamp;
+                httprequestGetFiscalInfo.Headers["timestamp"] = timestamp;
                 httprequestGetFiscalInfo.Headers["Authorization"] = "Bearer " + token;
                 httprequestGetFiscalInfo.ContentType = "application/json";
                 // The packet is sent exactly as plainData, not as its normalized form; only the
