@@ -65,7 +65,6 @@ namespace InvoiceOnline
             {
                 using (WebResponse response = ex.Response)
                 {
-                    HttpWebResponse httpResponse = (HttpWebResponse)response;
                     string resp = "";
                     if (response != null)
                         using (Stream data1 = response.GetResponseStream())

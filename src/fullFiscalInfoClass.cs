@@ -73,7 +73,6 @@ namespace InvoiceOnline
                         // callers see only "error" and never the status or message.
                         using (WebResponse response = ex.Response)
                         {
-                            HttpWebResponse httpResponse = (HttpWebResponse)response;
                             string resp = "";
                             if (response != null)
                                 using (Stream data1 = response.GetResponseStream())
