@@ -67,8 +67,8 @@ namespace InvoiceOnline
                 {
                     string resp = "";
                     if (response != null)
-                        using (Stream data1 = response.GetResponseStream())
-                            resp = new StreamReader(data1).ReadToEnd();
+                        using (Stream errorStream = response.GetResponseStream())
+                            resp = new StreamReader(errorStream).ReadToEnd();
                     // Capitalized "Error" here, unlike the "error" returned by the other
                     // inquiries, so callers comparing results must match the exact case.
                     res = "Error";

@@ -58,8 +58,8 @@ namespace InvoiceOnline
                 {
                     string resp = "";
                     if (response != null)
-                        using (Stream data1 = response.GetResponseStream())
-                            resp = new StreamReader(data1).ReadToEnd();
+                        using (Stream errorStream = response.GetResponseStream())
+                            resp = new StreamReader(errorStream).ReadToEnd();
                     // The status and body of the failed response are dropped, so callers see only
                     // "error".
                     res = "error";

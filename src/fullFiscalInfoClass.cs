@@ -75,8 +75,8 @@ namespace InvoiceOnline
                         {
                             string resp = "";
                             if (response != null)
-                                using (Stream data1 = response.GetResponseStream())
-                                    resp = new StreamReader(data1).ReadToEnd();
+                                using (Stream errorStream = response.GetResponseStream())
+                                    resp = new StreamReader(errorStream).ReadToEnd();
                             // The lowercase "error" here differs from the "Error" that the by-time
                             // inquiry returns.
                             res = "error";
