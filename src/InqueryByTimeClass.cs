@@ -31,8 +31,8 @@ namespace InvoiceOnline
                 "\"encryptionKeyId\": \"\",\"symmetricKey\": \"\",\"iv\": \"\",\"fiscalId\": \"" + fiscalId + "\",\"dataSignature\":\"\"}";
             // The signature input is the normalized packet plus the claims, and the claims carry
             // the token without the "Bearer " prefix.
-            string normalizedInvoice = CryptoUtils.NormalJson(plainData, claims);
-            string sig = CryptoUtils.SignData(normalizedInvoice, PrivateKey);
+            string normalizedPacket = CryptoUtils.NormalJson(plainData, claims);
+            string sig = CryptoUtils.SignData(normalizedPacket, PrivateKey);
             string data = "{\r\n                " +
                          "\"time\": " + timestamp + ",\"packet\":" + plainData + ",\r\n            " +
                          "\"signature\": \"" + sig + "\"}";

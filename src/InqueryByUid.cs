@@ -25,8 +25,8 @@ namespace InvoiceOnline
             string plainData = "{\"uid\": null,\"packetType\": \"INQUIRY_BY_UID\",\"retry\": false,\"data\":[{\"uid\":\"" + uid + "\",\"fiscalId\": \"YOUR_FISCAL_ID\"}\r\n    ],\"encryptionKeyId\": \"\",\"symmetricKey\": \"\",\"iv\": \"\",\"fiscalId\": \"\",\"dataSignature\":\"\"}";
             // Signing covers the normalized packet plus the claims; the timestamp stored in the
             // claims must equal the header value and the "time" field.
-            string normalizedInvoice = CryptoUtils.NormalJson(plainData, claims);
-            string sig = CryptoUtils.SignData(normalizedInvoice, PrivateKey);
+            string normalizedPacket = CryptoUtils.NormalJson(plainData, claims);
+            string sig = CryptoUtils.SignData(normalizedPacket, PrivateKey);
             string data = "{\r\n                " +
                           "\"time\": " + timestamp + ",\"packet\":" + plainData + ",\r\n            " +
                           "\"signature\": \"" + sig + "\"}";

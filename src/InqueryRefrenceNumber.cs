@@ -22,8 +22,8 @@ namespace InvoiceOnline
             // refnumber is inserted without escaping, so any quote in it would break both the JSON
             // and the signed content.
             string plainData = "{\"uid\": null,\"packetType\": \"INQUIRY_BY_REFERENCE_NUMBER\",\"retry\": false,\"data\":{\"referenceNumber\": [\"" + refnumber + "\"]\r\n                        },\"encryptionKeyId\": \"\",\"symmetricKey\": \"\",\"iv\": \"\",\"fiscalId\": \"\",\"dataSignature\":\"\"}";
-            string normalizedInvoice = CryptoUtils.NormalJson(plainData, claims);
-            string sig = CryptoUtils.SignData(normalizedInvoice, PrivateKey);
+            string normalizedPacket = CryptoUtils.NormalJson(plainData, claims);
+            string sig = CryptoUtils.SignData(normalizedPacket, PrivateKey);
             string data = "{\r\n                " +
                           "\"time\": " + timestamp + ",\"packet\":" + plainData + ",\r\n            " +
                           "\"signature\": \"" + sig + "\"}";

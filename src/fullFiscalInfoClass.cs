@@ -38,8 +38,8 @@ namespace InvoiceOnline
                                     "                                }";
                 // The signature covers the normalized packet together with the claims, so any
                 // change to plainData after this point no longer matches the signature.
-                string normalizedInvoice = CryptoUtils.NormalJson(plainData, claims);
-                string sig = CryptoUtils.SignData(normalizedInvoice, PrivateKey);
+                string normalizedPacket = CryptoUtils.NormalJson(plainData, claims);
+                string sig = CryptoUtils.SignData(normalizedPacket, PrivateKey);
                 httprequestGetFiscalInfo.Method = "POST";
                 httprequestGetFiscalInfo.Headers["requestTraceId"] = timestamp;
                 httprequestGetFiscalInfo.Headers["timestamp"] = timestamp;
