@@ -17,7 +17,7 @@ namespace InvoiceOnline
             c.header.billid = "5458855";
             c.header.bpc = "5648935656";
             c.header.crn = "4234";
-            c.header.indatim = new DateTimeOffset(System.DateTime.UtcNow).ToUnixTimeSeconds().ToString(); ;
+            c.header.indatim = new DateTimeOffset(System.DateTime.UtcNow).ToUnixTimeSeconds().ToString();
             c.header.inno = "5665";
             c.header.inp = "1";
             // ins and inty are 3 here and 1 in the first sample, so the two samples are not
