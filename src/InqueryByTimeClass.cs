@@ -19,8 +19,8 @@ namespace InvoiceOnline
 
             Dictionary<string, object> claims = new Dictionary<string, object>();
             string url = StaticVariable.url + "/api/tsp/sync/INQUIRY_BY_TIME";
-            claims.Add("timestamp", timestamp.ToString());
-            claims.Add("requestTraceId", timestamp.ToString());
+            claims.Add("timestamp", timestamp);
+            claims.Add("requestTraceId", timestamp);
             claims.Add("Authorization", token);
             // startDay and fiscalId are spliced in without escaping, so a quote or backslash in
             // either one produces invalid JSON and a signature over malformed input.
@@ -31,8 +31,8 @@ namespace InvoiceOnline
                 "\"encryptionKeyId\": \"\",\"symmetricKey\": \"\",\"iv\": \"\",\"fiscalId\": \"" + fiscalId + "\",\"dataSignature\":\"\"}";
             // The signature input is the normalized packet plus the claims, and the claims carry
             // the token without the "Bearer " prefix.
-            string normalizedInvoice = CryptoUtils.NormalJson(plainData, claims);
-            string sig = CryptoUtils.SignData(normalizedInvoice, PrivateKey);
+            string normalizedPacket = CryptoUtils.NormalJson(plainData, claims);
+            string sig = CryptoUtils.SignData(normalizedPacket, PrivateKey);
             string data = "{\r\n                " +
                          "\"time\": " + timestamp + ",\"packet\":" + plainData + ",\r\n            " +
                          "\"signature\": \"" + sig + "\"}";
@@ -43,8 +43,8 @@ namespace InvoiceOnline
             HttpWebRequest httprequestGetInquiry = (HttpWebRequest)WebRequest.Create(url);
             
             httprequestGetInquiry.Method = "POST";
-            httprequestGetInquiry.Headers["requestTraceId"] = timestamp.ToString();
-            httprequestGetInquiry.Headers["timestamp"] = timestamp.ToString();
+            httprequestGetInquiry.Headers["requestTraceId"] = timestamp;
+            httprequestGetInquiry.Headers["timestamp"] = timestamp;
             httprequestGetInquiry.Headers["Authorization"] = "Bearer " + token;
             httprequestGetInquiry.ContentType = "application/json";
             string res;
@@ -65,11 +65,10 @@ namespace InvoiceOnline
             {
                 using (WebResponse response = ex.Response)
                 {
-                    HttpWebResponse httpResponse = (HttpWebResponse)response;
                     string resp = "";
                     if (response != null)
-                        using (Stream data1 = response.GetResponseStream())
-                            resp = new StreamReader(data1).ReadToEnd();
+                        using (Stream errorStream = response.GetResponseStream())
+                            resp = new StreamReader(errorStream).ReadToEnd();
                     // Capitalized "Error" here, unlike the "error" returned by the other
                     // inquiries, so callers comparing results must match the exact case.
                     res = "Error";

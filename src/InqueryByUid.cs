@@ -17,23 +17,23 @@ namespace InvoiceOnline
             string timestamp = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds().ToString();
             Dictionary<string, object> claims = new Dictionary<string, object>();
             string url = StaticVariable.url + "/api/tsp/sync/INQUIRY_BY_UID";
-            claims.Add("timestamp", timestamp.ToString());
-            claims.Add("requestTraceId", timestamp.ToString());
+            claims.Add("timestamp", timestamp);
+            claims.Add("requestTraceId", timestamp);
             claims.Add("Authorization", token);
             // The data entry carries the literal placeholder YOUR_FISCAL_ID, and the outer
             // fiscalId is empty, so no real fiscal id is ever sent with this inquiry.
             string plainData = "{\"uid\": null,\"packetType\": \"INQUIRY_BY_UID\",\"retry\": false,\"data\":[{\"uid\":\"" + uid + "\",\"fiscalId\": \"YOUR_FISCAL_ID\"}\r\n    ],\"encryptionKeyId\": \"\",\"symmetricKey\": \"\",\"iv\": \"\",\"fiscalId\": \"\",\"dataSignature\":\"\"}";
             // Signing covers the normalized packet plus the claims; the timestamp stored in the
             // claims must equal the header value and the "time" field.
-            string normalizedInvoice = CryptoUtils.NormalJson(plainData, claims);
-            string sig = CryptoUtils.SignData(normalizedInvoice, PrivateKey);
+            string normalizedPacket = CryptoUtils.NormalJson(plainData, claims);
+            string sig = CryptoUtils.SignData(normalizedPacket, PrivateKey);
             string data = "{\r\n                " +
                           "\"time\": " + timestamp + ",\"packet\":" + plainData + ",\r\n            " +
                           "\"signature\": \"" + sig + "\"}";
             HttpWebRequest httprequestGetInquiry = (HttpWebRequest)WebRequest.Create(url);
             httprequestGetInquiry.Method = "POST";
-            httprequestGetInquiry.Headers["requestTraceId"] = timestamp.ToString();
-            httprequestGetInquiry.Headers["timestamp"] = timestamp.ToString();
+            httprequestGetInquiry.Headers["requestTraceId"] = timestamp;
+            httprequestGetInquiry.Headers["timestamp"] = timestamp;
             httprequestGetInquiry.Headers["Authorization"] = "Bearer " + token;
             httprequestGetInquiry.ContentType = "application/json";
             string res;
@@ -56,11 +56,10 @@ namespace InvoiceOnline
             {
                 using (WebResponse response = ex.Response)
                 {
-                    HttpWebResponse httpResponse = (HttpWebResponse)response;
                     string resp = "";
                     if (response != null)
-                        using (Stream data1 = response.GetResponseStream())
-                            resp = new StreamReader(data1).ReadToEnd();
+                        using (Stream errorStream = response.GetResponseStream())
+                            resp = new StreamReader(errorStream).ReadToEnd();
                     // The status and body of the failed response are dropped, so callers see only
                     // "error".
                     res = "error";

@@ -16,21 +16,21 @@ namespace InvoiceOnline
             string timestamp = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds().ToString();
             Dictionary<string, object> claims = new Dictionary<string, object>();
             string url = StaticVariable.url + "/api/tsp/sync/INQUIRY_BY_REFERENCE_NUMBER";
-            claims.Add("timestamp", timestamp.ToString());
-            claims.Add("requestTraceId", timestamp.ToString());
+            claims.Add("timestamp", timestamp);
+            claims.Add("requestTraceId", timestamp);
             claims.Add("Authorization", token);
             // refnumber is inserted without escaping, so any quote in it would break both the JSON
             // and the signed content.
             string plainData = "{\"uid\": null,\"packetType\": \"INQUIRY_BY_REFERENCE_NUMBER\",\"retry\": false,\"data\":{\"referenceNumber\": [\"" + refnumber + "\"]\r\n                        },\"encryptionKeyId\": \"\",\"symmetricKey\": \"\",\"iv\": \"\",\"fiscalId\": \"\",\"dataSignature\":\"\"}";
-            string normalizedInvoice = CryptoUtils.NormalJson(plainData, claims);
-            string sig = CryptoUtils.SignData(normalizedInvoice, PrivateKey);
+            string normalizedPacket = CryptoUtils.NormalJson(plainData, claims);
+            string sig = CryptoUtils.SignData(normalizedPacket, PrivateKey);
             string data = "{\r\n                " +
                           "\"time\": " + timestamp + ",\"packet\":" + plainData + ",\r\n            " +
                           "\"signature\": \"" + sig + "\"}";
             HttpWebRequest httprequestGetInquiry = (HttpWebRequest)WebRequest.Create(url);
             httprequestGetInquiry.Method = "POST";
-            httprequestGetInquiry.Headers["requestTraceId"] = timestamp.ToString();
-            httprequestGetInquiry.Headers["timestamp"] = timestamp.ToString();
+            httprequestGetInquiry.Headers["requestTraceId"] = timestamp;
+            httprequestGetInquiry.Headers["timestamp"] = timestamp;
             httprequestGetInquiry.Headers["Authorization"] = "Bearer " + token;
             httprequestGetInquiry.ContentType = "application/json";
             using (var streamWriter = new StreamWriter(httprequestGetInquiry.GetRequestStream()))

@@ -18,8 +18,8 @@ namespace InvoiceOnline
             string timestamp = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds().ToString();
             Dictionary<string, object> claims = new Dictionary<string, object>();
             string url = StaticVariable.url + "/api/tsp/sync/GET_FISCAL_INFORMATION";
-            claims.Add("timestamp", timestamp.ToString());
-            claims.Add("requestTraceId", timestamp.ToString());
+            claims.Add("timestamp", timestamp);
+            claims.Add("requestTraceId", timestamp);
             HttpWebRequest httprequestGetFiscalInfo = (HttpWebRequest)WebRequest.Create(url);
             // The claims hold the bare token, while the header below sends "Bearer " plus the
             // token, so the signed input and the header differ by that prefix.
@@ -38,11 +38,11 @@ namespace InvoiceOnline
                                     "                                }";
                 // The signature covers the normalized packet together with the claims, so any
                 // change to plainData after this point no longer matches the signature.
-                string normalizedInvoice = CryptoUtils.NormalJson(plainData, claims);
-                string sig = CryptoUtils.SignData(normalizedInvoice, PrivateKey);
+                string normalizedPacket = CryptoUtils.NormalJson(plainData, claims);
+                string sig = CryptoUtils.SignData(normalizedPacket, PrivateKey);
                 httprequestGetFiscalInfo.Method = "POST";
-                httprequestGetFiscalInfo.Headers["requestTraceId"] = timestamp.ToString();
-                httprequestGetFiscalInfo.Headers["timestamp"] = timestamp.ToString();
+                httprequestGetFiscalInfo.Headers["requestTraceId"] = timestamp;
+                httprequestGetFiscalInfo.Headers["timestamp"] = timestamp;
                 httprequestGetFiscalInfo.Headers["Authorization"] = "Bearer " + token;
                 httprequestGetFiscalInfo.ContentType = "application/json";
                 // The packet is sent exactly as plainData, not as its normalized form; only the
@@ -73,11 +73,10 @@ namespace InvoiceOnline
                         // callers see only "error" and never the status or message.
                         using (WebResponse response = ex.Response)
                         {
-                            HttpWebResponse httpResponse = (HttpWebResponse)response;
                             string resp = "";
                             if (response != null)
-                                using (Stream data1 = response.GetResponseStream())
-                                    resp = new StreamReader(data1).ReadToEnd();
+                                using (Stream errorStream = response.GetResponseStream())
+                                    resp = new StreamReader(errorStream).ReadToEnd();
                             // The lowercase "error" here differs from the "Error" that the by-time
                             // inquiry returns.
                             res = "error";
