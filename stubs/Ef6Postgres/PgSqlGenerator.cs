@@ -398,10 +398,9 @@ namespace Ef6Postgres
                 case DbScanExpression scan:
                     {
                         string alias = NewAlias(aliasHint);
-                        string source;
                         var es = scan.Target as EntitySet;
                         string definingQuery = es != null ? es.DefiningQuery : null;
-                        source = !string.IsNullOrEmpty(definingQuery) ? "(" + definingQuery + ")" : TableName(scan.Target);
+                        string source = !string.IsNullOrEmpty(definingQuery) ? "(" + definingQuery + ")" : TableName(scan.Target);
                         var props = scan.Target.ElementType.Members.OfType<EdmProperty>();
                         return new Stmt
                         {
@@ -717,7 +716,7 @@ namespace Ef6Postgres
                     {
                         Sym sym;
                         if (!_vars.TryGetValue(v.VariableName, out sym)) throw new InvalidOperationException("Ef6Postgres: unbound variable " + v.VariableName);
-                        return sym is ScalarSym sc ? (object)sc.Sql : sym;
+                        return sym is ScalarSym sc ? sc.Sql : sym;
                     }
                 case DbPropertyExpression prop:
                     return Property(prop);
@@ -829,7 +828,7 @@ namespace Ef6Postgres
             {
                 throw new NotSupportedException("Ef6Postgres: property " + name + " of a non-row value");
             }
-            return field is ScalarSym sc ? (object)sc.Sql : field;
+            return field is ScalarSym sc ? sc.Sql : field;
         }
 
         // ------------------------------------------------------------------ functions

@@ -2,7 +2,6 @@
 // the SQL generator and the command definitions: store type names for casts, Npgsql parameter types,
 // SQL literals and identifier quoting.
 using System;
-using System.Data;
 using System.Data.Entity.Core.Metadata.Edm;
 using System.Globalization;
 using System.Text;
