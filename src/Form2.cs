@@ -64,7 +64,7 @@ namespace InvoiceOnline
         public string GenerateTaxId()
         {
 
-            string SerialLog = AppDomain.CurrentDomain.BaseDirectory;
+            string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
             // Whole days since the Unix epoch in UTC, so every identifier built on the same UTC
             // day shares this part.
             Int64 uxtime = Convert.ToInt64((new DateTimeOffset(DateTime.UtcNow)).ToUnixTimeSeconds()/86400);
@@ -81,17 +81,15 @@ namespace InvoiceOnline
             // Zero-padded to twelve decimal digits, so the check-digit input has the same layout
             // whenever the value fits.
             string rnd = randomValue.ToString("000000000000");
-            string rndhex = randomValue.ToString("X").ToString();
+            string rndhex = randomValue.ToString("X");
             // Hex form of the same value, left-padded to ten characters. A longer hex string is
             // not truncated.
-            string mystrin = rndhex.PadLeft(10, '0');
+            string rndhexpadded = rndhex.PadLeft(10, '0');
             Verhoeff v = new Verhoeff();
-            string serialcode = converchar(fiscs.Trim()) + (utime).ToString() + rnd;
-            string myticker = (randomValue).ToString("X");
             // The check digit is computed over the digit-only serial (converted id + decimal day +
             // decimal random), while the returned identifier carries the raw id and hex parts.
-            string mystr = (v.generateVerhoeff((converchar(fiscs.Trim()) + (utime).ToString() + rnd)));
-            string mypath = (SerialLog + "InvoiceNo.txt");
+            string checkdigit = v.generateVerhoeff(converchar(fiscs.Trim()) + utime + rnd);
+            string mypath = (baseDirectory + "InvoiceNo.txt");
             string String_Serial = (randomValue+1).ToString();
             // Overwrites InvoiceNo.txt in the application folder with the next value on every
             // call. An unwritable folder throws out of this method.
@@ -99,7 +97,7 @@ namespace InvoiceOnline
 
             // Layout: trimmed fiscal id, hex day, ten-character hex random part, then the check
             // digit.
-            return fiscs.Trim() + utimehex + mystrin + mystr;
+            return fiscs.Trim() + utimehex + rndhexpadded + checkdigit;
         }
 
         /// <summary>
@@ -116,13 +114,13 @@ namespace InvoiceOnline
 
                // Both values come from the same Random instance. rand2 is created but never drawn
                // from.
-               int tim= rand.Next(53000, 100000);
+               int firstpart= rand.Next(53000, 100000);
                 var rand2 = new Random();
-                int tim2 = rand.Next(25000, 523659);
+                int secondpart = rand.Next(25000, 523659);
 
             // Two random integers joined as text give a number of 10 to 11 digits. Example: 60000
             // and 30000 give 6000030000.
-            string number = (tim.ToString()) + (tim2.ToString());
+            string number = (firstpart.ToString()) + (secondpart.ToString());
                 Int64 firstnumber =Convert.ToInt64(number);
                
 
@@ -135,15 +133,13 @@ namespace InvoiceOnline
          
               
                 string rnd = firstnumber.ToString("000000000000");
-                string rndhex = firstnumber.ToString("X").ToString();
-                string mystrin = rndhex.PadLeft(10, '0');
+                string rndhex = firstnumber.ToString("X");
+                string rndhexpadded = rndhex.PadLeft(10, '0');
                 Verhoeff v = new Verhoeff();
-                string serialcode = converchar(fiscs.Trim()) + (utime).ToString() + rnd;
-                string myticker = firstnumber.ToString("X");
-                string mystr = (v.generateVerhoeff((converchar(fiscs.Trim()) + (utime).ToString() + rnd)));
+                string checkdigit = v.generateVerhoeff(converchar(fiscs.Trim()) + utime + rnd);
                
 
-                return fiscs.Trim() + utimehex + mystrin + mystr;
+                return fiscs.Trim() + utimehex + rndhexpadded + checkdigit;
                  
                            
             
@@ -171,7 +167,6 @@ namespace InvoiceOnline
             Int64 nowd = (new DateTimeOffset(DateTime.UtcNow)).ToUnixTimeMilliseconds();
 
             string mypath = AppDomain.CurrentDomain.BaseDirectory + "AToken.txt";
-            string result;
 
             Dictionary<string, object> myheader = new Dictionary<string, object>();
             myheader["timestamp"] = nowd.ToString();
@@ -195,9 +190,8 @@ namespace InvoiceOnline
             string postdata = "{\r\n                     \"packet\":" + jsontext + ",\r\n                    \"signature\": \"" + signingnormaljsonvalue + "\"}";
 
             SendTokenApi sendtoken = new SendTokenApi();
-             result= sendtoken.SendTokenApiFunc(nowd.ToString(), postdata.ToString());
+             return sendtoken.SendTokenApiFunc(nowd.ToString(), postdata);
 
-            return result;
         }
 
 
@@ -319,7 +313,7 @@ namespace InvoiceOnline
         private static Double ConvertDateTimeToTimestamp(DateTime value)
         {
             TimeSpan span = (value - new DateTime(1970, 1, 1, 0, 0, 0, 0).ToLocalTime());
-            return (double)span.TotalSeconds;
+            return span.TotalSeconds;
         }
 
         private void button6_Click(object sender, EventArgs e)
@@ -390,7 +384,7 @@ namespace InvoiceOnline
 
         private void دریافتفایلصورتحسابToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            String mystr="";
+            String json="";
             InvoiceClass myinvoiceobj;
             
             try
@@ -400,8 +394,8 @@ namespace InvoiceOnline
                 // header returns as well, without changing the form.
                 if (openFileDialog1.ShowDialog() != DialogResult.OK)
                     return;
-               mystr = File.ReadAllText(openFileDialog1.FileName);
-                myinvoiceobj = JsonConvert.DeserializeObject<InvoiceClass>(mystr);
+               json = File.ReadAllText(openFileDialog1.FileName);
+                myinvoiceobj = JsonConvert.DeserializeObject<InvoiceClass>(json);
                 if (myinvoiceobj?.header == null)
                     return;
             }
