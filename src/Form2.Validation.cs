@@ -127,18 +127,18 @@ namespace InvoiceOnline
                 // error shows only in griderror and the tooltip.
                 if (txttaxid.Text.Trim() == "")
                 {
-                    var errorrowtaxxid = new DataGridViewRow();
-                    errorrowtaxxid.CreateCells(griderror);
+                    var taxidrowerror = new DataGridViewRow();
+                    taxidrowerror.CreateCells(griderror);
 
                     toolTip1.SetToolTip(txttaxid, "درج شماره مالیاتی در صورتحساب الزامی است.");
-                    errorrowtaxxid.Cells[0].Value = "4";
-                    errorrowtaxxid.Cells[1].Value = "درج شماره مالیاتی در صورتحساب الزامی است.*";
-                    errorrowtaxxid.Cells[1].Style.ForeColor = Color.Red;
-                    griderror.Rows.Add(errorrowtaxxid);
+                    taxidrowerror.Cells[0].Value = "4";
+                    taxidrowerror.Cells[1].Value = "درج شماره مالیاتی در صورتحساب الزامی است.*";
+                    taxidrowerror.Cells[1].Style.ForeColor = Color.Red;
+                    griderror.Rows.Add(taxidrowerror);
                 }
 
-                var introwerror = new DataGridViewRow();
-                introwerror.CreateCells(griderror);
+                var tinsrowerror = new DataGridViewRow();
+                tinsrowerror.CreateCells(griderror);
                 // Only emptiness is checked for the seller's economic number, although the message
                 // also mentions a fixed length of 10.
                 if (txttins.Text.Trim() == "")
@@ -146,11 +146,11 @@ namespace InvoiceOnline
                     txttins.BackColor = Color.LightPink;
                     toolTip1.SetToolTip(txttins,
                         "شماره اقتصادی فروشنده در صورتحساب های نوع 1 اجباری و با طول ثابت 10 کاراکتر باید باشد");
-                    introwerror.Cells[0].Value = "5";
-                    introwerror.Cells[1].Value =
+                    tinsrowerror.Cells[0].Value = "5";
+                    tinsrowerror.Cells[1].Value =
                         "شماره اقتصادی فروشنده در صورتحساب های نوع 1 اجباری و با طول ثابت 10 کاراکتر باید باشد.*";
-                    introwerror.Cells[1].Style.ForeColor = Color.Red;
-                    griderror.Rows.Add(introwerror);
+                    tinsrowerror.Cells[1].Style.ForeColor = Color.Red;
+                    griderror.Rows.Add(tinsrowerror);
                 }
 
                 // Everything from here to the end of the header region applies only when the type
@@ -221,29 +221,29 @@ namespace InvoiceOnline
 
                         // This second pattern-2 check uses its own row, so code 8 can be listed
                         // alongside code 7 for the same invoice.
-                        var scc = new DataGridViewRow();
-                        scc.CreateCells(griderror);
+                        var sccrowerror = new DataGridViewRow();
+                        sccrowerror.CreateCells(griderror);
                         if (txtscc.Text.Trim() == "")
                         {
                             txtscc.BackColor = Color.LightPink;
                             toolTip1.SetToolTip(txtscc,
                                 "کدگمرگ محل اظهار برای فروش ارزی اجباری است");
-                            scc.Cells[0].Value = "8";
-                            scc.Cells[1].Value =
+                            sccrowerror.Cells[0].Value = "8";
+                            sccrowerror.Cells[1].Value =
                                 "کدگمرک محل اظهار برای فروش ارزی اجباری باشد. *";
-                            scc.Cells[1].Style.ForeColor = Color.Red;
-                            griderror.Rows.Add(scc);
+                            sccrowerror.Cells[1].Style.ForeColor = Color.Red;
+                            griderror.Rows.Add(sccrowerror);
                         }
                         else if (!Double.TryParse(txtscc.Text, out result))
                         {
                             txtscc.BackColor = Color.LightPink;
                             toolTip1.SetToolTip(txtscc,
                                 "قالب کد گمرک محل اظهار برای فروش ارزی عدد است");
-                            scc.Cells[0].Value = "8";
-                            scc.Cells[1].Value =
+                            sccrowerror.Cells[0].Value = "8";
+                            sccrowerror.Cells[1].Value =
                                 "قالب کد گمرک محل اظهار برای فروش ارزی عدد است. *";
-                            scc.Cells[1].Style.ForeColor = Color.Red;
-                            griderror.Rows.Add(scc);
+                            sccrowerror.Cells[1].Style.ForeColor = Color.Red;
+                            griderror.Rows.Add(sccrowerror);
                         }
 
 
@@ -1233,35 +1233,35 @@ namespace InvoiceOnline
                         // double.
                         if (txtinty.Text.Trim() == "3")
                         {
-                            var tsstamrowerror13 = new DataGridViewRow();
-                            tsstamrowerror13.CreateCells(griderror);
+                            var iinnrowerror = new DataGridViewRow();
+                            iinnrowerror.CreateCells(griderror);
                             dc = Double.TryParse(paymentDataGrid.Rows[r1].Cells["iinn"].Value?.ToString().Trim(), out result);
                             if (paymentDataGrid.Rows[r1].Cells["iinn"].Value?.ToString().Trim() == null)
                             {
                                 paymentDataGrid.Rows[r1].Cells["iinn"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["iinn"].ToolTipText =
                                     "درج شماره سوئیچ پرداخت الزامی  در صورتحساب نوع 3است..";
-                                tsstamrowerror13.Cells[0].Value = "b17";
-                                tsstamrowerror13.Cells[1].Value =
+                                iinnrowerror.Cells[0].Value = "b17";
+                                iinnrowerror.Cells[1].Value =
                                     "درج شماره سوئیچ پرداخت الزامی  در صورتحساب نوع 3است ..*";
-                                tsstamrowerror13.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror13);
+                                iinnrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(iinnrowerror);
                             }
                             else if (!dc)
                             {
                                 paymentDataGrid.Rows[r1].Cells["iinn"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["iinn"].ToolTipText =
                                     " شماره سوئیچ پرداخت   در صورتحساب باید به صورت عددی باشد...";
-                                tsstamrowerror13.Cells[0].Value = "b17";
-                                tsstamrowerror13.Cells[1].Value =
+                                iinnrowerror.Cells[0].Value = "b17";
+                                iinnrowerror.Cells[1].Value =
                                     "شماره سوئیچ پرداخت   در صورتحساب باید به صورت عددی باشد ..*";
-                                tsstamrowerror13.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror13);
+                                iinnrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(iinnrowerror);
                             }
 
 
-                            var tsstamrowerror14 = new DataGridViewRow();
-                            tsstamrowerror14.CreateCells(griderror);
+                            var acnrowerror = new DataGridViewRow();
+                            acnrowerror.CreateCells(griderror);
                             dc = Double.TryParse(paymentDataGrid.Rows[r1].Cells["acn"].Value?.ToString().Trim(),
                                 out result);
                             if (paymentDataGrid.Rows[r1].Cells["acn"].Value?.ToString().Trim() == null)
@@ -1269,26 +1269,26 @@ namespace InvoiceOnline
                                 paymentDataGrid.Rows[r1].Cells["acn"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["acn"].ToolTipText =
                                     "درج شماره پذیرنده پرداخت الزامی  در صورتحساب نوع 3است..";
-                                tsstamrowerror14.Cells[0].Value = "b18";
-                                tsstamrowerror14.Cells[1].Value =
+                                acnrowerror.Cells[0].Value = "b18";
+                                acnrowerror.Cells[1].Value =
                                     "درج شماره پذیرنده پرداخت الزامی  در صورتحساب نوع 3است ..*";
-                                tsstamrowerror14.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror14);
+                                acnrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(acnrowerror);
                             }
                             else if (!dc)
                             {
                                 paymentDataGrid.Rows[r1].Cells["acn"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["acn"].ToolTipText =
                                     " شماره پذیرنده پرداخت   در صورتحساب باید به صورت عددی باشد...";
-                                tsstamrowerror14.Cells[0].Value = "b18";
-                                tsstamrowerror14.Cells[1].Value =
+                                acnrowerror.Cells[0].Value = "b18";
+                                acnrowerror.Cells[1].Value =
                                     "شماره پذیرنده پرداخت   در صورتحساب باید به صورت عددی باشد ..*";
-                                tsstamrowerror14.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror14);
+                                acnrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(acnrowerror);
                             }
 
-                            var tsstamrowerror15 = new DataGridViewRow();
-                            tsstamrowerror15.CreateCells(griderror);
+                            var trmnrowerror = new DataGridViewRow();
+                            trmnrowerror.CreateCells(griderror);
                             dc = Double.TryParse(paymentDataGrid.Rows[r1].Cells["trmn"].Value?.ToString().Trim(),
                                 out result);
                             if (paymentDataGrid.Rows[r1].Cells["trmn"].Value?.ToString().Trim() == null)
@@ -1296,26 +1296,26 @@ namespace InvoiceOnline
                                 paymentDataGrid.Rows[r1].Cells["trmn"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["trmn"].ToolTipText =
                                     "درج شماره پایانه پرداخت الزامی  در صورتحساب نوع 3است..";
-                                tsstamrowerror15.Cells[0].Value = "b19";
-                                tsstamrowerror15.Cells[1].Value =
+                                trmnrowerror.Cells[0].Value = "b19";
+                                trmnrowerror.Cells[1].Value =
                                     "درج شماره پایانه پرداخت الزامی  در صورتحساب نوع 3است ..*";
-                                tsstamrowerror15.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror15);
+                                trmnrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(trmnrowerror);
                             }
                             else if (!dc)
                             {
                                 paymentDataGrid.Rows[r1].Cells["trmn"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["trmn"].ToolTipText =
                                     " شماره پایانه پرداخت   در صورتحساب باید به صورت عددی باشد...";
-                                tsstamrowerror15.Cells[0].Value = "b19";
-                                tsstamrowerror15.Cells[1].Value =
+                                trmnrowerror.Cells[0].Value = "b19";
+                                trmnrowerror.Cells[1].Value =
                                     "شماره پایانه پرداخت   در صورتحساب باید به صورت عددی باشد ..*";
-                                tsstamrowerror15.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror15);
+                                trmnrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(trmnrowerror);
                             }
 
-                            var tsstamrowerror16 = new DataGridViewRow();
-                            tsstamrowerror16.CreateCells(griderror);
+                            var trnrowerror = new DataGridViewRow();
+                            trnrowerror.CreateCells(griderror);
                             dc = Double.TryParse(paymentDataGrid.Rows[r1].Cells["trn"].Value?.ToString().Trim(),
                                 out result);
                             if (paymentDataGrid.Rows[r1].Cells["trn"].Value?.ToString().Trim() == null)
@@ -1323,26 +1323,26 @@ namespace InvoiceOnline
                                 paymentDataGrid.Rows[r1].Cells["trn"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["trn"].ToolTipText =
                                     "درج شماره پیگیری پرداخت الزامی  در صورتحساب نوع 3است..";
-                                tsstamrowerror16.Cells[0].Value = "b20";
-                                tsstamrowerror16.Cells[1].Value =
+                                trnrowerror.Cells[0].Value = "b20";
+                                trnrowerror.Cells[1].Value =
                                     "درج شماره پیگیری پرداخت الزامی  در صورتحساب نوع 3است ..*";
-                                tsstamrowerror16.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror16);
+                                trnrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(trnrowerror);
                             }
                             else if (!dc)
                             {
                                 paymentDataGrid.Rows[r1].Cells["trn"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["trn"].ToolTipText =
                                     " شماره پیگیری پرداخت   در صورتحساب باید به صورت عددی باشد...";
-                                tsstamrowerror16.Cells[0].Value = "b20";
-                                tsstamrowerror16.Cells[1].Value =
+                                trnrowerror.Cells[0].Value = "b20";
+                                trnrowerror.Cells[1].Value =
                                     "شماره پیگیری پرداخت   در صورتحساب باید به صورت عددی باشد ..*";
-                                tsstamrowerror16.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror16);
+                                trnrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(trnrowerror);
                             }
 
-                            var tsstamrowerror17 = new DataGridViewRow();
-                            tsstamrowerror17.CreateCells(griderror);
+                            var pcnrowerror = new DataGridViewRow();
+                            pcnrowerror.CreateCells(griderror);
                             // The payer's card number (b21) must be present and must parse.
                             dc = Double.TryParse(paymentDataGrid.Rows[r1].Cells["pcn"].Value?.ToString().Trim(),
                                 out result);
@@ -1351,26 +1351,26 @@ namespace InvoiceOnline
                                 paymentDataGrid.Rows[r1].Cells["pcn"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["pcn"].ToolTipText =
                                     "درج شماره کارت پرداخت کننده الزامی  در صورتحساب نوع 3است..";
-                                tsstamrowerror17.Cells[0].Value = "b21";
-                                tsstamrowerror17.Cells[1].Value =
+                                pcnrowerror.Cells[0].Value = "b21";
+                                pcnrowerror.Cells[1].Value =
                                     "درج شماره کارت پرداخت کننده الزامی  در صورتحساب نوع 3است ..*";
-                                tsstamrowerror17.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror17);
+                                pcnrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(pcnrowerror);
                             }
                             else if (!dc)
                             {
                                 paymentDataGrid.Rows[r1].Cells["pcn"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["pcn"].ToolTipText =
                                     " شماره کارت پرداخت کننده   در صورتحساب باید به صورت عددی باشد...";
-                                tsstamrowerror17.Cells[0].Value = "b21";
-                                tsstamrowerror17.Cells[1].Value =
+                                pcnrowerror.Cells[0].Value = "b21";
+                                pcnrowerror.Cells[1].Value =
                                     "شماره کارت پرداخت کننده   در صورتحساب باید به صورت عددی باشد ..*";
-                                tsstamrowerror17.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror17);
+                                pcnrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(pcnrowerror);
                             }
 
-                            var tsstamrowerror18 = new DataGridViewRow();
-                            tsstamrowerror18.CreateCells(griderror);
+                            var pdtrowerror = new DataGridViewRow();
+                            pdtrowerror.CreateCells(griderror);
                             dc = Double.TryParse(paymentDataGrid.Rows[r1].Cells["pdt"].Value?.ToString().Trim(),
                                 out result);
                             if (paymentDataGrid.Rows[r1].Cells["pdt"].Value?.ToString().Trim() == null)
@@ -1378,11 +1378,11 @@ namespace InvoiceOnline
                                 paymentDataGrid.Rows[r1].Cells["pdt"].Style.BackColor = Color.LightPink;
                                 paymentDataGrid.Rows[r1].Cells["pdt"].ToolTipText =
                                     "درج تاریخ  پرداخت الزامی  در صورتحساب نوع 3است..";
-                                tsstamrowerror18.Cells[0].Value = "b22";
-                                tsstamrowerror18.Cells[1].Value =
+                                pdtrowerror.Cells[0].Value = "b22";
+                                pdtrowerror.Cells[1].Value =
                                     "درج  تاریخ پرداخت الزامی  در صورتحساب نوع 3است ..*";
-                                tsstamrowerror18.Cells[1].Style.ForeColor = Color.Red;
-                                griderror.Rows.Add(tsstamrowerror18);
+                                pdtrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                griderror.Rows.Add(pdtrowerror);
                             }
                             else if (!dc)
                             {
@@ -1394,11 +1394,11 @@ namespace InvoiceOnline
                                     paymentDataGrid.Rows[r1].Cells["pdt"].Style.BackColor = Color.LightPink;
                                     paymentDataGrid.Rows[r1].Cells["pdt"].ToolTipText =
                                         " شماره تاریخ پرداخت   در صورتحساب باید به صورت عددی باشد...";
-                                    tsstamrowerror18.Cells[0].Value = "b22";
-                                    tsstamrowerror18.Cells[1].Value =
+                                    pdtrowerror.Cells[0].Value = "b22";
+                                    pdtrowerror.Cells[1].Value =
                                         "شماره تاریخ پرداخت   در صورتحساب باید به صورت عددی باشد ..*";
-                                    tsstamrowerror18.Cells[1].Style.ForeColor = Color.Red;
-                                    griderror.Rows.Add(tsstamrowerror18);
+                                    pdtrowerror.Cells[1].Style.ForeColor = Color.Red;
+                                    griderror.Rows.Add(pdtrowerror);
                                 }
                             }
 
