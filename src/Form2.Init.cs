@@ -5,7 +5,7 @@ namespace InvoiceOnline
 {
     public partial class Form2 : Form
     {
-        private static int mycon = 1000;
+        private static int serialCounter = 1000;
         private string mytimestamp;
         private InvoiceClass invoiceClass;
 

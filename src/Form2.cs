@@ -77,7 +77,7 @@ namespace InvoiceOnline
             string fiscs = globalfiscalid;
             // The shared counter is incremented after its value is added, so two calls in the same
             // instant still differ even when Random repeats a seed.
-            var randomValue = rand.Next(10, 99999999) + mycon++;
+            var randomValue = rand.Next(10, 99999999) + serialCounter++;
             // Zero-padded to twelve decimal digits, so the check-digit input has the same layout
             // whenever the value fits.
             string rnd = randomValue.ToString("000000000000");
