@@ -164,13 +164,13 @@ namespace InvoiceOnline
 
             // One millisecond timestamp serves as both timestamp and trace id, and it is also
             // passed to the sender. All three must match for one request.
-            Int64 nowd = (new DateTimeOffset(DateTime.UtcNow)).ToUnixTimeMilliseconds();
+            Int64 timestamp = (new DateTimeOffset(DateTime.UtcNow)).ToUnixTimeMilliseconds();
 
             string mypath = AppDomain.CurrentDomain.BaseDirectory + "AToken.txt";
 
             Dictionary<string, object> myheader = new Dictionary<string, object>();
-            myheader["timestamp"] = nowd.ToString();
-            myheader["requestTraceId"] = nowd.ToString();
+            myheader["timestamp"] = timestamp.ToString();
+            myheader["requestTraceId"] = timestamp.ToString();
 
 
               // The username is spliced into the JSON without escaping, so a quote or backslash in
@@ -190,7 +190,7 @@ namespace InvoiceOnline
             string postdata = "{\r\n                     \"packet\":" + jsontext + ",\r\n                    \"signature\": \"" + signingnormaljsonvalue + "\"}";
 
             SendTokenApi sendtoken = new SendTokenApi();
-             return sendtoken.SendTokenApiFunc(nowd.ToString(), postdata);
+             return sendtoken.SendTokenApiFunc(timestamp.ToString(), postdata);
 
         }
 
