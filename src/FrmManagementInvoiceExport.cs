@@ -632,15 +632,15 @@ namespace InvoiceOnline
 
                 for (int i = 0; i < datagridviewBody.Rows.Count; i++)
                 {
-                    string tsstam = datagridviewBody.Rows[i].Cells["adis"].Value?.ToString().Replace('.', nd);
-                    tsstam = tsstam?.Replace('/', nd);
-                    adis = adis + System.Convert.ToDouble(tsstam);
-                    string adisnd = datagridviewBody.Rows[i].Cells["prdis"].Value?.ToString().Replace('.', nd);
-                    adisnd = adisnd?.Replace('/', nd);
-                    prdis = prdis + System.Convert.ToDouble(adisnd);
-                    string adis18 = datagridviewBody.Rows[i].Cells["dis"].Value?.ToString().Replace('.', nd);
-                    adis18 = adis18?.Replace('/', nd);
-                    dis = dis + System.Convert.ToDouble(adis18);
+                    string adis2 = datagridviewBody.Rows[i].Cells["adis"].Value?.ToString().Replace('.', nd);
+                    adis2 = adis2?.Replace('/', nd);
+                    adis = adis + System.Convert.ToDouble(adis2);
+                    string prdis2 = datagridviewBody.Rows[i].Cells["prdis"].Value?.ToString().Replace('.', nd);
+                    prdis2 = prdis2?.Replace('/', nd);
+                    prdis = prdis + System.Convert.ToDouble(prdis2);
+                    string dis2 = datagridviewBody.Rows[i].Cells["dis"].Value?.ToString().Replace('.', nd);
+                    dis2 = dis2?.Replace('/', nd);
+                    dis = dis + System.Convert.ToDouble(dis2);
                     string vam2 = datagridviewBody.Rows[i].Cells["vam"].Value?.ToString().Replace('.', nd);
                     vam2 = vam2?.Replace('/', nd);
                     vam = vam + System.Convert.ToDouble(vam2);
