@@ -605,12 +605,12 @@ namespace InvoiceOnline
                             string adis = datagridviewBody.Rows[j].Cells["adis"].Value?.ToString()
                                 .Replace('.', decimalSeparator);
                             adis = adis?.Replace('/', decimalSeparator);
-                            string odt = datagridviewBody.Rows[j].Cells["odam"].Value?.ToString()
+                            string odam = datagridviewBody.Rows[j].Cells["odam"].Value?.ToString()
                                 .Replace('.', decimalSeparator);
-                            odt = odt?.Replace('/', decimalSeparator);
-                            string olt = datagridviewBody.Rows[j].Cells["olam"].Value?.ToString()
+                            odam = odam?.Replace('/', decimalSeparator);
+                            string olam = datagridviewBody.Rows[j].Cells["olam"].Value?.ToString()
                                 .Replace('.', decimalSeparator);
-                            olt = olt?.Replace('/', decimalSeparator);
+                            olam = olam?.Replace('/', decimalSeparator);
                             string vra = datagridviewBody.Rows[j].Cells["vra"].Value?.ToString()
                                 .Replace('.', decimalSeparator);
                             vra = vra?.Replace('/', decimalSeparator);
@@ -1177,20 +1177,20 @@ namespace InvoiceOnline
                             // A null cell counts as 0; text that does not parse skips the sum check
                             // below, the last one of the line.
                             if (!double.TryParse(tsstam ?? "0", out x) || !double.TryParse(vam ?? "0", out x) ||
-                                !double.TryParse(adis ?? "0", out x) || !double.TryParse(odt ?? "0", out x) ||
-                                !double.TryParse(olt ?? "0", out x))
+                                !double.TryParse(adis ?? "0", out x) || !double.TryParse(odam ?? "0", out x) ||
+                                !double.TryParse(olam ?? "0", out x))
                                 continue;
                             double tsstamcz = Convert.ToDouble(tsstam);
                             double vamcz = Convert.ToDouble(vam);
                             double adiscz = Convert.ToDouble(adis);
-                            double odtcz = Convert.ToDouble(odt);
-                            double oltcz = Convert.ToDouble(olt);
+                            double odamcz = Convert.ToDouble(odam);
+                            double olamcz = Convert.ToDouble(olam);
 
                             // The line total must exactly equal VAT plus the amount after discount
                             // plus the two other levy amounts. For example, 90000 + 1000000 + 0 +
                             // 0 must give 1090000. No rounding is applied here, unlike the checks
                             // above.
-                            if (tsstamcz != vamcz + adiscz + odtcz + oltcz)
+                            if (tsstamcz != vamcz + adiscz + odamcz + olamcz)
                             {
                                 erow22p = new DataGridViewRow();
                                 erow22p.CreateCells(griderror);
