@@ -197,9 +197,9 @@ namespace InvoiceOnline
         private static string classtostring(InvoiceClass invoiceClass)
         {
             invoiceInitialaizer invoiceinit = new invoiceInitialaizer();
-            DataContractJsonSerializer ms = new System.Runtime.Serialization.Json.DataContractJsonSerializer(typeof(InvoiceClass));
+            DataContractJsonSerializer serializer = new System.Runtime.Serialization.Json.DataContractJsonSerializer(typeof(InvoiceClass));
             MemoryStream stream1 = new MemoryStream();
-            ms.WriteObject(stream1, invoiceClass);
+            serializer.WriteObject(stream1, invoiceClass);
             stream1.Position = 0;
             StreamReader sr = new StreamReader(stream1);
             string json = sr.ReadToEnd();
@@ -314,9 +314,9 @@ namespace InvoiceOnline
             // The packet list is spliced into the outer body as text, so mydata must already be a
             // complete JSON array; the signature sign2 covers mydata plus the headers, not this
             // outer wrapper.
-            string p = "{\r\n                \"time\": 1,\"packets\":" + mydata + ",\r\n            \"signature\": \"" + sign2 + "\"}";
+            string requestBody = "{\r\n                \"time\": 1,\"packets\":" + mydata + ",\r\n            \"signature\": \"" + sign2 + "\"}";
     
-            var myfinalandok = new SendInvoiceApi2();
+            var invoiceApi = new SendInvoiceApi2();
            
             
             string tim = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds().ToString();
@@ -325,7 +325,7 @@ namespace InvoiceOnline
          
             // date and myid are passed again so the request headers carry the same timestamp and
             // trace id that went into sign2; tim and myi above are not used for this.
-            string myresult = myfinalandok.sendInvoiceApiFunc(p, date.ToString(), Atoken, myid.ToString());
+            string myresult = invoiceApi.sendInvoiceApiFunc(requestBody, date.ToString(), Atoken, myid.ToString());
             // The service response is expected to hold a reference and a uid separated by '*',
             // with '#' stripped from the uid; a response without '*' makes data2[1] throw
             // IndexOutOfRangeException.
@@ -471,20 +471,19 @@ namespace InvoiceOnline
             var rd = new Random();
             // The serial is at most 99,999,998 plus the counter, which fits in 12 decimal digits
             // and at most 10 hex digits. Because it is random, two calls can repeat a value.
-            long myid = rd.Next(10, 99999999) + (mycon++);
-            string b16 = myid.ToString("000000000000");
-            string b17 = myid.ToString("X").ToString();
-            string mych = b17.PadLeft(10, '0');
-            var x = new Verhoeff();
-            string text = converchar(FiscalId.Trim()) + fisdate.ToString() + b16;
-            string tete = (myid).ToString("X");
-            string checksite = x.generateVerhoeff(converchar(FiscalId.Trim()) + fisdate.ToString() + b16);
+            long myid = rd.Next(10, 99999999) + (serialCounter++);
+            string serialDigits = myid.ToString("000000000000");
+            string serialHex = myid.ToString("X");
+            string paddedSerialHex = serialHex.PadLeft(10, '0');
+            var verhoeff = new Verhoeff();
+            string text = converchar(FiscalId.Trim()) + fisdate + serialDigits;
+            string checksite = verhoeff.generateVerhoeff(converchar(FiscalId.Trim()) + fisdate + serialDigits);
             string pathcount = path + "InvoiceNo.txt";
             string textcount = (myid + 1).ToString();
             // InvoiceNo.txt is overwritten with the next serial after every call, but this method
             // never reads it back.
             File.WriteAllText(pathcount, textcount);
-            return FiscalId.Trim() + sp + mych + checksite;
+            return FiscalId.Trim() + sp + paddedSerialHex + checksite;
        
         }
 
@@ -495,7 +494,6 @@ namespace InvoiceOnline
             {
                 Random rnd = new Random();
                 int x = rnd.Next(53000, 100000);
-                Random rndd = new Random();
                 int myend = rnd.Next(25000, 523659);
                 string mystring = x.ToString() + myend.ToString();
                 // x has 5 digits and myend has 5 or 6, so the joined number has 10 or 11 digits
@@ -507,14 +505,13 @@ namespace InvoiceOnline
                 string fisdate = "0" + counter.ToString();
                 string sp = "0" + counter.ToString("X");
                 string FiscalId = globalfiscalid;
-                string b16 = mytaxid.ToString("000000000000");
-                string b17 = mytaxid.ToString("X").ToString();
-                string mych = b17.PadLeft(10, '0');
-                var x1 = new Verhoeff();
-                string text = converchar(FiscalId.Trim()) + fisdate.ToString() + b16;
-                string tete = (mytaxid).ToString("X");
-                string checksite = x1.generateVerhoeff(converchar(FiscalId.Trim()) + fisdate.ToString() + b16);
-                return FiscalId.Trim() + sp + mych + checksite;
+                string serialDigits = mytaxid.ToString("000000000000");
+                string serialHex = mytaxid.ToString("X");
+                string paddedSerialHex = serialHex.PadLeft(10, '0');
+                var verhoeff = new Verhoeff();
+                string text = converchar(FiscalId.Trim()) + fisdate + serialDigits;
+                string checksite = verhoeff.generateVerhoeff(converchar(FiscalId.Trim()) + fisdate + serialDigits);
+                return FiscalId.Trim() + sp + paddedSerialHex + checksite;
             }
             catch
             {
@@ -546,11 +543,11 @@ namespace InvoiceOnline
             // with the timestamp and trace id headers; both headers use the same millisecond
             // value.
             sign = CryptoUtils.SignData(normalizedStr, privatekeytsp);
-           string mydatadata= "{\r\n" +
+           string tokenRequest= "{\r\n" +
                 "                     \"packet\":" + mydatasend + ",\r\n" +
                 "                    \"signature\": \"" + sign + "\"}";
-            var myfinalandok = new SendTokenApi();
-            Atoken = myfinalandok.SendTokenApiFunc(date.ToString(),   mydatadata.ToString());
+            var tokenApi = new SendTokenApi();
+            Atoken = tokenApi.SendTokenApiFunc(date.ToString(),   tokenRequest);
            
             
             return Atoken;

@@ -14,6 +14,6 @@ namespace InvoiceOnline
         /// leaves an empty bar.
         /// </summary>
         private void SetProgressBarMaximum() => this.uiProgressBar1.Maximum = this.dataGridViewInvoice.RowCount;
-        private static int mycon = 1000;
+        private static int serialCounter = 1000;
     }
 }
