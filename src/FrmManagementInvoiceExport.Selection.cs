@@ -37,22 +37,22 @@ namespace InvoiceOnline
             if (dataGridViewInvoice.RowCount > 0)
                 if (dataGridViewInvoice.Row != dataGridViewInvoice.RowCount)
                 {
-                    using PayanehForooshEntities _as = new PayanehForooshEntities();
+                    using PayanehForooshEntities db = new PayanehForooshEntities();
                     // Picks the server and credentials by comparing the fiscal id with Torlalio,
                     // ignoring case and surrounding spaces. A match uses the first server set;
                     // anything else uses the second.
                     if(StaticVariable.fiscalid.Trim().ToUpper()== StaticVariable.Torlalio.Trim().ToUpper())
-                        ConnectionTools.ChangeDatabase(_as, StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName,
+                        ConnectionTools.ChangeDatabase(db, StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName,
                             StaticVariable.UserName, StaticVariable.Password, false, "PayanehForooshEntities");
                     else
-                        ConnectionTools.ChangeDatabase(_as, StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName2,
+                        ConnectionTools.ChangeDatabase(db, StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName2,
                             StaticVariable.UserName2, StaticVariable.Password2, false, "PayanehForooshEntities");
 
 
                     var invoiceId = Convert.ToInt64(dataGridViewInvoice.GetRow().Cells["InvoicePayaneHeaderId"].Value);
                     // The header is reloaded by id alone, so a search type changed after searching
                     // still shows the selected row.
-                    var res = _as.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId).ToList();
+                    var res = db.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId).ToList();
 
                     var success = true;
 
@@ -78,13 +78,13 @@ namespace InvoiceOnline
                         // economic code, postal code and address stored with the invoice.
                         if (myItem.Tob == 2 || myItem.Tob == 3)
                         {
-                            var res2 = TaxApiService.Instance.TaxApis.GetEconomicCodeInformation(myItem.Tinb);
+                            var economicCode = TaxApiService.Instance.TaxApis.GetEconomicCodeInformation(myItem.Tinb);
                             var row = new DataGridViewRow();
                             row.CreateCells(griderror);
                             // A null answer is treated as an unknown code. The combo turns pink,
                             // gets a tooltip, and a red row goes into griderror. The invoice is
                             // still loaded and shown.
-                            if (res2==null)
+                            if (economicCode==null)
                             {
                                 toolTip1.SetToolTip(cmbinty, "کد اقتصادی خریدار در سامانه موجود نیست");
                                 cmbinty.BackColor = System.Drawing.Color.LightPink;
@@ -100,11 +100,11 @@ namespace InvoiceOnline
                                 // Only the exact status text "ENABLED" counts as active. The
                                 // postal code and address then come from the tax service instead
                                 // of the stored values, and that postal code goes into the header.
-                                if (res2.TaxpayerStatus == "ENABLED")
+                                if (economicCode.TaxpayerStatus == "ENABLED")
                                 {
                                     Tinb = myItem.Tinb;
-                                    Bpc = res2.PostalcodeTaxpayer;
-                                    CustomerBuyAddress = res2.AddressTaxpayer;
+                                    Bpc = economicCode.PostalcodeTaxpayer;
+                                    CustomerBuyAddress = economicCode.AddressTaxpayer;
 
                                 }
                                 else
@@ -260,8 +260,8 @@ namespace InvoiceOnline
                 // Cdcd counts days since the Unix epoch, so it is multiplied by 86400 seconds per
                 // day. For example, 19000 days gives 1,641,600,000 seconds. The date is then shown
                 // in Persian form.
-                var dd = UnixTimeStampToDateTime(invoiceDto.Header.Cdcd.Value * 86400);
-                txtcdcd.Text=ConvertEnglishToPersian(dd);
+                var cdcdDate = UnixTimeStampToDateTime(invoiceDto.Header.Cdcd.Value * 86400);
+                txtcdcd.Text=ConvertEnglishToPersian(cdcdDate);
             }
 
             txtcdcn.Text = (invoiceDto.Header.Cdcn is null) ? string.Empty : invoiceDto.Header.Cdcn.ToString();
