@@ -104,10 +104,10 @@ namespace InvoiceOnline
                         // 19675. This only holds while the quotient has eight digits, and a
                         // quotient under five digits would make Substring throw. The date is
                         // taken as UTC midnight, so the machine's time zone does not move the day.
-                        var sifi = Convert.ToInt64(
+                        var cdcdDays = Convert.ToInt64(
                                   (new DateTimeOffset(isoDate, TimeSpan.Zero).ToUnixTimeMilliseconds() / (60 * 60 * 24)).ToString()
                             .Substring(0, 5));
-                        resultSaveHeader.Cdcd = sifi;
+                        resultSaveHeader.Cdcd = cdcdDays;
                        
                         // The header totals are recalculated from the edited detail rows, so the
                         // header always matches what was just written to the details.
@@ -486,9 +486,8 @@ namespace InvoiceOnline
 
 
                         var indatim2 = DateTime.Now;
-                        // The name says offset, but the value is the issue time in Unix
-                        // milliseconds, and it is stored as Indatim.
-                        long timezoneOffset = new DateTimeOffset(indatim2).ToUnixTimeMilliseconds();
+                        // The issue time in Unix milliseconds, stored as Indatim.
+                        long issuedMillis = new DateTimeOffset(indatim2).ToUnixTimeMilliseconds();
                         var taxIssueId2 = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, reqId2, indatim2);
 
 
@@ -507,7 +506,7 @@ namespace InvoiceOnline
                                 var headerEdit1 = new InvoicePayaneHeader();
                                 headerEdit1.Irtaxid = inv.Taxid;
                                 headerEdit1.Taxid = taxIssueId2;
-                                headerEdit1.Indatim = timezoneOffset;
+                                headerEdit1.Indatim = issuedMillis;
                                 headerEdit1.InvoiceLastStatus = null;
                                 headerEdit1.InvoiceDate = DateTime.Now;
                                 headerEdit1.RefInvoiceId = inv.InvoiceId;
@@ -550,9 +549,9 @@ namespace InvoiceOnline
                                 headerEdit1.Tvop = inv.Tvop;
                                 // The details are copied as new entities with the amounts
                                 // unchanged, so the original keeps its own lines.
-                                var sss = con.InvoicePayaneDetails.Where(a => a.InvoicePayaneHeaderId == inv.InvoicePayaneHeaderId).ToList();
+                                var originalDetails = con.InvoicePayaneDetails.Where(a => a.InvoicePayaneHeaderId == inv.InvoicePayaneHeaderId).ToList();
                                 var invDetailEdit = new List<InvoicePayaneDetail>();
-                                sss.ForEach(a => invDetailEdit.Add(new InvoicePayaneDetail()
+                                originalDetails.ForEach(a => invDetailEdit.Add(new InvoicePayaneDetail()
                                 {
                                     Adis = a.Adis,
                                     Am = a.Am,
@@ -620,7 +619,7 @@ namespace InvoiceOnline
                         Random r = new Random();
                         var reqId = r.Next(999999999);
                         var indatim = DateTime.Now;
-                        long timezoneOffset = new DateTimeOffset(indatim).ToUnixTimeMilliseconds();
+                        long issuedMillis = new DateTimeOffset(indatim).ToUnixTimeMilliseconds();
                         var taxIssueId = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, reqId, indatim);
 
 
@@ -637,7 +636,7 @@ namespace InvoiceOnline
                                 var headerEdit1 = new InvoicePayaneHeader();
                                 headerEdit1.Irtaxid = inv.Taxid;
                                 headerEdit1.Taxid = taxIssueId;
-                                headerEdit1.Indatim = timezoneOffset;
+                                headerEdit1.Indatim = issuedMillis;
                                 headerEdit1.InvoiceLastStatus = null;
                                 headerEdit1.InvoiceDate = DateTime.Now;
                                 headerEdit1.RefInvoiceId = inv.InvoiceId;
@@ -676,10 +675,10 @@ namespace InvoiceOnline
                                 headerEdit1.Tprdis = inv.Tprdis;
                                 headerEdit1.Tvam = inv.Tvam;
                                 headerEdit1.Tvop = inv.Tvop;
-                                var sss = con.InvoicePayaneDetails.Where(a => a.InvoicePayaneHeaderId == inv.InvoicePayaneHeaderId).ToList();
+                                var originalDetails = con.InvoicePayaneDetails.Where(a => a.InvoicePayaneHeaderId == inv.InvoicePayaneHeaderId).ToList();
                                 var invDetailEdit = new List<InvoicePayaneDetail>();
                                 // Copies of the lines, so the original invoice keeps its own.
-                                sss.ForEach(a => invDetailEdit.Add((InvoicePayaneDetail)con.Entry(a).CurrentValues.ToObject()));
+                                originalDetails.ForEach(a => invDetailEdit.Add((InvoicePayaneDetail)con.Entry(a).CurrentValues.ToObject()));
                                 invDetailEdit.ForEach(p => p.InvoicePayaneHeaderId = 0);
                                 headerEdit1.InvoicePayaneDetails = invDetailEdit;
                                 con.InvoicePayaneHeaders.Add(headerEdit1);
