@@ -11,7 +11,7 @@ namespace InvoiceOnline
         /// <summary>
         /// Tasks of the group send by date (SendGroupInvoiceDate).
         /// </summary>
-        private List<Task> list;
+        private List<Task> groupSendTasks;
 
         /// <summary>
         /// Reads of the staging database for SendGroupInvoiceDate.

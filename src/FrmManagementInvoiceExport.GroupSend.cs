@@ -35,8 +35,8 @@ namespace InvoiceOnline
         {
             PersianCalendar PC = new PersianCalendar();
             // The time part is attached to the day field, so the returned string keeps it.
-            string PersianYear = string.Format("{0}/{1}/{2}", PC.GetYear(GregorianDate), PC.GetMonth(GregorianDate), PC.GetDayOfMonth(GregorianDate)) + " " + (GregorianDate.ToString("HH:mm:ss"));
-            string[] spl = PersianYear.Split(new string[] { "/" }, StringSplitOptions.None);
+            string persianDate = string.Format("{0}/{1}/{2}", PC.GetYear(GregorianDate), PC.GetMonth(GregorianDate), PC.GetDayOfMonth(GregorianDate)) + " " + (GregorianDate.ToString("HH:mm:ss"));
+            string[] spl = persianDate.Split(new string[] { "/" }, StringSplitOptions.None);
             // Month and day are padded to two digits; year 1402, month 3, day 5 at 14:30:00 gives
             // "1402/03/05 14:30:00".
             return spl[0] + "/" + (spl[1].Length == 1 ? "0" + spl[1] : spl[1]) + "/" + (spl[2].Length == 1 ? "0" + spl[2] : spl[2]);
@@ -44,18 +44,18 @@ namespace InvoiceOnline
 
         private void button12_Click_1(object sender, EventArgs e)
         {
-            FrmResultSending login = new FrmResultSending();
-            login.Atoken = gettoken();
-            login.ShowDialog();
+            FrmResultSending resultForm = new FrmResultSending();
+            resultForm.Atoken = gettoken();
+            resultForm.ShowDialog();
         }
 
         private void btnSearchTaxId_Click(object sender, EventArgs e)
         {
-            FrmSearch login = new FrmSearch();
-            login.ShowDialog(this);
+            FrmSearch searchForm = new FrmSearch();
+            searchForm.ShowDialog(this);
             // Whatever taxId the search dialog holds when it closes is written to the box, even if
             // the dialog was cancelled.
-            this.txtirtaxid.Text = login.taxId;
+            this.txtirtaxid.Text = searchForm.taxId;
 
         }
 
@@ -87,7 +87,7 @@ namespace InvoiceOnline
         private async void SendGroupInvoiceDate()
         {
             var invoiceDataFromDataBase = connectors.Connector.Invoice_Payane_Get_Data_By_Date(txtStartDay.Value, txtEndDay.Value, "نیازمند ارسال");
-            list = new List<Task>();
+            groupSendTasks = new List<Task>();
             foreach (var item in invoiceDataFromDataBase)
             {
                 SendInvoice(item.InvoicePayaneHeaderId, false,1, 2);
@@ -106,7 +106,7 @@ namespace InvoiceOnline
             this.dataGridViewInvoice.Invoke(action1);
             // The maximum is the row count when the batch starts, and each pass adds one to the
             // value, so the bar is full once every row has been handled.
-            Action action2 = () => this.uiProgressBar1.Maximum = (int)this.dataGridViewInvoice.RowCount;
+            Action action2 = () => this.uiProgressBar1.Maximum = this.dataGridViewInvoice.RowCount;
             this.uiProgressBar1.Invoke(action2);
             // RowCount is read again on each pass, so if a row is added or removed while the loop
             // runs, the number of passes changes with it.
