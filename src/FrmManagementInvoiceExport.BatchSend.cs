@@ -45,7 +45,6 @@ namespace InvoiceOnline
 
             // Removes the command timeout so that large date ranges do not abort the queries.
             _Payaneh.Database.CommandTimeout = Int32.MaxValue;
-            System.Globalization.PersianCalendar per = new System.Globalization.PersianCalendar();
             List<InvoicePayaneHeader> InvoicePayaneHeaders = new List<InvoicePayaneHeader>();
             // Headers are loaded only when the status filter is 1, and then only unreported ones
             // (InvoiceLastStatus null) inside the inclusive date range. Any other value leaves the
@@ -116,17 +115,17 @@ namespace InvoiceOnline
                 // out of the batch.
                 if (InvoiceHeader.Inty != 2 && (InvoiceHeader.Tob == 2 || InvoiceHeader.Tob == 3))
                 {
-                    var econominjCode = TaxApiService.Instance.TaxApis.GetEconomicCodeInformation(InvoiceHeader.Tinb);
-                    if(econominjCode ==null)
+                    var economicCode = TaxApiService.Instance.TaxApis.GetEconomicCodeInformation(InvoiceHeader.Tinb);
+                    if(economicCode ==null)
                     {
                         hasInvoiceBody = false;
                     }
 
-                    if (econominjCode != null && econominjCode.TaxpayerStatus == "ENABLED")
+                    if (economicCode != null && economicCode.TaxpayerStatus == "ENABLED")
                     {
                         customerBuyTinCode = InvoiceHeader.Tinb;
-                        CustomerBuyPostalCode = econominjCode.PostalcodeTaxpayer;
-                        InvoicePayaneHeaders[i].CustomerName = econominjCode.NameTrade;
+                        CustomerBuyPostalCode = economicCode.PostalcodeTaxpayer;
+                        InvoicePayaneHeaders[i].CustomerName = economicCode.NameTrade;
                         // Bpc on the local header and the DTO both get the taxpayer's postal code.
                         InvoicePayaneHeaders[i].Bpc = CustomerBuyPostalCode;
                     }
@@ -157,13 +156,13 @@ namespace InvoiceOnline
                         Bid = InvoiceHeader.Bid,
                         Tinb = customerBuyTinCode,
                         Bpc = CustomerBuyPostalCode,
-                        Tprdis = (decimal)InvoiceHeader.Tprdis.Value,
-                        Tdis = (decimal)InvoiceHeader.Tdis.Value,
-                        Tadis = (decimal)InvoiceHeader.Tadis.Value,
-                        Tvam = (decimal)InvoiceHeader.Tvam.Value,
-                        Tbill = (decimal)InvoiceHeader.Tbill.Value,
+                        Tprdis = InvoiceHeader.Tprdis.Value,
+                        Tdis = InvoiceHeader.Tdis.Value,
+                        Tadis = InvoiceHeader.Tadis.Value,
+                        Tvam = InvoiceHeader.Tvam.Value,
+                        Tbill = InvoiceHeader.Tbill.Value,
                         Setm = InvoiceHeader.Setm.Value,
-                        Cap = (decimal)InvoiceHeader.Cap.Value
+                        Cap = InvoiceHeader.Cap.Value
                     };
 
                     List<InvoiceBodyDto> body = new List<InvoiceBodyDto>();
@@ -176,14 +175,14 @@ namespace InvoiceOnline
                             Sstt = item.Sstt,
                             Am = Convert.ToDecimal(item.Am.Value),
                             Mu = item.Mu.Value.ToString(),
-                            Fee = (decimal)item.Fee.Value,
-                            Prdis = (decimal)item.Prdis.Value,
-                            Adis = (decimal)item.Adis.Value,
-                            Dis = (decimal)item.Dis.Value,
-                            Vra = (decimal)item.Vra.Value,
-                            Vam = (decimal)item.Vam.Value,
-                            Tsstam = (decimal)item.Tsstam.Value,
-                            Cop = (decimal)item.Cop.Value,
+                            Fee = item.Fee.Value,
+                            Prdis = item.Prdis.Value,
+                            Adis = item.Adis.Value,
+                            Dis = item.Dis.Value,
+                            Vra = item.Vra.Value,
+                            Vam = item.Vam.Value,
+                            Tsstam = item.Tsstam.Value,
+                            Cop = item.Cop.Value,
                             Vop = Convert.ToDecimal(item.Vop),
                         });
                     }
@@ -225,16 +224,15 @@ namespace InvoiceOnline
                         Tvop = _InvoiceDto.Header.Tvop,
                     };
 
-                    var body_ = new List<InvoiceBodyDto>();
-                    body_ = _InvoiceDto.Body;
+                    var body_ = _InvoiceDto.Body;
 
-                    var _InvoiceDtos = new InvoiceDto()
+                    var invoiceToSend = new InvoiceDto()
                     {
                         Body = body_,
                         Header = header_,
                     };
 
-                    invoices.Add(_InvoiceDtos);
+                    invoices.Add(invoiceToSend);
                 }
             }
             // All collected invoices go out in one request.
@@ -244,21 +242,20 @@ namespace InvoiceOnline
 
             for (int i = 0; i < invoices.Count; i++)
             {
-                string invoiceId = invoices[i].Header.Taxid;
+                string taxid = invoices[i].Header.Taxid;
                 // Responses are matched back to the loaded rows by the tax id written to them above.
-                var header = _Payaneh.InvoicePayaneHeaders.Local.First(i => i.Taxid == invoiceId);
+                var header = _Payaneh.InvoicePayaneHeaders.Local.First(i => i.Taxid == taxid);
 
                 var header1 = InvoicePayaneHeaders.First(a => a.Taxid == invoices[i].Header.Taxid);
                 if (response.Body.Result  != null)
                 {
-                    List<PacketResponse> ReferenceNumber = response.Body.Result.ToList();
+                    List<PacketResponse> packetResponses = response.Body.Result.ToList();
                     // The response holds one packet per invoice sent, in the order sent; this
                     // header takes its own.
-                    foreach (var packetResponse in ReferenceNumber.Skip(i).Take(1))
+                    foreach (var packetResponse in packetResponses.Skip(i).Take(1))
                     {
-                        var packetResponses = packetResponse;
-                        string uId = packetResponses.Uid;
-                        string referenceNumber = packetResponses.ReferenceNumber;
+                        string uId = packetResponse.Uid;
+                        string referenceNumber = packetResponse.ReferenceNumber;
                         header.CustomerBuyPostalCode = header1.CustomerBuyPostalCode;
                         header.Bpc = header1.Bpc;
                         header.CustomerSalePostalCode = header1.CustomerSalePostalCode;
@@ -266,12 +263,12 @@ namespace InvoiceOnline
                         header.RefrenceNumber = referenceNumber;
                         header.UId = uId;
 
-                        var Inquriy = TaxApiService.Instance.TaxApis.InquiryByReferenceId(new List<string>() { referenceNumber });
+                        var inquiry = TaxApiService.Instance.TaxApis.InquiryByReferenceId(new List<string>() { referenceNumber });
                         // The status is written only when the inquiry returns data. Otherwise the
                         // header keeps a null status and is selected again on the next run.
-                        if (Inquriy != null && Inquriy.Count > 0 && Inquriy.First().Data != null)
+                        if (inquiry != null && inquiry.Count > 0 && inquiry.First().Data != null)
                         {
-                            header.InvoiceLastStatus = Inquriy.First().Status + "[" + Inquriy.First().Data.ToString() + "]";
+                            header.InvoiceLastStatus = inquiry.First().Status + "[" + inquiry.First().Data.ToString() + "]";
                         }
                         _Payaneh.SaveChanges();
                     }
