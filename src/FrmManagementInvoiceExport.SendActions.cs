@@ -556,12 +556,12 @@ namespace InvoiceOnline
                 var headerKartazh = new InvoiceHeaderDto
                 {
                     Inno = invoicepayaneHeaderUpdatekar.Inno.ToString(),
-                    Indatim = Convert.ToInt64(indatim),
+                    Indatim = indatim,
                     Taxid = taxidtemp,
                     Irtaxid = invoicepayaneHeaderUpdatekar.Irtaxid,
                     Inty = Convert.ToInt32(invoicepayaneHeaderUpdatekar.Inty),
                     Inp = Convert.ToInt32(invoicepayaneHeaderUpdatekar.Inp),
-                    Ins = Convert.ToInt32(4),
+                    Ins = 4,
                     Tob = Convert.ToInt32(invoicepayaneHeaderUpdatekar.Tob),
                     Tins = invoicepayaneHeaderUpdatekar.Tins,
                     Bid = invoicepayaneHeaderUpdatekar.Bid,

@@ -227,9 +227,7 @@ namespace InvoiceOnline
 
             #endregion
 
-            var invoice = new List<InvoicePayaneHeader>();
-
-            invoice = SearchMethod();
+            SearchMethod();
         }
 
         private List<InvoicePayaneHeader> SearchMethod()
