@@ -23,10 +23,10 @@ namespace InvoiceOnline
             // current state of the form.
             griderror.Rows.Clear();
             griderror.Refresh();
-            // invty holds the result of the most recent TryParse. Each check overwrites it just
+            // parsed holds the result of the most recent TryParse. Each check overwrites it just
             // before testing it, so a parse must stay directly ahead of the condition that reads
             // it.
-            bool invty = false;
+            bool parsed = false;
             double x;
             // A DataGridViewRow can be added to a grid only once. Every error therefore gets its
             // own row built from griderror's column template.
@@ -243,7 +243,7 @@ namespace InvoiceOnline
                         {
                             DataGridViewRow erow9 = new DataGridViewRow();
                             erow9.CreateCells(griderror);
-                            invty = double.TryParse(txtcrn.Text, out x);
+                            parsed = double.TryParse(txtcrn.Text, out x);
                             if (txtcrn.Text.Trim() == "")
                             {
                                 txtcrn.BackColor = Color.LightPink;
@@ -255,7 +255,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     txtcrn.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(txtcrn, "فرمت شناسه یکتای ثبت قرارداد فروشنده عددی می باشد.");
@@ -272,7 +272,7 @@ namespace InvoiceOnline
                         {
                             DataGridViewRow erow10 = new DataGridViewRow();
                             erow10.CreateCells(griderror);
-                            invty = double.TryParse(txtbillid.Text, out x);
+                            parsed = double.TryParse(txtbillid.Text, out x);
                             if (txtbillid.Text.Trim() == "")
                             {
                                 txtbillid.BackColor = Color.LightPink;
@@ -284,7 +284,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     txtbillid.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(txtbillid, "شماره اشتراک/شناسه قبض بهره بردار در صورتحساب الگوی 5 باید به صورت عدد باشد.");
@@ -303,7 +303,7 @@ namespace InvoiceOnline
                         {
                             DataGridViewRow erow11 = new DataGridViewRow();
                             erow11.CreateCells(griderror);
-                            invty = double.TryParse(txtsetm.Text, out x);
+                            parsed = double.TryParse(txtsetm.Text, out x);
                             if (txtsetm.Text.Trim() == "")
                             {
                                 txtsetm.BackColor = Color.LightPink;
@@ -318,7 +318,7 @@ namespace InvoiceOnline
                                 // Either failure triggers this: text that is not numeric, or
                                 // untrimmed text longer than one character. For example, "12" and
                                 // "a" are both rejected.
-                                if (invty == false || txtsetm.Text.Length > 1)
+                                if (parsed == false || txtsetm.Text.Length > 1)
                                 {
                                     txtsetm.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(txtsetm, "قالب روش تسویه در الگوی 1،2،3،4 برای صورتحساب نوع 1 عددی و یک رقمی است");
@@ -338,7 +338,7 @@ namespace InvoiceOnline
                         {
                             DataGridViewRow erow12 = new DataGridViewRow();
                             erow12.CreateCells(griderror);
-                            invty = double.TryParse(txttprdis.Text, out x);
+                            parsed = double.TryParse(txttprdis.Text, out x);
                             if (txttprdis.Text.Trim() == "" )
                             {
                                 txttprdis.BackColor = Color.LightPink;
@@ -350,7 +350,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     txttprdis.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(txttprdis, "قالب مجموع مبلغ قبل از کسر تخیفات در الگوی ،5,1،2،3،4 برای صورتحساب نوع 1 اعشاری است");
@@ -363,7 +363,7 @@ namespace InvoiceOnline
 
                             DataGridViewRow erow13 = new DataGridViewRow();
                             erow13.CreateCells(griderror);
-                            invty = double.TryParse(txttdis.Text, out x);
+                            parsed = double.TryParse(txttdis.Text, out x);
                             if (txttdis.Text.Trim() == "")
                             {
                                 txttdis.BackColor = Color.LightPink;
@@ -375,7 +375,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     txttdis.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(txttdis, "قالب مجموع مبلغ تخیفات در الگوی ،5,1،2،3،4 برای صورتحساب نوع 1 اعشاری است");
@@ -387,7 +387,7 @@ namespace InvoiceOnline
                             }
                             DataGridViewRow erow14 = new DataGridViewRow();
                             erow14.CreateCells(griderror);
-                            invty = double.TryParse(txttadis.Text, out x);
+                            parsed = double.TryParse(txttadis.Text, out x);
                             if (txttadis.Text.Trim() == "")
                             {
                                 txttadis.BackColor = Color.LightPink;
@@ -399,7 +399,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     txttadis.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(txttadis, "قالب مجموع مبلغ پس از کسر تخیفات در الگوی ،5,1،2،3،4 برای صورتحساب نوع 1 اعشاری است");
@@ -418,7 +418,7 @@ namespace InvoiceOnline
                         {
                             DataGridViewRow erow15 = new DataGridViewRow();
                             erow15.CreateCells(griderror);
-                            invty = double.TryParse(GetTob(cmbtob.Text).ToString(), out x);
+                            parsed = double.TryParse(GetTob(cmbtob.Text).ToString(), out x);
                             if (cmbtob.Text.Trim() == "")
                             {
                                 cmbtob.BackColor = Color.LightPink;
@@ -432,7 +432,7 @@ namespace InvoiceOnline
                             {
                                 // The buyer type's code, as GetTob maps the label, must be a
                                 // single digit.
-                                if (invty == false || GetTob(cmbtob.Text).ToString().Length > 1)
+                                if (parsed == false || GetTob(cmbtob.Text).ToString().Length > 1)
                                 {
                                     cmbtob.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(cmbtob, "فرمت شخص خریدار در صورتحساب های نوع 1 باید عدد یک رقمی باشد .");
@@ -445,7 +445,7 @@ namespace InvoiceOnline
 
                             DataGridViewRow erow16 = new DataGridViewRow();
                             erow16.CreateCells(griderror);
-                            invty = double.TryParse(txttvop.Text, out x);
+                            parsed = double.TryParse(txttvop.Text, out x);
                             if (txttvop.Text.Trim() == "")
                             {
                                 txttvop.BackColor = Color.LightPink;
@@ -457,7 +457,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     txttvop.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(txttvop, "قالب مجموع سهم مالیات بر ارزش افزوده در الگوی و5و1،2،3،4 برای صورتحساب نوع 1  اعشاری است");
@@ -475,8 +475,8 @@ namespace InvoiceOnline
                         {
                             DataGridViewRow erow17 = new DataGridViewRow();
                             erow17.CreateCells(griderror);
-                            invty = double.TryParse(GetIns(cmbins.Text).ToString(), out x);
-                            invty = double.TryParse(GetIns(cmbins.Text).ToString(), out x);
+                            parsed = double.TryParse(GetIns(cmbins.Text).ToString(), out x);
+                            parsed = double.TryParse(GetIns(cmbins.Text).ToString(), out x);
                             DataGridViewRow erow18 = new DataGridViewRow();
                             erow18.CreateCells(griderror);
                             // An empty subject is reported under code 18 with the message text
@@ -495,7 +495,7 @@ namespace InvoiceOnline
                                 // Both conditions must hold for this error: non-numeric text
                                 // longer than one character. A single non-numeric character such
                                 // as "a" passes this check.
-                                if (invty == false && cmbins.Text.Length > 1)
+                                if (parsed == false && cmbins.Text.Length > 1)
                                 {
                                     cmbins.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(cmbins, "قالب موضوع به صورت عدد و کمتر از 5 باید باشد.");
@@ -508,7 +508,7 @@ namespace InvoiceOnline
 
                             DataGridViewRow erow19 = new DataGridViewRow();
                             erow19.CreateCells(griderror);
-                            invty = double.TryParse(txttvam.Text, out x);
+                            parsed = double.TryParse(txttvam.Text, out x);
                             // The total VAT must be present and numeric.
                             if (txttvam.Text.Trim() == "")
                             {
@@ -521,7 +521,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     txttvam.BackColor = Color.LightPink;
                                     toolTip1.SetToolTip(txttvam, "قالب مالیات بر ارزش افزوده در   صورتحساب نوع 1 و2عدد می باشد  .");
@@ -534,7 +534,7 @@ namespace InvoiceOnline
 
                             DataGridViewRow erow20 = new DataGridViewRow();
                             erow20.CreateCells(griderror);
-                            invty = double.TryParse(txttodam.Text, out x);
+                            parsed = double.TryParse(txttodam.Text, out x);
                             if (txttodam.Text.Trim() == "")
                             {
                                 txttodam.BackColor = Color.LightPink;
@@ -546,7 +546,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     if (txttodam.Text.Trim() == "")
                                     {
@@ -565,7 +565,7 @@ namespace InvoiceOnline
                         // the either-or rule above.
                         DataGridViewRow erow21 = new DataGridViewRow();
                         erow21.CreateCells(griderror);
-                        invty = double.TryParse(txttinb.Text, out x);
+                        parsed = double.TryParse(txttinb.Text, out x);
                         if (txttinb.Text.Trim() == "")
                         {
                             txttinb.BackColor = Color.LightPink;
@@ -575,7 +575,7 @@ namespace InvoiceOnline
                             erow21.Cells[1].Style.ForeColor = Color.Red;
                             griderror.Rows.Add(erow21);
                         }
-                        else if (invty == false && txttinb.Text.Length != 10)
+                        else if (parsed == false && txttinb.Text.Length != 10)
                         {
                             txttinb.BackColor = Color.LightPink;
                             toolTip1.SetToolTip(txttinb, "شماره اقتصادی خریدار در صورتحساب نوع 1الزامی است..");
@@ -631,7 +631,7 @@ namespace InvoiceOnline
                             // Only a cell whose Value is null counts as missing in the checks
                             // below. An empty string skips the "required" branch and goes to the
                             // format branch.
-                            invty = double.TryParse(
+                            parsed = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["sstid"].Value?.ToString().Trim(), out x);
                             // The item ID is required except on type 3 invoices.
                             if (datagridviewBody.Rows[j].Cells["sstid"].Value?.ToString().Trim() == null &&
@@ -649,7 +649,7 @@ namespace InvoiceOnline
                             {
                                 // The item ID must parse as a number and be exactly 13 characters
                                 // after trimming.
-                                if (invty == false
+                                if (parsed == false
                                     || datagridviewBody.Rows[j].Cells["sstid"].Value?.ToString().Trim().Length !=
                                     13)
                                 {
@@ -667,7 +667,7 @@ namespace InvoiceOnline
                             DataGridViewRow erow22b = new DataGridViewRow();
                             erow22b.CreateCells(griderror);
                             // The quantity is checked only for presence; no format check follows.
-                            invty = double.TryParse(
+                            parsed = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["am"].Value?.ToString().Trim(), out x);
                             if (datagridviewBody.Rows[j].Cells["am"].Value?.ToString().Trim() == null &&
                                 GetInty(cmbinty.Text).ToString() != "3")
@@ -685,7 +685,7 @@ namespace InvoiceOnline
                             erow22c.CreateCells(griderror);
                             // The unit price is required except on type 3, and it must parse as a
                             // number.
-                            invty = double.TryParse(
+                            parsed = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["fee"].Value?.ToString().Trim(), out x);
                             if (datagridviewBody.Rows[j].Cells["fee"].Value?.ToString().Trim() == null &&
                                 GetInty(cmbinty.Text).ToString() != "3")
@@ -700,7 +700,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     datagridviewBody.Rows[j].Cells["fee"].Style.BackColor = Color.LightPink;
                                     datagridviewBody.Rows[j].Cells["fee"].ToolTipText =
@@ -718,7 +718,7 @@ namespace InvoiceOnline
                             {
                                 DataGridViewRow erow22d = new DataGridViewRow();
                                 erow22d.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     datagridviewBody.Rows[j].Cells["cfee"].Value?.ToString().Trim(), out x);
                                 if (datagridviewBody.Rows[j].Cells["cfee"].Value?.ToString().Trim() == null)
                                 {
@@ -732,7 +732,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (!invty)
+                                    if (!parsed)
                                     {
                                         datagridviewBody.Rows[j].Cells["cfee"].Style.BackColor = Color.LightPink;
                                         datagridviewBody.Rows[j].Cells["cfee"].ToolTipText =
@@ -747,7 +747,7 @@ namespace InvoiceOnline
 
                                 DataGridViewRow erow22e = new DataGridViewRow();
                                 erow22e.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     datagridviewBody.Rows[j].Cells["cut"].Value?.ToString().Trim(), out x);
                                 if (datagridviewBody.Rows[j].Cells["cut"].Value?.ToString().Trim() == null)
                                 {
@@ -763,7 +763,7 @@ namespace InvoiceOnline
                                 {
                                     // The currency type must be numeric and exactly 3 characters
                                     // after trimming, for example "840".
-                                    if (invty == false || datagridviewBody.Rows[j].Cells["cut"].Value?.ToString()
+                                    if (parsed == false || datagridviewBody.Rows[j].Cells["cut"].Value?.ToString()
                                             .Trim().Length != 3)
                                     {
                                         datagridviewBody.Rows[j].Cells["cut"].Style.BackColor = Color.LightPink;
@@ -779,7 +779,7 @@ namespace InvoiceOnline
 
                                 DataGridViewRow erow22f = new DataGridViewRow();
                                 erow22f.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     datagridviewBody.Rows[j].Cells["exr"].Value?.ToString().Trim(), out x);
                                 if (datagridviewBody.Rows[j].Cells["exr"].Value?.ToString().Trim() == null)
                                 {
@@ -794,7 +794,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         datagridviewBody.Rows[j].Cells["exr"].Style.BackColor = Color.LightPink;
                                         datagridviewBody.Rows[j].Cells["exr"].ToolTipText =
@@ -812,7 +812,7 @@ namespace InvoiceOnline
                             erow22g.CreateCells(griderror);
                             // The amount before discount must be present and numeric, and it must
                             // equal quantity times unit price.
-                            invty = double.TryParse(
+                            parsed = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["prdis"].Value?.ToString().Trim(), out x);
                             if (datagridviewBody.Rows[j].Cells["prdis"].Value?.ToString().Trim() == null)
                             {
@@ -826,7 +826,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     datagridviewBody.Rows[j].Cells["prdis"].Style.BackColor = Color.LightPink;
                                     datagridviewBody.Rows[j].Cells["prdis"].ToolTipText =
@@ -854,7 +854,7 @@ namespace InvoiceOnline
 
                             DataGridViewRow erow22h = new DataGridViewRow();
                             erow22h.CreateCells(griderror);
-                            invty = double.TryParse(
+                            parsed = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["dis"].Value?.ToString().Trim(), out x);
                             if (datagridviewBody.Rows[j].Cells["dis"].Value?.ToString().Trim() == null)
                             {
@@ -868,7 +868,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     datagridviewBody.Rows[j].Cells["dis"].Style.BackColor = Color.LightPink;
                                     datagridviewBody.Rows[j].Cells["dis"].ToolTipText =
@@ -882,7 +882,7 @@ namespace InvoiceOnline
 
                             DataGridViewRow erow22i = new DataGridViewRow();
                             erow22i.CreateCells(griderror);
-                            invty = double.TryParse(
+                            parsed = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["adis"].Value?.ToString().Trim(), out x);
                             if (datagridviewBody.Rows[j].Cells["adis"].Value?.ToString().Trim() == null)
                             {
@@ -896,7 +896,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     datagridviewBody.Rows[j].Cells["adis"].Style.BackColor = Color.LightPink;
                                     datagridviewBody.Rows[j].Cells["adis"].ToolTipText =
@@ -933,7 +933,7 @@ namespace InvoiceOnline
                             // The VAT rate must be present and numeric.
                             DataGridViewRow erow22j = new DataGridViewRow();
                             erow22j.CreateCells(griderror);
-                            invty = double.TryParse(
+                            parsed = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["vra"].Value?.ToString().Trim(), out x);
                             if (datagridviewBody.Rows[j].Cells["vra"].Value?.ToString().Trim() == null)
                             {
@@ -946,7 +946,7 @@ namespace InvoiceOnline
                                 erow22j.Cells[1].Style.ForeColor = Color.Red;
                                 griderror.Rows.Add(erow22j);
                             }
-                            else if (invty == false)
+                            else if (parsed == false)
                             {
                                 datagridviewBody.Rows[j].Cells["vra"].Style.BackColor = Color.LightPink;
                                 datagridviewBody.Rows[j].Cells["vra"].ToolTipText =
@@ -960,7 +960,7 @@ namespace InvoiceOnline
 
                             DataGridViewRow erow22k = new DataGridViewRow();
                             erow22k.CreateCells(griderror);
-                            invty = double.TryParse(
+                            parsed = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["vam"].Value?.ToString().Trim(), out x);
                             if (datagridviewBody.Rows[j].Cells["vam"].Value?.ToString().Trim() == null)
                             {
@@ -975,7 +975,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     datagridviewBody.Rows[j].Cells["vam"].Style.BackColor = Color.LightPink;
                                     datagridviewBody.Rows[j].Cells["vam"].ToolTipText =
@@ -1023,7 +1023,7 @@ namespace InvoiceOnline
                             {
                                 DataGridViewRow erow22l = new DataGridViewRow();
                                 erow22l.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     datagridviewBody.Rows[j].Cells["consfee"].Value?.ToString().Trim(),
                                     out x);
                                 if (datagridviewBody.Rows[j].Cells["consfee"].Value?.ToString().Trim() == null)
@@ -1039,7 +1039,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         datagridviewBody.Rows[j].Cells["consfee"].Style.BackColor = Color.LightPink;
                                         datagridviewBody.Rows[j].Cells["consfee"].ToolTipText =
@@ -1054,7 +1054,7 @@ namespace InvoiceOnline
 
                                 DataGridViewRow erow22m = new DataGridViewRow();
                                 erow22m.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     datagridviewBody.Rows[j].Cells["spro"].Value?.ToString().Trim(), out x);
                                 if (datagridviewBody.Rows[j].Cells["spro"].Value?.ToString().Trim() == null)
                                 {
@@ -1069,7 +1069,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         datagridviewBody.Rows[j].Cells["spro"].Style.BackColor = Color.LightPink;
                                         datagridviewBody.Rows[j].Cells["spro"].ToolTipText =
@@ -1084,7 +1084,7 @@ namespace InvoiceOnline
 
                                 DataGridViewRow erow22n = new DataGridViewRow();
                                 erow22n.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     datagridviewBody.Rows[j].Cells["bros"].Value?.ToString().Trim(), out x);
                                 if (datagridviewBody.Rows[j].Cells["bros"].Value?.ToString().Trim() == null)
                                 {
@@ -1099,7 +1099,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         datagridviewBody.Rows[j].Cells["bros"].Style.BackColor = Color.LightPink;
                                         datagridviewBody.Rows[j].Cells["bros"].ToolTipText =
@@ -1114,7 +1114,7 @@ namespace InvoiceOnline
 
                                 DataGridViewRow erow22o = new DataGridViewRow();
                                 erow22o.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     datagridviewBody.Rows[j].Cells["tcpbs"].Value?.ToString().Trim(), out x);
                                 if (datagridviewBody.Rows[j].Cells["tcpbs"].Value?.ToString().Trim() == null)
                                 {
@@ -1129,7 +1129,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         datagridviewBody.Rows[j].Cells["tcpbs"].Style.BackColor = Color.LightPink;
                                         datagridviewBody.Rows[j].Cells["tcpbs"].ToolTipText =
@@ -1146,7 +1146,7 @@ namespace InvoiceOnline
                             // The line total must be present and numeric.
                             DataGridViewRow erow22p = new DataGridViewRow();
                             erow22p.CreateCells(griderror);
-                            invty = double.TryParse(
+                            parsed = double.TryParse(
                                 datagridviewBody.Rows[j].Cells["tsstam"].Value?.ToString().Trim(), out x);
                             if (datagridviewBody.Rows[j].Cells["tsstam"].Value?.ToString().Trim() == null)
                             {
@@ -1161,7 +1161,7 @@ namespace InvoiceOnline
                             }
                             else
                             {
-                                if (invty == false)
+                                if (parsed == false)
                                 {
                                     datagridviewBody.Rows[j].Cells["tsstam"].Style.BackColor = Color.LightPink;
                                     datagridviewBody.Rows[j].Cells["tsstam"].ToolTipText =
@@ -1218,7 +1218,7 @@ namespace InvoiceOnline
                             {
                                 DataGridViewRow erow21a = new DataGridViewRow();
                                 erow21a.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     paymentDataGrid.Rows[j].Cells["iinn"].Value?.ToString().Trim(), out x);
                                 if (paymentDataGrid.Rows[j].Cells["iinn"].Value?.ToString().Trim() == null)
                                 {
@@ -1233,7 +1233,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         paymentDataGrid.Rows[j].Cells["iinn"].Style.BackColor = Color.LightPink;
                                         paymentDataGrid.Rows[j].Cells["iinn"].ToolTipText =
@@ -1248,7 +1248,7 @@ namespace InvoiceOnline
 
                                 DataGridViewRow erow21b = new DataGridViewRow();
                                 erow21b.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     paymentDataGrid.Rows[j].Cells["acn"].Value?.ToString().Trim(), out x);
                                 if (paymentDataGrid.Rows[j].Cells["acn"].Value?.ToString().Trim() == null)
                                 {
@@ -1263,7 +1263,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         paymentDataGrid.Rows[j].Cells["acn"].Style.BackColor = Color.LightPink;
                                         paymentDataGrid.Rows[j].Cells["acn"].ToolTipText =
@@ -1278,7 +1278,7 @@ namespace InvoiceOnline
 
                                 DataGridViewRow erow21c = new DataGridViewRow();
                                 erow21c.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     paymentDataGrid.Rows[j].Cells["trmn"].Value?.ToString().Trim(), out x);
                                 if (paymentDataGrid.Rows[j].Cells["trmn"].Value?.ToString().Trim() == null)
                                 {
@@ -1293,7 +1293,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         paymentDataGrid.Rows[j].Cells["trmn"].Style.BackColor = Color.LightPink;
                                         paymentDataGrid.Rows[j].Cells["trmn"].ToolTipText =
@@ -1308,7 +1308,7 @@ namespace InvoiceOnline
 
                                 DataGridViewRow erow21d = new DataGridViewRow();
                                 erow21d.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     paymentDataGrid.Rows[j].Cells["trn"].Value?.ToString().Trim(), out x);
                                 if (paymentDataGrid.Rows[j].Cells["trn"].Value?.ToString().Trim() == null)
                                 {
@@ -1323,7 +1323,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         paymentDataGrid.Rows[j].Cells["trn"].Style.BackColor = Color.LightPink;
                                         paymentDataGrid.Rows[j].Cells["trn"].ToolTipText =
@@ -1339,7 +1339,7 @@ namespace InvoiceOnline
                                 // The payer's card number is checked under code b21.
                                 DataGridViewRow erow21e = new DataGridViewRow();
                                 erow21e.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     paymentDataGrid.Rows[j].Cells["pcn"].Value?.ToString().Trim(), out x);
                                 if (paymentDataGrid.Rows[j].Cells["pcn"].Value?.ToString().Trim() == null)
                                 {
@@ -1354,7 +1354,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         paymentDataGrid.Rows[j].Cells["pcn"].Style.BackColor = Color.LightPink;
                                         paymentDataGrid.Rows[j].Cells["pcn"].ToolTipText =
@@ -1369,7 +1369,7 @@ namespace InvoiceOnline
 
                                 DataGridViewRow erow21f = new DataGridViewRow();
                                 erow21f.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     paymentDataGrid.Rows[j].Cells["pdt"].Value?.ToString().Trim(), out x);
                                 if (paymentDataGrid.Rows[j].Cells["pdt"].Value?.ToString().Trim() == null)
                                 {
@@ -1387,7 +1387,7 @@ namespace InvoiceOnline
                                     // The error needs both a non-numeric value and a length other
                                     // than 14. A numeric value of any length passes, and so does a
                                     // 14-character non-numeric value.
-                                    if (invty == false && paymentDataGrid.Rows[j].Cells["pdt"].Value.ToString().Trim().Length != 14)
+                                    if (parsed == false && paymentDataGrid.Rows[j].Cells["pdt"].Value.ToString().Trim().Length != 14)
                                     {
                                         paymentDataGrid.Rows[j].Cells["pdt"].Style.BackColor = Color.LightPink;
                                         paymentDataGrid.Rows[j].Cells["pdt"].ToolTipText =
@@ -1402,7 +1402,7 @@ namespace InvoiceOnline
 
                                 DataGridViewRow erow21g = new DataGridViewRow();
                                 erow21g.CreateCells(griderror);
-                                invty = double.TryParse(
+                                parsed = double.TryParse(
                                     paymentDataGrid.Rows[j].Cells["pid"].Value?.ToString().Trim(), out x);
                                 if (paymentDataGrid.Rows[j].Cells["pid"].Value?.ToString().Trim() == null)
                                 {
@@ -1417,7 +1417,7 @@ namespace InvoiceOnline
                                 }
                                 else
                                 {
-                                    if (invty == false)
+                                    if (parsed == false)
                                     {
                                         paymentDataGrid.Rows[j].Cells["pid"].Style.BackColor = Color.LightPink;
                                         paymentDataGrid.Rows[j].Cells["pid"].ToolTipText =
