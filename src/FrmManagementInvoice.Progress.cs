@@ -12,15 +12,15 @@ namespace InvoiceOnline
         /// <summary>
         /// Disabling the grid stops the user changing rows while a run is in progress.
         /// </summary>
-        private void es() => dataGridViewInvoice.Enabled = false;
+        private void DisableInvoiceGrid() => dataGridViewInvoice.Enabled = false;
 
-        private void et() => uiProgressBar1.Visible = true;
+        private void ShowProgressBar() => uiProgressBar1.Visible = true;
 
         /// <summary>
         /// One progress step per grid row; reading RowCount here means rows added later are not
         /// counted.
         /// </summary>
-        private void eu() => uiProgressBar1.Maximum = dataGridViewInvoice.RowCount;
+        private void SetProgressBarMaximum() => uiProgressBar1.Maximum = dataGridViewInvoice.RowCount;
         #endregion
     }
 }
