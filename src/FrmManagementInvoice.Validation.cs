@@ -540,14 +540,14 @@ namespace InvoiceOnline
                     for (int x = 0; x < datagridviewBody.Rows.Count; x++)
                     {
                         var tsstam = datagridviewBody.Rows[x].Cells["tsstam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
-                        var vatc = datagridviewBody.Rows[x].Cells["vam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
-                        var amd = datagridviewBody.Rows[x].Cells["adis"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
-                        var ocd = datagridviewBody.Rows[x].Cells["odam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
-                        var odd = datagridviewBody.Rows[x].Cells["olam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
-                        var vrat = datagridviewBody.Rows[x].Cells["vra"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
-                        var dscnt = datagridviewBody.Rows[x].Cells["dis"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
-                        var pri = datagridviewBody.Rows[x].Cells["prdis"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
-                        var prc = datagridviewBody.Rows[x].Cells["fee"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
+                        var vam = datagridviewBody.Rows[x].Cells["vam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
+                        var adis = datagridviewBody.Rows[x].Cells["adis"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
+                        var odam = datagridviewBody.Rows[x].Cells["odam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
+                        var olam = datagridviewBody.Rows[x].Cells["olam"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
+                        var vra = datagridviewBody.Rows[x].Cells["vra"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
+                        var dis = datagridviewBody.Rows[x].Cells["dis"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
+                        var prdis = datagridviewBody.Rows[x].Cells["prdis"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
+                        var fee = datagridviewBody.Rows[x].Cells["fee"].Value?.ToString().Replace('.', decimalSeparator).Replace('/', decimalSeparator);
                         DataGridViewRow gridViewRow22 = new DataGridViewRow();
                         gridViewRow22.CreateCells(griderror);
                         // The line checks test for null with "Value?.ToString().Trim() == null".
@@ -595,7 +595,7 @@ namespace InvoiceOnline
                         gridViewRow24.CreateCells(griderror);
                         // The unit price is required outside type 3 and must parse as a double in
                         // the current culture. The raw cell text is parsed here, not the
-                        // separator-adjusted prc.
+                        // separator-adjusted fee.
                         isAmount = double.TryParse(datagridviewBody.Rows[x].Cells["fee"].Value?.ToString().Trim(), out quantity);
 
                         if (datagridviewBody.Rows[x].Cells["fee"].Value?.ToString().Trim() == null && GetInty(cmbinty.Text).ToString() != "3")
@@ -713,8 +713,8 @@ namespace InvoiceOnline
                             gridViewRow28.Cells[1].Style.ForeColor = System.Drawing.Color.Red;
                             this.griderror.Rows.Add(gridViewRow28);
                         }
-                        else if (!double.TryParse(datagridviewBody.Rows[x].Cells["am"].Value?.ToString() ?? "0", out quantity) || !double.TryParse(prc ?? "0", out quantity)
-                            || Convert.ToInt64(Convert.ToDecimal(pri)) != Convert.ToInt64((Convert.ToDecimal(datagridviewBody.Rows[x].Cells["am"].Value) * Convert.ToDecimal(prc))))
+                        else if (!double.TryParse(datagridviewBody.Rows[x].Cells["am"].Value?.ToString() ?? "0", out quantity) || !double.TryParse(fee ?? "0", out quantity)
+                            || Convert.ToInt64(Convert.ToDecimal(prdis)) != Convert.ToInt64((Convert.ToDecimal(datagridviewBody.Rows[x].Cells["am"].Value) * Convert.ToDecimal(fee))))
                         {
                             datagridviewBody.Rows[x].Cells["prdis"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["prdis"].ToolTipText = "محاسبه مبلغ قبل از تخفیف اشتباه است..";
@@ -772,8 +772,8 @@ namespace InvoiceOnline
                         // whole number first, and then amount after discount must equal amount
                         // before discount minus discount. For example, 1000 − 150 = 850, so adis
                         // must round to 850. A missing value counts as 0.
-                        else if (!double.TryParse(pri ?? "0", out quantity) || !double.TryParse(dscnt ?? "0", out quantity)
-                            || Convert.ToInt64(Convert.ToDecimal(amd)) != (Convert.ToInt64(Convert.ToDecimal(pri)) - Convert.ToInt64(Convert.ToDecimal(dscnt))))
+                        else if (!double.TryParse(prdis ?? "0", out quantity) || !double.TryParse(dis ?? "0", out quantity)
+                            || Convert.ToInt64(Convert.ToDecimal(adis)) != (Convert.ToInt64(Convert.ToDecimal(prdis)) - Convert.ToInt64(Convert.ToDecimal(dis))))
                         {
                             datagridviewBody.Rows[x].Cells["adis"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["adis"].ToolTipText = "محاسبه مبلغ پس از تخفیف اشتباه است..";
@@ -835,8 +835,8 @@ namespace InvoiceOnline
                         // vam must be exactly 76. The comparison is exact between doubles, with no
                         // tolerance. It runs only when the b11 checks above passed; an amount after
                         // discount or a rate that is not a number fails it.
-                        else if (!double.TryParse(amd ?? "0", out quantity) || !double.TryParse(vrat ?? "0", out quantity)
-                            || Convert.ToDouble(vatc) != Math.Floor(Convert.ToDouble(amd) * (Convert.ToDouble(vrat) / 100)))
+                        else if (!double.TryParse(adis ?? "0", out quantity) || !double.TryParse(vra ?? "0", out quantity)
+                            || Convert.ToDouble(vam) != Math.Floor(Convert.ToDouble(adis) * (Convert.ToDouble(vra) / 100)))
                         {
                             datagridviewBody.Rows[x].Cells["vam"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["vam"].ToolTipText = "محاسبه مبلغ مالیات بر ارزش افزوده در صورتحساب اشتباه  است.";
@@ -967,8 +967,8 @@ namespace InvoiceOnline
                         // Missing parts count as 0, a part that is not a number fails the check,
                         // and the double comparison has no tolerance, so a fractional amount that
                         // is off by a rounding step is flagged.
-                        else if (!double.TryParse(vatc ?? "0", out quantity) || !double.TryParse(amd ?? "0", out quantity) || !double.TryParse(ocd ?? "0", out quantity) || !double.TryParse(odd ?? "0", out quantity)
-                            || Convert.ToDouble(tsstam) != (Convert.ToDouble(vatc) + Convert.ToDouble(amd) + Convert.ToDouble(ocd) + Convert.ToDouble(odd)))
+                        else if (!double.TryParse(vam ?? "0", out quantity) || !double.TryParse(adis ?? "0", out quantity) || !double.TryParse(odam ?? "0", out quantity) || !double.TryParse(olam ?? "0", out quantity)
+                            || Convert.ToDouble(tsstam) != (Convert.ToDouble(vam) + Convert.ToDouble(adis) + Convert.ToDouble(odam) + Convert.ToDouble(olam)))
                         {
                             datagridviewBody.Rows[x].Cells["tsstam"].Style.BackColor = System.Drawing.Color.LightPink;
                             datagridviewBody.Rows[x].Cells["tsstam"].ToolTipText = "محاسبه مبلغ جمع کل کالا/خدمت در صورتحساب  اشتباه است.";
