@@ -76,13 +76,13 @@ namespace InvoiceOnline
             {
                 var invoiceId = invoices[i].InvoiceId;
                 var allItems = source.InvoicePayaneHeaders.Where(a => a.InvoiceId == invoiceId).ToList();
-                var firstRow = true;
+                var canSend = true;
                 var invoiceData = invoices[i];
-                var taxIdSub = string.Empty;
+                var irtaxid = string.Empty;
                 var customerTin = string.Empty;
                 var postalCode = invoiceData.Bpc;
                 // The invoice's own stored Indatim and tax id are used when it has a tax id.
-                var inno = invoiceData.Indatim ?? 0;
+                var indatim = invoiceData.Indatim ?? 0;
                 Random rnd = new Random();
                 // The random counter feeds the tax id; two invoices given the same counter at the
                 // same timestamp would get the same tax id.
@@ -103,15 +103,15 @@ namespace InvoiceOnline
 
                     // Indatim is the shifted date in Unix milliseconds and must stay matched to
                     // the date used for the tax id.
-                    inno = new DateTimeOffset(dt).ToUnixTimeMilliseconds();
-                    taxId = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, (long)newCounter, dt);
+                    indatim = new DateTimeOffset(dt).ToUnixTimeMilliseconds();
+                    taxId = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, newCounter, dt);
                 }
 
                 // For any Ins other than 1 the reference tax id stored on the row (Irtaxid) goes
                 // in as the reference tax id.
                 if (invoiceData.Ins != 1)
                 {
-                    taxIdSub = invoiceData.Irtaxid;
+                    irtaxid = invoiceData.Irtaxid;
                 }
 
                 invoices[i].CustomerSalePostalCode = StaticVariable.CustomerSalePostalCode;
@@ -123,7 +123,7 @@ namespace InvoiceOnline
                     var economicCodeModel = TaxApiService.Instance.TaxApis.GetEconomicCodeInformation(invoiceData.Tinb);
                     if (economicCodeModel == null)
                     {
-                        firstRow = false;
+                        canSend = false;
                     }
 
                     if (economicCodeModel != null && economicCodeModel.TaxpayerStatus == "ENABLED")
@@ -137,36 +137,36 @@ namespace InvoiceOnline
                     }
                     else
                     {
-                        firstRow = false;
+                        canSend = false;
                     }
                 }
 
-                if (firstRow)
+                if (canSend)
                 {
                     // The row keeps its tax id and Indatim; it is found again by the tax id below.
                     invoiceData.Taxid = taxId;
-                    invoiceData.Indatim = inno;
+                    invoiceData.Indatim = indatim;
                     var invoiceHeaderDto = new InvoiceHeaderDto
                     {
                         Inno = invoiceData.Inno.Value.ToString(),
-                        Indatim = inno,
+                        Indatim = indatim,
                         Taxid = taxId,
-                        Irtaxid = taxIdSub,
-                        Inty = (int)invoiceData.Inty.Value,
-                        Inp = (int)invoiceData.Inp.Value,
-                        Ins = (int)invoiceData.Ins.Value,
-                        Tob = (int)invoiceData.Tob.Value,
+                        Irtaxid = irtaxid,
+                        Inty = invoiceData.Inty.Value,
+                        Inp = invoiceData.Inp.Value,
+                        Ins = invoiceData.Ins.Value,
+                        Tob = invoiceData.Tob.Value,
                         Tins = invoiceData.Tins,
                         Bid = invoiceData.Bid,
                         Tinb = customerTin,
                         Bpc = postalCode,
-                        Tprdis = (decimal)invoiceData.Tprdis.Value,
-                        Tdis = (decimal)invoiceData.Tdis.Value,
-                        Tadis = (decimal)invoiceData.Tadis.Value,
-                        Tvam = (decimal)invoiceData.Tvam.Value,
-                        Tbill = (decimal)invoiceData.Tbill.Value,
-                        Setm = (int)invoiceData.Setm.Value,
-                        Cap = (decimal)invoiceData.Cap.Value,
+                        Tprdis = invoiceData.Tprdis.Value,
+                        Tdis = invoiceData.Tdis.Value,
+                        Tadis = invoiceData.Tadis.Value,
+                        Tvam = invoiceData.Tvam.Value,
+                        Tbill = invoiceData.Tbill.Value,
+                        Setm = invoiceData.Setm.Value,
+                        Cap = invoiceData.Cap.Value,
                     };
                     var invoiceDetailsDto = new List<InvoiceBodyDto>();
                     foreach (var detail in invoiceData.InvoicePayaneDetails)
@@ -219,8 +219,7 @@ namespace InvoiceOnline
                         Cap = _InvoiceDto.Header.Cap,
                         Tvop = _InvoiceDto.Header.Tvop,
                     };
-                    var invoiceBodyDto = new List<InvoiceBodyDto>();
-                    invoiceBodyDto = _InvoiceDto.Body;
+                    var invoiceBodyDto = _InvoiceDto.Body;
                     var invoiceItemsDto = new InvoiceDto
                     {
                         Body = invoiceBodyDto,
@@ -242,30 +241,29 @@ namespace InvoiceOnline
                 var taxId = invoicesList[i].Header.Taxid;
                 // The row is found again among the loaded rows by the tax id written to it above.
                 var invoice = source.InvoicePayaneHeaders.Local.First(a => a.Taxid == taxId);
-                var items = invoices.Where(d => d.InvoiceId == invoice.InvoiceId).First();
+                var loadedInvoice = invoices.Where(d => d.InvoiceId == invoice.InvoiceId).First();
 
                 if (result.Body.Result != null)
                 {
-                    List<PacketResponse> temp = data.Result.ToList<PacketResponse>();
+                    List<PacketResponse> packets = data.Result.ToList<PacketResponse>();
                     // The response holds one packet per invoice sent, in the order sent; this
                     // invoice takes its own.
-                    foreach (PacketResponse item in temp.Skip(i).Take(1))
+                    foreach (PacketResponse packet in packets.Skip(i).Take(1))
                     {
-                        PacketResponse packet = item;
                         var uid = packet.Uid;
                         var referenceNumber = packet.ReferenceNumber;
-                        invoice.CustomerBuyPostalCode = items.CustomerBuyPostalCode;
-                        invoice.Bpc = items.Bpc;
-                        invoice.CustomerSalePostalCode = items.CustomerSalePostalCode;
-                        invoice.CustomerName = items.CustomerName;
+                        invoice.CustomerBuyPostalCode = loadedInvoice.CustomerBuyPostalCode;
+                        invoice.Bpc = loadedInvoice.Bpc;
+                        invoice.CustomerSalePostalCode = loadedInvoice.CustomerSalePostalCode;
+                        invoice.CustomerName = loadedInvoice.CustomerName;
                         invoice.RefrenceNumber = referenceNumber;
                         invoice.UId = uid;
-                        var temp2 = TaxApiService.Instance.TaxApis.InquiryByReferenceId(new List<string>() { referenceNumber });
+                        var inquiry = TaxApiService.Instance.TaxApis.InquiryByReferenceId(new List<string>() { referenceNumber });
                         // Status is saved only when the inquiry returns data; otherwise it stays
                         // null and the invoice is picked up again next run.
-                        if (temp2 != null && temp2.Count > 0 && temp2.First().Data != null)
+                        if (inquiry != null && inquiry.Count > 0 && inquiry.First().Data != null)
                         {
-                            invoice.InvoiceLastStatus = temp2.First().Status + "[" + temp2.First().Data + "]";
+                            invoice.InvoiceLastStatus = inquiry.First().Status + "[" + inquiry.First().Data + "]";
                         }
                         // Changes are saved after each packet, so a later failure keeps the
                         // earlier updates.
@@ -276,10 +274,10 @@ namespace InvoiceOnline
                 {
                     // Without a result only the buyer details are saved, and the invoice stays
                     // eligible to be sent again.
-                    invoice.CustomerBuyPostalCode = items.CustomerBuyPostalCode;
-                    invoice.Bpc = items.Bpc;
-                    invoice.CustomerSalePostalCode = items.CustomerSalePostalCode;
-                    invoice.CustomerName = items.CustomerName;
+                    invoice.CustomerBuyPostalCode = loadedInvoice.CustomerBuyPostalCode;
+                    invoice.Bpc = loadedInvoice.Bpc;
+                    invoice.CustomerSalePostalCode = loadedInvoice.CustomerSalePostalCode;
+                    invoice.CustomerName = loadedInvoice.CustomerName;
                     source.SaveChanges();
                 }
             }
