@@ -328,9 +328,9 @@ namespace InvoiceOnline
             // Builds year/month/day from the Persian calendar with month and day padded to two
             // digits, for example month 2, day 5 gives "/02/05". DateTime.Now is read three times,
             // so a reset exactly at midnight could mix two days.
-            string MyGre = MyPersianCal.GetYear(DateTime.Now) + "/" + MyPersianCal.GetMonth(DateTime.Now).ToString("00")
+            string persianDate = MyPersianCal.GetYear(DateTime.Now) + "/" + MyPersianCal.GetMonth(DateTime.Now).ToString("00")
                            + "/" + MyPersianCal.GetDayOfMonth(DateTime.Now).ToString("00");
-            txtIndatim.Text = MyGre;
+            txtIndatim.Text = persianDate;
 
             // Stores the current UTC instant as milliseconds since the Unix epoch, in text form.
             mytimestamp = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds().ToString();
@@ -413,9 +413,9 @@ namespace InvoiceOnline
             txttins.Text = StaticVariable.taxpayeid;
             //----------- tarikh espordan
             PersianCalendar MyPersianCal = new PersianCalendar();
-            string MyGre = MyPersianCal.GetYear(DateTime.Now) + "/" + MyPersianCal.GetMonth(DateTime.Now).ToString("00")
+            string persianDate = MyPersianCal.GetYear(DateTime.Now) + "/" + MyPersianCal.GetMonth(DateTime.Now).ToString("00")
                            + "/" + MyPersianCal.GetDayOfMonth(DateTime.Now).ToString("00");
-            txtIndatim.Text = MyGre;
+            txtIndatim.Text = persianDate;
 
             mytimestamp = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds().ToString();
         }
@@ -584,7 +584,7 @@ namespace InvoiceOnline
 
                 var r = new Random();
                 // Random serial part for the tax id generator, in the range 0 to 999,999,998.
-                long nna = r.Next(999999999);
+                long randomSerial = r.Next(999999999);
 
 
 
@@ -596,21 +596,21 @@ namespace InvoiceOnline
                 if (string.IsNullOrWhiteSpace(_lTaxId))
                 {
                     // A null InvoiceDate throws at .Value.
-                    DateTime? MyPersianCal = invoiceheaders.InvoiceDate;
-                    DateTime dateTime = MyPersianCal.Value;
+                    DateTime? invoiceDate = invoiceheaders.InvoiceDate;
+                    DateTime dateTime = invoiceDate.Value;
                     // The current hour, minute and millisecond are added onto a stored invoice
                     // date with no time of day. Seconds are never added, and a time already on
                     // the date is kept as it is.
                     if (dateTime.TimeOfDay.TotalSeconds == 0)
                     {
-                        dateTime = dateTime.AddMinutes((Convert.ToDateTime(DateTime.Now)).Minute);
+                        dateTime = dateTime.AddMinutes(DateTime.Now.Minute);
                         dateTime = dateTime.AddHours(DateTime.Now.Hour);
                         dateTime = dateTime.AddMilliseconds(DateTime.Now.Millisecond);
                     }
                     // Local time converted with the machine offset; the same dateTime also feeds
                     // the tax id, so the two stay consistent.
                     _lindatim = new DateTimeOffset(dateTime).ToUnixTimeMilliseconds();
-                    _lTaxId = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, nna, dateTime);
+                    _lTaxId = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, randomSerial, dateTime);
 
                 }
 
