@@ -38,7 +38,6 @@ namespace InvoiceOnline
             }
             var header = _db.InvoicePayaneHeaders.Where(i => i.InvoicePayaneHeaderId == invoiceId).First();
             var indatim = header.Indatim;
-            Random rnd = new Random();
             var inno = header.Inno.Value;
             var taxid = header.Taxid;
             // With newDate, indatim and taxid are both taken from the same instant, so the issue
@@ -110,7 +109,6 @@ namespace InvoiceOnline
             }
  
 
-            decimal? desVal = null;
             var bodyData = new List<InvoiceBodyDto>();
             if (insType == 4)
             {
@@ -211,7 +209,7 @@ namespace InvoiceOnline
 
 
 
-            var InvtoiceHeader = new InvoiceHeaderDto()
+            var invoiceHeader = new InvoiceHeaderDto()
             {
                 Inno = header.Inno.ToString(),
                 Indatim = indatim,
@@ -241,7 +239,7 @@ namespace InvoiceOnline
             var invoiceData = new InvoiceDto()
             {
                 Body = bodyData,
-                Header = InvtoiceHeader,
+                Header = invoiceHeader,
             };
 
             detailsData.Add(invoiceData);
@@ -249,9 +247,9 @@ namespace InvoiceOnline
             // The header fields below are assigned before the response is checked. They are
             // therefore saved even when the service returns null.
             var response = TaxApiService.Instance.TaxApis.SendInvoices(detailsData);
-            header.Taxid = InvtoiceHeader.Taxid;
-            header.Irtaxid = InvtoiceHeader.Irtaxid;
-            header.Indatim = InvtoiceHeader.Indatim;
+            header.Taxid = invoiceHeader.Taxid;
+            header.Irtaxid = invoiceHeader.Irtaxid;
+            header.Indatim = invoiceHeader.Indatim;
             header.CustomerBuyPostalCode = bpc;
             header.CustomerBuyAddress = _address;
             header.Bpc = bpc;
@@ -265,8 +263,8 @@ namespace InvoiceOnline
                     var result = response.Body.Result.First();
                     string uid = result.Uid;
                     string referenceNumber = result.ReferenceNumber;
-                    header.Taxid = InvtoiceHeader.Taxid;
-                    header.Indatim = InvtoiceHeader.Indatim;
+                    header.Taxid = invoiceHeader.Taxid;
+                    header.Indatim = invoiceHeader.Indatim;
                     header.CustomerBuyPostalCode = bpc;
                     header.CustomerBuyAddress = _address;
                     header.Bpc = bpc;
@@ -360,7 +358,7 @@ namespace InvoiceOnline
                     TaxApiService.Instance.TaxIdGenerator.GenerateTaxId( StaticVariable.fiscalid, inno, generateDate);
             }
 
-            var InvtoiceHeader = new InvoiceHeaderDto()
+            var invoiceHeader = new InvoiceHeaderDto()
             {
 
                 Inno = header.Inno.ToString(),
@@ -423,7 +421,7 @@ namespace InvoiceOnline
             var invoiceData = new InvoiceDto()
             {
                 Body = bodyData,
-                Header = InvtoiceHeader,
+                Header = invoiceHeader,
             };
 
 
@@ -439,8 +437,8 @@ namespace InvoiceOnline
                 var result = response.Body.Result.First();
                 string uid = result.Uid;
                 string referenceNumber = result.ReferenceNumber;
-                header.Taxid = InvtoiceHeader.Taxid;
-                header.Indatim = InvtoiceHeader.Indatim;
+                header.Taxid = invoiceHeader.Taxid;
+                header.Indatim = invoiceHeader.Indatim;
                 header.CustomerSalePostalCode = txtSalePostalCode.Text;
           
                 header.RefrenceNumber = referenceNumber;
@@ -461,8 +459,8 @@ namespace InvoiceOnline
             {
                 // With no response or no result, the generated taxid and indatim are still saved,
                 // without any reference number or status.
-                header.Taxid = InvtoiceHeader.Taxid;
-                header.Indatim = InvtoiceHeader.Indatim;
+                header.Taxid = invoiceHeader.Taxid;
+                header.Indatim = invoiceHeader.Indatim;
                 header.CustomerSalePostalCode = txtSalePostalCode.Text;
                 _db.SaveChanges();
             }
