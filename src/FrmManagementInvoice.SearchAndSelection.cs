@@ -53,9 +53,8 @@ namespace InvoiceOnline
             NumberFormat.NumberDecimalSeparator = ".";
             Thread.CurrentThread.CurrentUICulture.NumberFormat = NumberFormat;
 
-            List<InvoicePayaneHeader> InvoicePayaneHeaders = new List<InvoicePayaneHeader>();
             // The returned list is not used further here; SearchMethod binds the grid itself.
-            InvoicePayaneHeaders = SearchMethod();
+            List<InvoicePayaneHeader> InvoicePayaneHeaders = SearchMethod();
         }
 
         private List<InvoicePayaneHeader> SearchMethod()
@@ -236,7 +235,7 @@ namespace InvoiceOnline
                         txtsetm.Text = invoicePayaneHeader.Setm.ToString();
 
 
-                        string Bpc1 = invoicePayaneHeader.Bpc;
+                        string bpc = invoicePayaneHeader.Bpc;
                         string CustomerBuyAddress = invoicePayaneHeader.CustomerBuyAddress;
                         string tinBuyer = invoicePayaneHeader.Tinb;
                         txtSalePostalCode.Text = StaticVariable.CustomerSalePostalCode;
@@ -269,7 +268,7 @@ namespace InvoiceOnline
                                 if (economicCodeModel.TaxpayerStatus == "ENABLED")
                                 {
                                     tinBuyer = invoicePayaneHeader.Tinb;
-                                    Bpc1 = economicCodeModel.PostalcodeTaxpayer;
+                                    bpc = economicCodeModel.PostalcodeTaxpayer;
                                     CustomerBuyAddress = economicCodeModel.AddressTaxpayer;
                                 }
                                 else
@@ -298,7 +297,7 @@ namespace InvoiceOnline
                                 Tins = invoicePayaneHeader.Tins,
                                 Bid = invoicePayaneHeader.Bid,
                                 Tinb = tinBuyer,
-                                Bpc = Bpc1,
+                                Bpc = bpc,
                                 Tprdis = invoicePayaneHeader.Tprdis ?? 0,
                                 Tdis = invoicePayaneHeader.Tdis ?? 0,
                                 Tadis = invoicePayaneHeader.Tadis ?? 0,
