@@ -37,17 +37,15 @@ namespace InvoiceOnline
                     }
                     // First throws InvalidOperationException when no header row has this id, for
                     // example if another user deleted the invoice after the grid was filled.
-                    var imlist = payanehForooshEntities.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId).First();
-                    long? newIndatim = imlist.Indatim;
-                    DataSet ds = new DataSet("InvoicePayaneHeader");
+                    var invoiceHeader = payanehForooshEntities.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId).First();
                     string validpath = Uri.UnescapeDataString(StaticVariable.ReportPath);
                     StiReport report = new StiReport();
-                    report.RegData("InvoicePayaneHeader", imlist);
+                    report.RegData("InvoicePayaneHeader", invoiceHeader);
                     report.RegReportDataSources();
-                    report.RegBusinessObject("InvoicePayaneHeader", imlist);
-                    report.RegData("InvoicePayaneDetail", imlist.InvoicePayaneDetails);
+                    report.RegBusinessObject("InvoicePayaneHeader", invoiceHeader);
+                    report.RegData("InvoicePayaneDetail", invoiceHeader.InvoicePayaneDetails);
                     report.RegReportDataSources();
-                    report.RegBusinessObject("InvoicePayaneDetail", imlist.InvoicePayaneDetails);
+                    report.RegBusinessObject("InvoicePayaneDetail", invoiceHeader.InvoicePayaneDetails);
                     // The full template path is shown to the user before loading, so a wrong
                     // report folder is visible before Load fails.
                     System.Windows.Forms.MessageBox.Show(Path.GetDirectoryName(validpath) + "\\InvoiceSalesTypeOne.mrt");
@@ -55,7 +53,7 @@ namespace InvoiceOnline
                     // Indatim holds milliseconds since the Unix epoch. FromUnixTimeMilliseconds
                     // gives a zero offset, so the date passed to the converter is UTC clock time,
                     // not local time. A null Indatim throws here because of .Value.
-                    report.Dictionary.Variables["PersianFactoreDate"].Value = FrmManagementInvoiceExport.ConvertEnglishToPersian(DateTimeOffset.FromUnixTimeMilliseconds((long)imlist.Indatim.Value).DateTime);
+                    report.Dictionary.Variables["PersianFactoreDate"].Value = FrmManagementInvoiceExport.ConvertEnglishToPersian(DateTimeOffset.FromUnixTimeMilliseconds(invoiceHeader.Indatim.Value).DateTime);
                     // The seller name and address printed on the report follow the same fiscal id
                     // test as the database choice, so the printed seller matches the server the
                     // invoice was read from.
@@ -134,10 +132,10 @@ namespace InvoiceOnline
                         {
                             ConnectionTools.ChangeDatabase(payanehForooshEntities, StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName2, StaticVariable.UserName2, StaticVariable.Password2, false, "PayanehForooshEntities");
                         }
-                        InvoicePayaneHeader invid = payanehForooshEntities.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId).First();
+                        InvoicePayaneHeader invoiceHeader = payanehForooshEntities.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId).First();
                         // The status text is stored as written. The delete branch only tests this
                         // column for null, so any non-null value counts as a recorded status.
-                        invid.InvoiceLastStatus = "\"success\":true";
+                        invoiceHeader.InvoiceLastStatus = "\"success\":true";
                         payanehForooshEntities.SaveChanges();
                     }
 
@@ -159,10 +157,10 @@ namespace InvoiceOnline
                         {
                             ConnectionTools.ChangeDatabase(payanehForooshEntities, StaticVariable.PaynehForooshDatabaseName, StaticVariable.ServerName2, StaticVariable.UserName2, StaticVariable.Password2, false, "PayanehForooshEntities");
                         }
-                        InvoicePayaneHeader invid = payanehForooshEntities.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId).First();
+                        InvoicePayaneHeader invoiceHeader = payanehForooshEntities.InvoicePayaneHeaders.Where(a => a.InvoicePayaneHeaderId == invoiceId).First();
                         // Inp 7 is the value this action writes to mark the invoice as export
                         // type. Only the header changes, and the detail rows are left as they are.
-                        invid.Inp = 7;
+                        invoiceHeader.Inp = 7;
                         payanehForooshEntities.SaveChanges();
                     }
 
@@ -376,11 +374,11 @@ namespace InvoiceOnline
                     // generated even if the user later cancels.
                     Random rd = new Random();
                     long rdNumber = rd.Next(999999999);
-                    DateTime stuffIntoTaxPoolDateTime = DateTime.Now;
+                    DateTime issueDateTime = DateTime.Now;
                     // Indatim is local now converted through the machine's offset to Unix
                     // milliseconds. This is the same unit the print branch reads back.
-                    long stuffIntoTaxPoolDateLong = new DateTimeOffset(stuffIntoTaxPoolDateTime).ToUnixTimeMilliseconds();
-                    var taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, rdNumber, stuffIntoTaxPoolDateTime);
+                    long indatim = new DateTimeOffset(issueDateTime).ToUnixTimeMilliseconds();
+                    var taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, rdNumber, issueDateTime);
                     InvoicePayaneHeader inv = payanehForooshEntities.InvoicePayaneHeaders.Where(i => i.InvoicePayaneHeaderId == invoiceid).First();
                     // The typed reference must equal the selected invoice's own Taxid. On a
                     // mismatch no invoice is created, no message appears, and only the grid
@@ -397,7 +395,7 @@ namespace InvoiceOnline
                             {
                                 Irtaxid = inv.Taxid,
                                 Taxid = taxid,
-                                Indatim = stuffIntoTaxPoolDateLong,
+                                Indatim = indatim,
                                 InvoiceLastStatus = null,
                                 InvoiceDate = DateTime.Now,
                                 RefInvoiceId = inv.InvoiceId,
@@ -500,9 +498,9 @@ namespace InvoiceOnline
                     long invoiceid = Convert.ToInt64(dataGridViewInvoice.GetRow().Cells["InvoicePayaneHeaderId"].Value);
                     Random rd = new Random();
                     long rdNumber = rd.Next(999999999);
-                    DateTime stuffIntoTaxPoolDateTime = DateTime.Now;
-                    long stuffIntoTaxPoolDateLong = new DateTimeOffset(stuffIntoTaxPoolDateTime).ToUnixTimeMilliseconds();
-                    var taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, rdNumber, stuffIntoTaxPoolDateTime);
+                    DateTime issueDateTime = DateTime.Now;
+                    long indatim = new DateTimeOffset(issueDateTime).ToUnixTimeMilliseconds();
+                    var taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, rdNumber, issueDateTime);
                     InvoicePayaneHeader inv = payanehForooshEntities.InvoicePayaneHeaders.Where(i => i.InvoicePayaneHeaderId == invoiceid).First();
                     if (inv.Taxid == txtirtaxid.Text)
                     {
@@ -515,7 +513,7 @@ namespace InvoiceOnline
                             {
                                 Irtaxid = inv.Taxid,
                                 Taxid = taxid,
-                                Indatim = stuffIntoTaxPoolDateLong,
+                                Indatim = indatim,
                                 InvoiceLastStatus = null,
                                 InvoiceDate = DateTime.Now,
                                 RefInvoiceId = inv.InvoiceId,
