@@ -496,39 +496,39 @@ namespace InvoiceOnline
                     // datagridviewBody as designed: 0 sstid, 1 sstt, 2 mu, 3 am and so on. Index
                     // 25 is left empty and 26 receives tsstam, which showsum later reads by the
                     // column name "tsstam".
-                    DataGridViewRow dataGridView = new DataGridViewRow();
-                    dataGridView.CreateCells(datagridviewBody);
-                    dataGridView.Cells[0].Value = staticBody.sstid;
-                    dataGridView.Cells[1].Value = staticBody.sstt;
-                    dataGridView.Cells[3].Value = staticBody.am;
-                    dataGridView.Cells[2].Value = staticBody.mu;
-                    dataGridView.Cells[4].Value = staticBody.fee;
-                    dataGridView.Cells[5].Value = staticBody.cfee;
-                    dataGridView.Cells[6].Value = staticBody.cut;
-                    dataGridView.Cells[7].Value = staticBody.exr;
+                    DataGridViewRow row = new DataGridViewRow();
+                    row.CreateCells(datagridviewBody);
+                    row.Cells[0].Value = staticBody.sstid;
+                    row.Cells[1].Value = staticBody.sstt;
+                    row.Cells[3].Value = staticBody.am;
+                    row.Cells[2].Value = staticBody.mu;
+                    row.Cells[4].Value = staticBody.fee;
+                    row.Cells[5].Value = staticBody.cfee;
+                    row.Cells[6].Value = staticBody.cut;
+                    row.Cells[7].Value = staticBody.exr;
 
-                    dataGridView.Cells[8].Value = staticBody.prdis;
-                    dataGridView.Cells[9].Value = staticBody.dis;
-                    dataGridView.Cells[10].Value = staticBody.adis;
-                    dataGridView.Cells[11].Value = staticBody.vra;
-                    dataGridView.Cells[12].Value = staticBody.vam;
-                    dataGridView.Cells[13].Value = staticBody.odt;
-                    dataGridView.Cells[14].Value = staticBody.odr;
-                    dataGridView.Cells[15].Value = staticBody.odam;
+                    row.Cells[8].Value = staticBody.prdis;
+                    row.Cells[9].Value = staticBody.dis;
+                    row.Cells[10].Value = staticBody.adis;
+                    row.Cells[11].Value = staticBody.vra;
+                    row.Cells[12].Value = staticBody.vam;
+                    row.Cells[13].Value = staticBody.odt;
+                    row.Cells[14].Value = staticBody.odr;
+                    row.Cells[15].Value = staticBody.odam;
 
-                    dataGridView.Cells[16].Value = staticBody.olt;
-                    dataGridView.Cells[17].Value = staticBody.olr;
-                    dataGridView.Cells[18].Value = staticBody.olam;
-                    dataGridView.Cells[19].Value = staticBody.consfee;
-                    dataGridView.Cells[20].Value = staticBody.spro;
-                    dataGridView.Cells[21].Value = staticBody.bros;
-                    dataGridView.Cells[22].Value = staticBody.tcpbs;
-                    dataGridView.Cells[23].Value = staticBody.cop;
-                    dataGridView.Cells[24].Value = staticBody.vop;
-                    dataGridView.Cells[26].Value = staticBody.tsstam;
+                    row.Cells[16].Value = staticBody.olt;
+                    row.Cells[17].Value = staticBody.olr;
+                    row.Cells[18].Value = staticBody.olam;
+                    row.Cells[19].Value = staticBody.consfee;
+                    row.Cells[20].Value = staticBody.spro;
+                    row.Cells[21].Value = staticBody.bros;
+                    row.Cells[22].Value = staticBody.tcpbs;
+                    row.Cells[23].Value = staticBody.cop;
+                    row.Cells[24].Value = staticBody.vop;
+                    row.Cells[26].Value = staticBody.tsstam;
                     // The row is added before the bstatus 2 check so the last line entered is kept
                     // when the user chooses to finish.
-                    datagridviewBody.Rows.Add(dataGridView);
+                    datagridviewBody.Rows.Add(row);
                     if (staticBody.bstatus == 2)
                     {
                         break;
