@@ -313,23 +313,23 @@ namespace InvoiceOnline
 
                             // This loop walks the navigation collection, which loads the detail
                             // rows through the context opened above.
-                            foreach (InvoicePayaneDetail invoiceDetai in invoicePayaneHeader.InvoicePayaneDetails)
+                            foreach (InvoicePayaneDetail invoiceDetail in invoicePayaneHeader.InvoicePayaneDetails)
                             {
                                 invoiceBodyDtos.Add(new InvoiceBodyDto()
                                 {
-                                    Sstid = invoiceDetai.Sstid,
-                                    Sstt = invoiceDetai.Sstt,
-                                    Am = Convert.ToDecimal(invoiceDetai.Am ?? 0),
-                                    Mu = (invoiceDetai.Mu ?? 0).ToString(),
-                                    Fee = invoiceDetai.Fee ?? 0,
-                                    Prdis = invoiceDetai.Prdis ?? 0,
-                                    Adis = invoiceDetai.Adis ?? 0,
-                                    Dis = invoiceDetai.Dis ?? 0,
-                                    Vra = invoiceDetai.Vra ?? 0,
-                                    Vam = invoiceDetai.Vam ?? 0,
-                                    Tsstam = invoiceDetai.Tsstam ?? 0,
-                                    Cop = invoiceDetai.Cop ?? 0,
-                                    Vop = Convert.ToDecimal(invoiceDetai.Vop ?? "0"),
+                                    Sstid = invoiceDetail.Sstid,
+                                    Sstt = invoiceDetail.Sstt,
+                                    Am = Convert.ToDecimal(invoiceDetail.Am ?? 0),
+                                    Mu = (invoiceDetail.Mu ?? 0).ToString(),
+                                    Fee = invoiceDetail.Fee ?? 0,
+                                    Prdis = invoiceDetail.Prdis ?? 0,
+                                    Adis = invoiceDetail.Adis ?? 0,
+                                    Dis = invoiceDetail.Dis ?? 0,
+                                    Vra = invoiceDetail.Vra ?? 0,
+                                    Vam = invoiceDetail.Vam ?? 0,
+                                    Tsstam = invoiceDetail.Tsstam ?? 0,
+                                    Cop = invoiceDetail.Cop ?? 0,
+                                    Vop = Convert.ToDecimal(invoiceDetail.Vop ?? "0"),
                                 });
                             }
                             InvoiceDto invoiceDto = new InvoiceDto()
