@@ -35,12 +35,12 @@ namespace InvoiceOnline
             // combo and the detail combo do not share a selection.
             List<GeneralTable> generalTablesAll = payanehForooshEntitiesreport.GeneralTables.ToList();
 
-            cmbinty.DataSource = generalTablesAll.Where(a => a.GeneralType == 1).ToList();
-            cmbInsTypeSearch.DataSource = generalTablesAll.Where(a => a.GeneralType == 2).ToList();
-            cmbins.DataSource = generalTablesAll.Where(a => a.GeneralType == 2).ToList();
-            cmbinp.DataSource = generalTablesAll.Where(a => a.GeneralType == 3).ToList();
-            cmbtob.DataSource = generalTablesAll.Where(a => a.GeneralType == 4).ToList();
-            cmbStatusSearch.DataSource = generalTablesAll.Where(a => a.GeneralType == 5).ToList();
+            cmbinty.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.Inty).ToList();
+            cmbInsTypeSearch.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.Ins).ToList();
+            cmbins.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.Ins).ToList();
+            cmbinp.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.Inp).ToList();
+            cmbtob.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.Tob).ToList();
+            cmbStatusSearch.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.stausInvoiceSearch).ToList();
 
         }
         private void btnSearch_Click(object sender, EventArgs e)
