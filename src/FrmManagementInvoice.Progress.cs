@@ -5,7 +5,7 @@ namespace InvoiceOnline
 {
     public partial class FrmManagementInvoice : Form
     {
-        private static int mycon = 1000;
+        private static int serialCounter = 1000;
 
         #region InitForm
 
