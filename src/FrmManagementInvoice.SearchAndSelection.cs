@@ -35,12 +35,12 @@ namespace InvoiceOnline
             // combo and the detail combo do not share a selection.
             List<GeneralTable> generalTablesAll = payanehForooshEntitiesreport.GeneralTables.ToList();
 
-            cmbinty.DataSource = generalTablesAll.Where(a => a.GeneralType == 1).ToList();
-            cmbInsTypeSearch.DataSource = generalTablesAll.Where(a => a.GeneralType == 2).ToList();
-            cmbins.DataSource = generalTablesAll.Where(a => a.GeneralType == 2).ToList();
-            cmbinp.DataSource = generalTablesAll.Where(a => a.GeneralType == 3).ToList();
-            cmbtob.DataSource = generalTablesAll.Where(a => a.GeneralType == 4).ToList();
-            cmbStatusSearch.DataSource = generalTablesAll.Where(a => a.GeneralType == 5).ToList();
+            cmbinty.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.Inty).ToList();
+            cmbInsTypeSearch.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.Ins).ToList();
+            cmbins.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.Ins).ToList();
+            cmbinp.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.Inp).ToList();
+            cmbtob.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.Tob).ToList();
+            cmbStatusSearch.DataSource = generalTablesAll.Where(a => a.GeneralType == (int)GenralType.stausInvoiceSearch).ToList();
 
         }
         private void btnSearch_Click(object sender, EventArgs e)
@@ -53,9 +53,8 @@ namespace InvoiceOnline
             NumberFormat.NumberDecimalSeparator = ".";
             Thread.CurrentThread.CurrentUICulture.NumberFormat = NumberFormat;
 
-            List<InvoicePayaneHeader> InvoicePayaneHeaders = new List<InvoicePayaneHeader>();
             // The returned list is not used further here; SearchMethod binds the grid itself.
-            InvoicePayaneHeaders = SearchMethod();
+            List<InvoicePayaneHeader> InvoicePayaneHeaders = SearchMethod();
         }
 
         private List<InvoicePayaneHeader> SearchMethod()
@@ -236,7 +235,7 @@ namespace InvoiceOnline
                         txtsetm.Text = invoicePayaneHeader.Setm.ToString();
 
 
-                        string Bpc1 = invoicePayaneHeader.Bpc;
+                        string bpc = invoicePayaneHeader.Bpc;
                         string CustomerBuyAddress = invoicePayaneHeader.CustomerBuyAddress;
                         string tinBuyer = invoicePayaneHeader.Tinb;
                         txtSalePostalCode.Text = StaticVariable.CustomerSalePostalCode;
@@ -269,7 +268,7 @@ namespace InvoiceOnline
                                 if (economicCodeModel.TaxpayerStatus == "ENABLED")
                                 {
                                     tinBuyer = invoicePayaneHeader.Tinb;
-                                    Bpc1 = economicCodeModel.PostalcodeTaxpayer;
+                                    bpc = economicCodeModel.PostalcodeTaxpayer;
                                     CustomerBuyAddress = economicCodeModel.AddressTaxpayer;
                                 }
                                 else
@@ -298,7 +297,7 @@ namespace InvoiceOnline
                                 Tins = invoicePayaneHeader.Tins,
                                 Bid = invoicePayaneHeader.Bid,
                                 Tinb = tinBuyer,
-                                Bpc = Bpc1,
+                                Bpc = bpc,
                                 Tprdis = invoicePayaneHeader.Tprdis ?? 0,
                                 Tdis = invoicePayaneHeader.Tdis ?? 0,
                                 Tadis = invoicePayaneHeader.Tadis ?? 0,
@@ -314,23 +313,23 @@ namespace InvoiceOnline
 
                             // This loop walks the navigation collection, which loads the detail
                             // rows through the context opened above.
-                            foreach (InvoicePayaneDetail invoiceDetai in invoicePayaneHeader.InvoicePayaneDetails)
+                            foreach (InvoicePayaneDetail invoiceDetail in invoicePayaneHeader.InvoicePayaneDetails)
                             {
                                 invoiceBodyDtos.Add(new InvoiceBodyDto()
                                 {
-                                    Sstid = invoiceDetai.Sstid,
-                                    Sstt = invoiceDetai.Sstt,
-                                    Am = Convert.ToDecimal(invoiceDetai.Am ?? 0),
-                                    Mu = (invoiceDetai.Mu ?? 0).ToString(),
-                                    Fee = invoiceDetai.Fee ?? 0,
-                                    Prdis = invoiceDetai.Prdis ?? 0,
-                                    Adis = invoiceDetai.Adis ?? 0,
-                                    Dis = invoiceDetai.Dis ?? 0,
-                                    Vra = invoiceDetai.Vra ?? 0,
-                                    Vam = invoiceDetai.Vam ?? 0,
-                                    Tsstam = invoiceDetai.Tsstam ?? 0,
-                                    Cop = invoiceDetai.Cop ?? 0,
-                                    Vop = Convert.ToDecimal(invoiceDetai.Vop ?? "0"),
+                                    Sstid = invoiceDetail.Sstid,
+                                    Sstt = invoiceDetail.Sstt,
+                                    Am = Convert.ToDecimal(invoiceDetail.Am ?? 0),
+                                    Mu = (invoiceDetail.Mu ?? 0).ToString(),
+                                    Fee = invoiceDetail.Fee ?? 0,
+                                    Prdis = invoiceDetail.Prdis ?? 0,
+                                    Adis = invoiceDetail.Adis ?? 0,
+                                    Dis = invoiceDetail.Dis ?? 0,
+                                    Vra = invoiceDetail.Vra ?? 0,
+                                    Vam = invoiceDetail.Vam ?? 0,
+                                    Tsstam = invoiceDetail.Tsstam ?? 0,
+                                    Cop = invoiceDetail.Cop ?? 0,
+                                    Vop = Convert.ToDecimal(invoiceDetail.Vop ?? "0"),
                                 });
                             }
                             InvoiceDto invoiceDto = new InvoiceDto()
