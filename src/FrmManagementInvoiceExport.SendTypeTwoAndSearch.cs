@@ -204,12 +204,12 @@ namespace InvoiceOnline
             List<GeneralTable> AllGeneralTables = Pedb.GeneralTables.ToList();
             // Each combo takes its rows by GeneralType. Type 2 feeds both the ins search combo and
             // the ins edit combo, as separate lists so their selections stay independent.
-            cmbinty.DataSource = AllGeneralTables.Where(a => a.GeneralType == 1).ToList();
-            cmbInsTypeSearch.DataSource = AllGeneralTables.Where(a => a.GeneralType == 2).ToList();
-            cmbins.DataSource = AllGeneralTables.Where(a => a.GeneralType == 2).ToList();
-            cmbinp.DataSource = AllGeneralTables.Where(a => a.GeneralType == 3).ToList();
-            cmbtob.DataSource = AllGeneralTables.Where(a => a.GeneralType == 4).ToList();
-            cmbStatusSearch.DataSource = AllGeneralTables.Where(a => a.GeneralType == 5).ToList();
+            cmbinty.DataSource = AllGeneralTables.Where(a => a.GeneralType == (int)GenralType.Inty).ToList();
+            cmbInsTypeSearch.DataSource = AllGeneralTables.Where(a => a.GeneralType == (int)GenralType.Ins).ToList();
+            cmbins.DataSource = AllGeneralTables.Where(a => a.GeneralType == (int)GenralType.Ins).ToList();
+            cmbinp.DataSource = AllGeneralTables.Where(a => a.GeneralType == (int)GenralType.Inp).ToList();
+            cmbtob.DataSource = AllGeneralTables.Where(a => a.GeneralType == (int)GenralType.Tob).ToList();
+            cmbStatusSearch.DataSource = AllGeneralTables.Where(a => a.GeneralType == (int)GenralType.stausInvoiceSearch).ToList();
 
 
         }
